@@ -1,0 +1,360 @@
+using UnityEngine;
+
+using System.Collections.Generic;
+using LitJson;
+using GalleNo;
+
+/// <summary>
+/// Sends one request at a time to the battle server and decodes its replies; senders wait in a
+/// queue until the previous reply arrives.
+/// </summary>
+public class BattleServer : Socket
+{
+    public bool isSending = false;
+    public bool isConnecting = false;
+
+    private IRemoteSender lastSenderCache = null;
+
+    private List<IRemoteSender> mWattingSenderList = new List<IRemoteSender>();
+    private List<LitJson.JsonData> wattingRemoteMessgeQueen = new List<LitJson.JsonData>();
+    private float preFrameUpdateTime = 0.0f;
+    private GBinaryReader msgPack;
+
+    public BattleServer()
+    {
+    }
+    public override void RegisterDecoder()
+    {
+        gameEventHanlder = new GameServerEventHandler(socketEventHanlder);
+    }
+    /// <summary>
+    /// Runs for every socket event; CONNECT_SUCC flushes the queue that built up while the
+    /// connection was being opened.
+    /// </summary>
+    private void socketEventHanlder(GameServerEvent e, object data)
+    {
+
+        switch (e)
+        {
+            case GameServerEvent.CONNECT_CALLBACK:
+                this.decodeRemoteMessage(data as ReceiveMsgVO);
+                break;
+            case GameServerEvent.CONNECT_SUCC:
+                this.onConentSucc();
+                this.sendNext();
+                break;
+            case GameServerEvent.CONNECT_ERR:
+                this.onNoConention();
+                break;
+            case GameServerEvent.CONNECT_TIMEOUT:
+                this.onNoConention();
+                break;
+        }
+    }
+    private void onConentSucc()
+    {
+        Common.facade.SendNotification("battle_server_conent_succ");
+        isConnecting = false;
+    }
+
+    /// <summary>
+    /// Connection errors and timeouts both close the link and clear the sending and connecting
+    /// flags, so the next SendMsg reconnects instead of stalling.
+    /// </summary>
+    public void onNoConention()
+    {
+        NGUIDebug.Log("+++++++++++++++++++++++++++++onNoConention");
+        DOCloseLinkBattleServer();
+        Common.facade.SendNotification("battle_server_no_conention");
+    }
+    public void resetConnection()
+    {
+        DOCloseLinkBattleServer();
+    }
+    private void sysErr()
+    {
+        DOCloseLinkBattleServer();
+        Common.facade.SendNotification("battle_server_sys_err");
+    }
+
+
+    /// <summary>
+    /// Reuses one reader for every packet; it is reset to position 0 because the previous packet
+    /// left it at that packet's end.
+    /// </summary>
+    private void decodeRemoteMessage(ReceiveMsgVO rmsgvo)
+    {
+        if (msgPack == null)
+        {
+            msgPack = new GBinaryReader(rmsgvo.msgBytes);
+        }
+        else
+        {
+            msgPack.buff = rmsgvo.msgBytes;
+            msgPack.position = 0;
+        }
+
+        bool iscompress = false;
+        int bodylen = 0;
+
+        // A type-1 packet starts with a single status byte and the rest of the buffer is the body;
+        // any other type starts with a 32-bit flag word and then a 32-bit body length.
+        if (rmsgvo.msgTpye == 1)
+        {
+            byte errorcode = msgPack.ReadByte();
+            // Any reply, even a failed one, ends the wait, so the next queued request can go out.
+            isSending = false;
+
+            if (errorcode == 0)
+            {
+                iscompress = false;
+            }
+            else if (errorcode == 1)
+            {
+                iscompress = true;
+            }
+            else if (errorcode == 2)
+            {
+                // Status 2 is a server-side failure: a generic tip is shown and nothing is
+                // decoded, and the queue is not advanced from here.
+                Common.ui.ShowTips("UI/Common/ShowInfoTip", StaticDataModel.getErrorCodeVO(1));
+                Common.facade.SendNotification( "battle_server_recive");
+                return;
+            }
+            // Everything after the status byte counts as the body, e.g. a 40-byte packet gives a
+            // 39-byte body.
+            bodylen = msgPack.available;
+        }
+        else
+        {
+            int flag = msgPack.ReadInt32();
+            isSending = false;
+
+            // Bit 0 marks failure and bit 1 marks a gzip body.
+            if (MyTools.BitFieldValue(flag, 0) == 1)
+            {
+                Common.ui.ShowTips("UI/Common/ShowInfoTip", StaticDataModel.getErrorCodeVO(1));
+                Common.facade.SendNotification("battle_server_recive");
+                return;
+            }
+
+            iscompress = (MyTools.BitFieldValue(flag, 1) == 1) ? true : false;
+            bodylen = msgPack.ReadInt32();
+        }
+
+        lastSenderCache = null;
+        float t = UnityEngine.Time.realtimeSinceStartup;
+        RemoteMessageVO rmsgvo1 = BinaryProtocol.DecodeRemoteMessage(msgPack, bodylen, iscompress);
+        float t1 = (Time.realtimeSinceStartup - t) * 1000.0f;
+
+        // A nonzero code is shown as a tip, but the message is still dispatched below with empty
+        // data.
+        if (rmsgvo1.ErrorCode != 0)
+        {
+            if (rmsgvo1.ErrorCode == 303)
+            {
+                Common.facade.SendNotification("mv_battle_need_go_to_main_win_err");
+            }
+            Common.ui.ShowTips("UI/Common/ShowInfoTip", StaticDataModel.getErrorCodeVO(rmsgvo1.ErrorCode));
+            
+        }
+        else
+        {
+            // Message 5010 is not logged, and its data is never decoded into a struct.
+            if (rmsgvo1.MsgId != 5010)
+            {
+                string rmsgStr = JsonMapper.ToJson(JsonProtocol.EncodeRemoteStruct(rmsgvo1.MsgData));
+                NGUIDebug.Log("error:" + rmsgvo1.ErrorCode + "gs2c|msgid:" + rmsgvo1.MsgId + " :" + rmsgStr + ":");
+            }
+        }
+
+		// The ids listed here do not raise the generic "received" notification; any other id does.
+		if (rmsgvo1.MsgId != 29
+            && rmsgvo1.MsgId != 25
+            && rmsgvo1.MsgId != 100
+            && rmsgvo1.MsgId != 206
+            && rmsgvo1.MsgId != 208
+            && rmsgvo1.MsgId != 209
+            && rmsgvo1.MsgId != 213
+            && rmsgvo1.MsgId != 1000
+            && rmsgvo1.MsgId != 1002
+            && rmsgvo1.MsgId != 102
+            && rmsgvo1.MsgId != 1201
+            && rmsgvo1.MsgId != 1003
+            && rmsgvo1.MsgId != 1004
+            && rmsgvo1.MsgId != 1005
+            && rmsgvo1.MsgId != 1007
+            && rmsgvo1.MsgId != 33
+            && rmsgvo1.MsgId != 1601
+            && rmsgvo1.MsgId != 1603
+            && rmsgvo1.MsgId != 1604
+            && rmsgvo1.MsgId != 221
+            && rmsgvo1.MsgId != 2403
+            && rmsgvo1.MsgId != 2404
+            && rmsgvo1.MsgId != 2405
+            && rmsgvo1.MsgId != 2406
+            && rmsgvo1.MsgId != 1807
+            
+            && rmsgvo1.MsgId != 834
+            && rmsgvo1.MsgId != 836
+            && rmsgvo1.MsgId != 837
+            && rmsgvo1.MsgId != 839
+            && rmsgvo1.MsgId != 841
+            && rmsgvo1.MsgId != 844
+            && rmsgvo1.MsgId != 847
+
+            && rmsgvo1.MsgId != 851
+
+            && rmsgvo1.MsgId != 111
+            && rmsgvo1.MsgId != 853
+            && rmsgvo1.MsgId != 854
+            && rmsgvo1.MsgId != 855
+            && rmsgvo1.MsgId != 601
+
+            && rmsgvo1.MsgId != 0
+            && rmsgvo1.MsgId != 5001
+            && rmsgvo1.MsgId != 5002
+            && rmsgvo1.MsgId != 5005
+            && rmsgvo1.MsgId != 5006
+            && rmsgvo1.MsgId != 5007
+            && rmsgvo1.MsgId != 5008
+            && rmsgvo1.MsgId != 5009
+            
+            && rmsgvo1.MsgId != 5010
+            && rmsgvo1.MsgId != 5011
+            && rmsgvo1.MsgId != 5012
+            && rmsgvo1.MsgId != 5013
+            && rmsgvo1.MsgId != 5014
+            && rmsgvo1.MsgId != 5015
+            && rmsgvo1.MsgId != 5016
+            && rmsgvo1.MsgId != 5017
+            && rmsgvo1.MsgId != 5018
+            
+            && rmsgvo1.MsgId != 5019
+            && rmsgvo1.MsgId != 5020
+
+            && rmsgvo1.MsgId != 108
+            && rmsgvo1.MsgId != 109
+            )
+        {
+            Common.facade.SendNotification("battle_server_recive");
+        }
+
+
+        // Only ids registered in the decoder table are dispatched; unknown ids are dropped
+        // quietly.
+        if (RemoteDecoders.messageDic.ContainsKey(rmsgvo1.MsgId))
+        {
+            Common.facade.SendNotification(RemoteDecoders.messageDic[rmsgvo1.MsgId].NotificationType, rmsgvo1);
+        }
+        this.sendNext();
+    }
+
+    /// <summary>
+    /// Duplicates are found by message id alone, so a second request with the same id is dropped
+    /// even if its fields differ.
+    /// </summary>
+    private bool checkIsInList(IRemoteSender sender)
+    {
+        bool check = false;
+        for (int i = 0; i < mWattingSenderList.Count; i++)
+        {
+            if (mWattingSenderList[i].msgId == sender.msgId)
+            {
+                check = true;
+                break;
+            }
+        }
+        return check;
+    }
+
+    /// <summary>
+    /// With isSendFirst the request jumps the queue, but a request whose id is already queued keeps
+    /// its old place.
+    /// </summary>
+    public void SendMsg(IRemoteSender sender, bool isSendFirst = false)
+    {
+        if (!checkIsInList(sender))
+        {
+            if (isSendFirst)
+            {
+                mWattingSenderList.Insert(0, sender);
+            }
+            else
+            {
+                mWattingSenderList.Add(sender);
+            }
+        }
+
+        this.sendNext();
+    }
+
+    /// <summary>
+    /// Does nothing while a reply is pending or a connect is in progress; without a connection it
+    /// starts one, and CONNECT_SUCC calls this again.
+    /// </summary>
+    private void sendNext()
+    {
+        if (isSending || isConnecting)
+        {
+            return;
+        }
+        if (mWattingSenderList.Count > 0)
+        {
+            if (isConnected)
+            {
+                IRemoteSender sender = mWattingSenderList[0];
+                isSending = true;
+                Common.facade.SendNotification( "battle_server_send");
+                byte[] sendbuf = BinaryProtocol.EncodeRemoteMessage(sender);
+                string BinaryEncodeRemoteMessagesendbuf = LitJson.JsonMapper.ToJson(JsonProtocol.EncodeRemoteStruct(sender));
+                mWattingSenderList.RemoveAt(0);
+                lastSenderCache = sender;
+                Send(sendbuf);
+                // Recursion is harmless here because isSending is now true, so the nested call
+                // returns at once.
+                this.sendNext();
+            }
+            else
+            {
+                DoLinkBattleServer();
+            }
+        }
+    }
+    /// <summary>
+    /// Registers the event handler again and closes any half-open socket before connecting, so
+    /// stale events are not mixed into the new link.
+    /// </summary>
+    public void DoLinkBattleServer()
+    {
+        if (isConnected)
+        {
+            return;
+        }
+        this.RegisterDecoder();
+        DOCloseLinkBattleServer();
+        isConnecting = true;
+        string IPV4Addr = string.Empty;
+        System.Net.Sockets.AddressFamily type = IPV6Tools.Instance().getIPType(Common.battle_host, Common.battle_port, out IPV4Addr);
+        Connect(IPV4Addr, Common.battle_port, false, type);
+        Common.facade.SendNotification("battle_server_connect_send");
+    }
+
+    void OnApplicationQuit()
+    {
+        DOCloseLinkBattleServer();
+    }
+
+    /// <summary>
+    /// Also closes the UDP channel, so a battle reconnect always restarts both links.
+    /// </summary>
+    public void DOCloseLinkBattleServer()
+    {
+        isConnecting = false;
+        isSending = false;
+
+        Common.gUdpServer.Close();
+        Close();
+        NGUIDebug.Log("DOCloseLinkBattleServer+++++++++++++++++++++bsclose");
+    }
+}

@@ -1,0 +1,50 @@
+/// <summary>
+/// Mail detail request, identified by a single long id.
+/// </summary>
+public class C2GSGetMailInfoAsk : IRemoteSender,IRemoteStruct{
+
+		private object[] fieldList;
+		private const int _msgId = 502;
+		public int msgId { get{ return _msgId;}}
+        public C2GSGetMailInfoAsk(long id)
+        {
+			this.id = id;
+		}
+
+        public C2GSGetMailInfoAsk()
+        {
+		}
+
+		public void InitializeStruct()
+		{
+            fieldList = new object[1];
+			fieldList[0] = "long";
+			}
+
+		public object[] getFieldList
+		{
+			get
+			{
+                if (fieldList == null)
+                {
+					this.InitializeStruct();
+				}
+				return fieldList;
+			}
+		}
+
+		public IRemoteStruct CreateListValueST (int propIdx)
+		{
+		
+			return null;
+		}
+		public long id { 
+			get { 
+				return (long)fieldList [0];
+			} 
+			set{
+				// Setting goes through getFieldList, so the field array exists before the write.
+				getFieldList [0] = value;
+			} 
+		}	
+	}

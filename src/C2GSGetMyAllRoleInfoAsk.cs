@@ -1,0 +1,37 @@
+	
+/// <summary>
+/// Carries no fields, so the frame JSON is just "[202,[]]".
+/// </summary>
+public class C2GSGetMyAllRoleInfoAsk : IRemoteSender,IRemoteStruct{
+
+		private object[] fieldList;
+		private const int _msgId = 202;
+		public int msgId { get{ return _msgId;}}
+        public C2GSGetMyAllRoleInfoAsk()
+        {
+		}
+
+		public void InitializeStruct()
+		{
+            fieldList = new object[0];
+			}
+
+		public object[] getFieldList
+		{
+			get
+			{
+                if (fieldList == null)
+                {
+					this.InitializeStruct();
+				}
+				return fieldList;
+			}
+		}
+
+		public IRemoteStruct CreateListValueST (int propIdx)
+		{
+		
+			return null;
+		}
+
+	}

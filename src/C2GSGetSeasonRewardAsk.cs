@@ -1,0 +1,37 @@
+	
+/// <summary>
+/// Carries no fields, so the frame JSON is just "[405,[]]".
+/// </summary>
+public class C2GSGetSeasonRewardAsk : IRemoteSender,IRemoteStruct{
+
+		private object[] fieldList;
+		private const int _msgId = 405;
+		public int msgId { get{ return _msgId;}}
+        public C2GSGetSeasonRewardAsk()
+        {
+		}
+
+		public void InitializeStruct()
+		{
+            fieldList = new object[0];
+			}
+
+		public object[] getFieldList
+		{
+			get
+			{
+                if (fieldList == null)
+                {
+					this.InitializeStruct();
+				}
+				return fieldList;
+			}
+		}
+
+		public IRemoteStruct CreateListValueST (int propIdx)
+		{
+		
+			return null;
+		}
+
+	}

@@ -1,0 +1,37 @@
+//基础类型
+//字段:
+//获取粉丝频道状态返回
+public class GS2CSetFansChatBack:IRemoteStruct{
+
+	private  object[] fieldList;//主要用于动态的设置字段
+	//获取协议数据体的结构
+	public GS2CSetFansChatBack(){}
+
+
+
+	public void InitializeStruct(){
+		fieldList=new object[0];
+	}
+
+
+	public object[] getFieldList {
+		get {
+			if (fieldList == null) {
+				this.InitializeStruct ();
+			}
+			return fieldList;
+		}
+	}
+
+
+
+	public IRemoteStruct CreateListValueST(int propIdx){
+		switch(propIdx){
+
+
+		}
+
+		return null;
+	}
+
+}
