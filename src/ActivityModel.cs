@@ -170,7 +170,7 @@ public class ActivityModel : Model, INoticeResponder
 			List<RewardDropVO> list = new List<RewardDropVO>();
 			for (int i = 0; i < msg.rewards.Count; i++)
 			{
-				StReward vo = msg.rewards[i];
+				StItem vo = msg.rewards[i];
 				list.Add(RewardDropVO.Parse(vo));
 			}
 			Common.facade.SendNotification("mv_get_newsign_reward_succ", list);
@@ -227,7 +227,7 @@ public class ActivityModel : Model, INoticeResponder
 			List<RewardDropVO> list = new List<RewardDropVO>();
 			for (int i = 0; i < msg.rewards.Count; i++)
 			{
-				StReward vo = msg.rewards[i];
+				StItem vo = msg.rewards[i];
 				list.Add(RewardDropVO.Parse(vo));
 			}
 			Common.facade.SendNotification("mv_get_sign_count_reward_succ", list);

@@ -83,41 +83,41 @@ public class BattleWinMediator : GWindow, INoticeResponder {
     //各类消息广播
     private IList<string> _noticeList = new string[] {
         //战斗相关消息
-       NoticeConst.remote_notice_FighterFrameUpdate,//战斗中角色更新信息
-       NoticeConst.udp_move_receive,//移动同步
+       RemoteNotification.FighterFrameUpdate,//战斗中角色更新信息
+       BattleNote.UDP_MOVE_RECEIVE,//移动同步
        
         
        //UDP返回消息
-       NoticeConst.mv_upd_receive_enter_room,//进房间
-       NoticeConst.mv_battle_start_to_jump_push,//战斗开始，可以跳伞     
-       NoticeConst.mv_snake_wather_num_push, //除他们外4米内有n个玩家
-       NoticeConst.udp_my_ammo_receive,//同步自己子弹
-       NoticeConst.remote_notice_MyFightInfoChange,//自己角色信息发生变化
-       NoticeConst.remote_notice_BattleInfoUpdate,//整个战斗胜利游戏更新
+       BattleNote.MV_UPD_RECEIVE_ENTER_ROOM,//进房间
+       BattleNote.MV_BATTLE_START_TO_JUMP_PUSH,//战斗开始，可以跳伞     
+       BattleNote.MV_SNAKE_WATHER_NUM_PUSH, //除他们外4米内有n个玩家
+       BattleNote.UDP_MY_AMMO_RECEIVE,//同步自己子弹
+       RemoteNotification.MyFightInfoChange,//自己角色信息发生变化
+       RemoteNotification.BattleInfoUpdate,//整个战斗胜利游戏更新
 
        //新产生
-       NoticeConst.remote_notice_AirDropUpdate,
+       RemoteNotification.AirDropUpdate,
 
-       NoticeConst.mv_safe_area_warning_push,//安全区缩小警告
-       NoticeConst.udp_safe_area_warning_push,//实时同步安全区
-       NoticeConst.mv_start_watting_battle_push,//游戏开始，开始地图战斗池
-       NoticeConst.mv_new_players_join_in_push,//战斗中产生了新角色，移动数据先缓存，然后收到这个协议开启移动
-       NoticeConst.mv_room_apply_info_back_push,//开始发送战斗池信息，开始游戏. (分包重试)([4,1]+SC_RoomApplyInfo)
-       NoticeConst.mv_cancel_battle_back,//取消战斗
-       NoticeConst.mv_player_match_quit_push,//战斗中角色退出
-       NoticeConst.udp_plane_move_receive,
-       NoticeConst.vv_back_to_mainui_form_battle,
+       BattleNote.MV_SAFE_AREA_WARNING_PUSH,//安全区缩小警告
+       BattleNote.UDP_SAFE_AREA_WARNING_PUSH,//实时同步安全区
+       BattleNote.MV_START_WATTING_BATTLE_PUSH,//游戏开始，开始地图战斗池
+       BattleNote.MV_NEW_PLAYERS_JOIN_IN_PUSH,//战斗中产生了新角色，移动数据先缓存，然后收到这个协议开启移动
+       BattleNote.MV_ROOM_APPLY_INFO_BACK_PUSH,//开始发送战斗池信息，开始游戏. (分包重试)([4,1]+SC_RoomApplyInfo)
+       BattleNote.MV_CANCEL_BATTLE_BACK,//取消战斗
+       BattleNote.MV_PLAYER_MATCH_QUIT_PUSH,//战斗中角色退出
+       BattleNote.UDP_PLANE_MOVE_RECEIVE,
+       BattleNote.VV_BACK_TO_MAINUI_FORM_BATTLE,
 
-       NoticeConst.mv_player_dead_succ,//玩家死亡
+       BattleNote.MV_PLAYER_DEAD_SUCC,//玩家死亡
 
        //自己血量更新
-       NoticeConst.mv_upd_receive_self_hp,
+       BattleNote.MV_UPD_RECEIVE_SELF_HP,
 
-       NoticeConst.mv_battle_need_go_to_main_win_err,//战斗服更新没更新，回main,重登陆
+       BattleNote.MV_BATTLE_NEED_GO_TO_MAIN_WIN_ERR,//战斗服更新没更新，回main,重登陆
 
-       NoticeConst.battle_server_no_conention,
-       NoticeConst.udp_ping_pong_receive,
-       NoticeConst.udp_blink_cd_receive,
+       BattleNote.BATTLE_SERVER_NO_CONENTION,
+       BattleNote.UDP_PING_PONG_RECEIVE,
+       BattleNote.UDP_BLINK_CD_RECEIVE,
     };
     #region 安全区信息赋值
     private Vector3 m_cur_safearea = Vector3.zero;
@@ -553,91 +553,91 @@ public class BattleWinMediator : GWindow, INoticeResponder {
 
         switch (note.Type)
         {
-            case NoticeConst.remote_notice_FighterFrameUpdate:
+            case RemoteNotification.FighterFrameUpdate:
                 onFighterFrameUpdate(note.Body as RemoteMessageVO);
                 break;
-            case NoticeConst.udp_ping_pong_receive:
+            case BattleNote.UDP_PING_PONG_RECEIVE:
                 last_ping_tick = Time.realtimeSinceStartup;
                 break;
-            case NoticeConst.mv_upd_receive_enter_room:
+            case BattleNote.MV_UPD_RECEIVE_ENTER_ROOM:
                 last_ping_tick = Time.realtimeSinceStartup;
                 onUdpEnterRoom();
                 break;
-            case NoticeConst.udp_move_receive:
+            case BattleNote.UDP_MOVE_RECEIVE:
                 last_ping_tick = Time.realtimeSinceStartup;
                 onUdpMoveReceive(note.Body as GBinaryReader);
                 break;
-            case NoticeConst.mv_battle_start_to_jump_push:
+            case BattleNote.MV_BATTLE_START_TO_JUMP_PUSH:
                 onBattleStartToJump(note.Body);
                 break;
-            case NoticeConst.mv_snake_wather_num_push:
+            case BattleNote.MV_SNAKE_WATHER_NUM_PUSH:
                 onSnakeWatchNumPush();
                 break;
-            case NoticeConst.udp_my_ammo_receive:
+            case BattleNote.UDP_MY_AMMO_RECEIVE:
                 last_ping_tick = Time.realtimeSinceStartup;
                 onUdpAmmoReceive(note.Body as GBinaryReader);
                 break;
-            case NoticeConst.remote_notice_MyFightInfoChange:
+            case RemoteNotification.MyFightInfoChange:
                 onMyFightInfoChange(note.Body as RemoteMessageVO);
                 break;
 
             //进攻圈倒计时推送
-            case NoticeConst.mv_safe_area_warning_push:
+            case BattleNote.MV_SAFE_AREA_WARNING_PUSH:
                 onSafeAreaWarning();
                 break;
             //自身的xz
-            case NoticeConst.udp_safe_area_warning_push:
+            case BattleNote.UDP_SAFE_AREA_WARNING_PUSH:
                 last_ping_tick = Time.realtimeSinceStartup;
                 onUdpSafePush(note.Body as GBinaryReader);
                 break;
 
-            case NoticeConst.mv_start_watting_battle_push:
+            case BattleNote.MV_START_WATTING_BATTLE_PUSH:
                 onWattingBattlePush();
                 break;
-            case NoticeConst.mv_new_players_join_in_push:
+            case BattleNote.MV_NEW_PLAYERS_JOIN_IN_PUSH:
                 onNewUserInPush(note.Body as List<short>);
                 break;
-            case NoticeConst.mv_room_apply_info_back_push:
+            case BattleNote.MV_ROOM_APPLY_INFO_BACK_PUSH:
                 onRoomApplyInfoBack();
                 break;
-            case NoticeConst.mv_cancel_battle_back:
+            case BattleNote.MV_CANCEL_BATTLE_BACK:
                 onCancelSucc();
                 break;
-            case NoticeConst.mv_player_match_quit_push:
+            case BattleNote.MV_PLAYER_MATCH_QUIT_PUSH:
                 onPlayerMatchQuitPush(note.Body as List<long>);
                 break;
-            case NoticeConst.udp_plane_move_receive:
+            case BattleNote.UDP_PLANE_MOVE_RECEIVE:
                 last_ping_tick = Time.realtimeSinceStartup;
                 onUdpPlaneUpdate(note.Body as GBinaryReader);
                 break;
-            case NoticeConst.vv_back_to_mainui_form_battle:
+            case BattleNote.VV_BACK_TO_MAINUI_FORM_BATTLE:
                 onCancelSucc();
                 break;
-            case NoticeConst.mv_player_dead_succ:
+            case BattleNote.MV_PLAYER_DEAD_SUCC:
                 onPlayerDeadSucc(note.Body as Hashtable);
                 break;
-            case NoticeConst.mv_upd_receive_self_hp:
+            case BattleNote.MV_UPD_RECEIVE_SELF_HP:
                 last_ping_tick = Time.realtimeSinceStartup;
                 onUdpReceiveSelfUp(note.Body as GBinaryReader);
                 break;
-            case NoticeConst.remote_notice_BattleInfoUpdate:
+            case RemoteNotification.BattleInfoUpdate:
                 onBattleInfoUpdate(note.Body as RemoteMessageVO);
                 break;
-            case NoticeConst.mv_battle_need_go_to_main_win_err:
+            case BattleNote.MV_BATTLE_NEED_GO_TO_MAIN_WIN_ERR:
                 mainuierr();
                 break;
 
            
-            case NoticeConst.battle_server_no_conention:
+            case BattleNote.BATTLE_SERVER_NO_CONENTION:
                 needRelogin();
                 break;
 
-            case NoticeConst.remote_notice_AirDropUpdate:
+            case RemoteNotification.AirDropUpdate:
                 last_ping_tick = Time.realtimeSinceStartup;
                 onAirDropUpdate(note.Body as RemoteMessageVO);
                 break;
 
-            case NoticeConst.udp_blink_cd_receive:
+            case BattleNote.UDP_BLINK_CD_RECEIVE:
                 onBlinkCdReceive(note.Body as GBinaryReader);
                 break;
 
@@ -2240,7 +2240,7 @@ public class BattleWinMediator : GWindow, INoticeResponder {
         }
         else if (m_self_playeritem != null && m_self_playeritem.vo!=null&& m_self_playeritem.vo.playerState != (int)ERoleState.unknow)
         {
-            m_big_map.updatePos(m_self_playeritem.client_calc_pos);
+            m_big_map.updatePos(m_self_playeritem.client_calc_pos, false);
         }
 
 

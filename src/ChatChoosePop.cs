@@ -35,7 +35,7 @@ public class ChatChoosePop : GWindow, INoticeResponder
     /// </summary>
     private IList<string> _noticeList = new string[]
         {
-            NoticeNames.m_get_http_each_other_list_succ,
+            HttpNote.M_GET_HTTP_EACH_OTHER_LIST_SUCC,
         };
     #endregion
     List<FriendItem> friendlists = new List<FriendItem>();
@@ -44,9 +44,9 @@ public class ChatChoosePop : GWindow, INoticeResponder
 
     void Awake()
     {
-        mFriendModel = Common.facade.RetrieveModel(Constant.FriendModel) as FriendModel;
-        mInfoModel = Common.facade.RetrieveModel(Constant.InfoModel) as InfoModel;
-        mChatModel = Common.facade.RetrieveModel(Constant.ChatModel) as ChatModel;
+        mFriendModel = Common.facade.RetrieveModel(FriendModel.NAME) as FriendModel;
+        mInfoModel = Common.facade.RetrieveModel(InfoModel.NAME) as InfoModel;
+        mChatModel = Common.facade.RetrieveModel(ChatModel.NAME) as ChatModel;
         UIEventListener.Get(m_btn_left).onClick = onLeftClick;
         UIEventListener.Get(m_btn_right).onClick = onRightClick;
 
@@ -124,7 +124,7 @@ public class ChatChoosePop : GWindow, INoticeResponder
     {
         switch (note.Type)
         {
-            case NoticeNames.m_get_http_each_other_list_succ:
+            case HttpNote.M_GET_HTTP_EACH_OTHER_LIST_SUCC:
                 updateFriendList();
                 break;
         }
@@ -192,7 +192,7 @@ public class ChatChoosePop : GWindow, INoticeResponder
                 // The chat target is set before the chat window opens on the private tab.
                 mChatModel.pmMMId = vo.mmId;
                 mChatModel.updatePmRoleChatDic(vo);
-                Common.facade.SendNotification(NoticeNames.vv_open_chat_win, EChatTab.pm);
+                Common.facade.SendNotification(ChatNote.VV_OPEN_CHAT_WIN, EChatTab.pm);
                 Common.ui.ClosePopUpWinByName(winName);
             }
         }

@@ -30,12 +30,12 @@ public class PhotoAlbumUIWinMediator : GWindow, INoticeResponder
 	private Dictionary<int,PhotoItem> photoDics = new Dictionary<int, PhotoItem>();
 
 	private IList<string> _noticeList = new string[]{
-		EventConst.mv_delete_diy_picid_succ,
-		EventConst.mv_get_tst_code_succ,
-		EventConst.mv_upload_success_succ,
-		EventConst.mv_delete_diy_picid_fail,
-		EventConst.m_httpclient_get_palyer_info_by_mmid_succ,
-		EventConst.vv_photo_upload_back
+		InfoNote.MV_DELETE_DIY_PICID_SUCC,
+		InfoNote.MV_GET_TST_CODE_SUCC,
+		InfoNote.MV_UPLOAD_SUCCESS_SUCC,
+		InfoNote.MV_DELETE_DIY_PICID_FAIL,
+		HttpNote.M_HTTPCLIENT_GET_PALYER_INFO_BY_MMID_SUCC,
+		InfoNote.VV_PHOTO_UPLOAD_BACK
 	};
 
 	/// <summary>
@@ -98,22 +98,22 @@ public class PhotoAlbumUIWinMediator : GWindow, INoticeResponder
 	{
         switch (note.Type)
         {
-            case EventConst.mv_delete_diy_picid_succ:
+            case InfoNote.MV_DELETE_DIY_PICID_SUCC:
                 onDelPicSucc();
                 break;
-            case EventConst.mv_get_tst_code_succ:
+            case InfoNote.MV_GET_TST_CODE_SUCC:
 				onGetTstCodeSucc(note.Body as string);
                 break;
-            case EventConst.mv_upload_success_succ:
+            case InfoNote.MV_UPLOAD_SUCCESS_SUCC:
                 onUploadSucc();
                 break;
-            case EventConst.mv_delete_diy_picid_fail:
+            case InfoNote.MV_DELETE_DIY_PICID_FAIL:
                 isDeling = false;
                 break;
-			case EventConst.m_httpclient_get_palyer_info_by_mmid_succ:
+			case HttpNote.M_HTTPCLIENT_GET_PALYER_INFO_BY_MMID_SUCC:
 				onGetOtherRoleSucc();
 				break;
-			case EventConst.vv_photo_upload_back:
+			case InfoNote.VV_PHOTO_UPLOAD_BACK:
 				onPhotoUpLoadSucc(note.Body as string);
 				break;
         }
@@ -172,7 +172,7 @@ public class PhotoAlbumUIWinMediator : GWindow, INoticeResponder
         Hashtable data = new Hashtable();
         data["mmId"] = mInfoModel.roleInfoVOSelect.mmId;
         data["type"] = ESocialType.photo;
-        Common.facade.SendNotification(EventConst.vv_social_tab_change, data);
+        Common.facade.SendNotification(InfoNote.VV_SOCIAL_TAB_CHANGE, data);
     }
 
     /// <summary>

@@ -23,12 +23,12 @@ public class PiecesPkgPop : GWindow, INoticeResponder
     private StoreModel mStoreModel;
 
     private IList<string> _noticeList = new string[] { 
-        NoticeNames.mv_get_pieces_pkg_succ
+        StoreNote.MV_GET_PIECES_PKG_SUCC
     };  
 
     #region LIFECYCLE  
     private void Awake () {
-        mStoreModel = Common.facade.RetrieveModel(ModelNames.StoreModel) as StoreModel;
+        mStoreModel = Common.facade.RetrieveModel(StoreModel.NAME) as StoreModel;
         UIEventListener.Get(m_btn_ok).onClick = onCloseClick;
         UIEventListener.Get(m_btn_close_all).onClick = onCloseClick;
     }
@@ -51,7 +51,7 @@ public class PiecesPkgPop : GWindow, INoticeResponder
         {
             // The list is rebuilt only when this notice arrives, so the grid stays empty until the
             // request succeeds.
-            case NoticeNames.mv_get_pieces_pkg_succ:
+            case StoreNote.MV_GET_PIECES_PKG_SUCC:
                 getInfo();
                 break;
         } 

@@ -75,15 +75,15 @@ public class RoleInfoHomePageWin : GWindow, INoticeResponder
 	private Color on_zx = new Color (0f/255f, 154f/255f, 33f/255f);
 
     private IList<string> _noticeList = new string[]{
-        EventConst.m_httpclient_get_palyer_info_by_mmid_succ,           //请求玩家信息用mmid成功
-		EventConst.m_httpclient_get_palyer_info_succ,     
-        EventConst.mv_get_role_by_id_succ,                              //本地请求 角色信息
-        EventConst.m_http_follow_state_change_succ,                     //设置跟随状态成功
-        EventConst.m_http_set_dianzan_succ,                             //设置点赞成功
-		EventConst.m_http_ip_change_succ,
-		EventConst.m_http_sex_change_succ,
-		EventConst.mv_change_nick_succ,
-		EventConst.mv_black_list_option_succ,                                //拉入拉出黑名单
+        HttpNote.M_HTTPCLIENT_GET_PALYER_INFO_BY_MMID_SUCC,           //请求玩家信息用mmid成功
+		HttpNote.M_HTTPCLIENT_GET_PALYER_INFO_SUCC,     
+        InfoNote.MV_GET_ROLE_BY_ID_SUCC,                              //本地请求 角色信息
+        HttpNote.M_HTTP_FOLLOW_STATE_CHANGE_SUCC,                     //设置跟随状态成功
+        HttpNote.M_HTTP_SET_DIANZAN_SUCC,                             //设置点赞成功
+		HttpNote.M_HTTP_IP_CHANGE_SUCC,
+		HttpNote.M_HTTP_SEX_CHANGE_SUCC,
+		InfoNote.MV_CHANGE_NICK_SUCC,
+		InfoNote.MV_BLACK_LIST_OPTION_SUCC,                                //拉入拉出黑名单
 	};
 
 	public RoleInfoHomePageWin ()
@@ -188,7 +188,7 @@ public class RoleInfoHomePageWin : GWindow, INoticeResponder
 			Hashtable data = new Hashtable();
 			data["mmId"] = mInfoModel.roleInfoVOSelect.mmId;
 			data["type"] = ESocialType.head;
-			Common.facade.SendNotification(EventConst.vv_social_tab_change, data);
+			Common.facade.SendNotification(InfoNote.VV_SOCIAL_TAB_CHANGE, data);
 		}
 	}
 
@@ -254,7 +254,7 @@ public class RoleInfoHomePageWin : GWindow, INoticeResponder
 		mChatModel.pmMMId = mvo.mmId;
 		mChatModel.updatePmRoleChatDic(mvo);
 
-        Common.facade.SendNotification(EventConst.vv_open_chat_win, EChatTab.pm);
+        Common.facade.SendNotification(ChatNote.VV_OPEN_CHAT_WIN, EChatTab.pm);
     }
 
     void onAddClick(GameObject go)
@@ -318,32 +318,32 @@ public class RoleInfoHomePageWin : GWindow, INoticeResponder
 	{
         switch (note.Type)
         {
-            case EventConst.m_httpclient_get_palyer_info_by_mmid_succ:    //从http返回来的数据
+            case HttpNote.M_HTTPCLIENT_GET_PALYER_INFO_BY_MMID_SUCC:    //从http返回来的数据
                 onGetHttpGetPlayerInfoSucc();
                 break;
-            case EventConst.mv_get_role_by_id_succ:                         //本地id玩家信息
+            case InfoNote.MV_GET_ROLE_BY_ID_SUCC:                         //本地id玩家信息
                 onGetRoleByIdSucc();
                 break;
-            case EventConst.m_http_follow_state_change_succ:
+            case HttpNote.M_HTTP_FOLLOW_STATE_CHANGE_SUCC:
                 onFollowSucc();
                 break;
-            case EventConst.m_http_set_dianzan_succ:
+            case HttpNote.M_HTTP_SET_DIANZAN_SUCC:
                 onZanSucc();
                 break;
-				case EventConst.m_http_ip_change_succ:
+				case HttpNote.M_HTTP_IP_CHANGE_SUCC:
 				setIP(mInfoModel.selfRoleVO.mm_info.mm_show_area);
 				break;
-				case EventConst.m_http_sex_change_succ:
+				case HttpNote.M_HTTP_SEX_CHANGE_SUCC:
 				m_baseinfo_item.setSex((int)note.Body);
 				setSex();
 				break;
-			case EventConst.mv_change_nick_succ:
+			case InfoNote.MV_CHANGE_NICK_SUCC:
 				onChangeNickSucc(note.Body as string);
 				break;
-			case EventConst.mv_black_list_option_succ:
+			case InfoNote.MV_BLACK_LIST_OPTION_SUCC:
 				onPingbiListOptSucc((int)note.Body);
 				break;
-			case EventConst.m_httpclient_get_palyer_info_succ:
+			case HttpNote.M_HTTPCLIENT_GET_PALYER_INFO_SUCC:
 				setMMInfo((bool)note.Body);
 				break;
         }
@@ -563,7 +563,7 @@ public class RoleInfoHomePageWin : GWindow, INoticeResponder
 		Hashtable data = new Hashtable();
 		data["mmId"] = mvo.mmId;
 		data["type"] = ESocialType.photo;
-		Common.facade.SendNotification(EventConst.vv_social_tab_change, data);
+		Common.facade.SendNotification(InfoNote.VV_SOCIAL_TAB_CHANGE, data);
 	}
 
 	private void setPingbi ()

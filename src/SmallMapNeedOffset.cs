@@ -35,7 +35,7 @@ public class SmallMapNeedOffset : MonoBehaviour
 
     public void setAwakeByParent()
     {
-        mBattleModel = Common.facade.RetrieveModel(Constant.BattleModel) as BattleModel;
+        mBattleModel = Common.facade.RetrieveModel(BattleModel.NAME) as BattleModel;
     }
 
     //小地图红点

@@ -20,14 +20,14 @@ public class StoreChestWinMediator : GWindow, INoticeResponder
     public UIGrid m_grid_list;
 
     private IList<string> _noticeList = new string[] { 
-        NoticeNames.mv_buy_magic_box_reward_succ
+        ChestNode.MV_BUY_MAGIC_BOX_REWARD_SUCC
     };  
 
     #region LIFECYCLE  
     private void Awake () {
-        mStoreModel = Common.facade.RetrieveModel(ModelNames.StoreModel) as StoreModel;
-        mInfoModel = Common.facade.RetrieveModel(ModelNames.InfoModel) as InfoModel;
-        mChestModel = Common.facade.RetrieveModel(ModelNames.ChestModel) as ChestModel; 
+        mStoreModel = Common.facade.RetrieveModel(StoreModel.NAME) as StoreModel;
+        mInfoModel = Common.facade.RetrieveModel(InfoModel.NAME) as InfoModel;
+        mChestModel = Common.facade.RetrieveModel(ChestModel.NAME) as ChestModel; 
     }
 
     #endregion
@@ -42,7 +42,7 @@ public class StoreChestWinMediator : GWindow, INoticeResponder
     {
         switch (note.Type)
         {
-            case NoticeNames.mv_buy_magic_box_reward_succ:
+            case ChestNode.MV_BUY_MAGIC_BOX_REWARD_SUCC:
                 // The body is expected to be a List<RewardDropVO>; any other type reaches the
                 // popup as null.
                 onBuyMagicBoxSucc(note.Body as List<RewardDropVO>);

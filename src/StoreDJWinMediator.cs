@@ -49,16 +49,16 @@ public class StoreDJWinMediator : GWindow, INoticeResponder
     private int choosenum = 1;
 
     private IList<string> _noticeList = new string[] { 
-        NoticeNames.mv_buy_item_shop_succ,
-        NoticeNames.mv_refresh_role_info_succ, 
+        StoreNote.MV_BUY_ITEM_SHOP_SUCC,
+        InfoNote.MV_REFRESH_ROLE_INFO_SUCC, 
     };
 
     private Dictionary<int, StoreDJItem> djItemDic = new Dictionary<int, StoreDJItem>();
 
     #region LIFECYCLE  
     private void Awake () {
-        mStoreModel = Common.facade.RetrieveModel(ModelNames.StoreModel) as StoreModel;
-        mInfoModel = Common.facade.RetrieveModel(ModelNames.InfoModel) as InfoModel; 
+        mStoreModel = Common.facade.RetrieveModel(StoreModel.NAME) as StoreModel;
+        mInfoModel = Common.facade.RetrieveModel(InfoModel.NAME) as InfoModel; 
         UIEventListener.Get(m_btn_buy_dj).onClick = onBuyDjClick;
         UIEventListener.Get(m_btn_buy_dj_jia).onClick = onBuyDjJiaClick;
         UIEventListener.Get(m_btn_buy_dj_jian).onClick = onBuyDjJianClick;
@@ -99,12 +99,12 @@ public class StoreDJWinMediator : GWindow, INoticeResponder
     {
         switch (note.Type)
         { 
-            case NoticeNames.mv_buy_item_shop_succ:
+            case StoreNote.MV_BUY_ITEM_SHOP_SUCC:
                 onBuyItemSucc();
                 break;
             // Owned counts and balances may change, so the detail panel is redrawn from the fresh
             // role data.
-            case NoticeNames.mv_refresh_role_info_succ:
+            case InfoNote.MV_REFRESH_ROLE_INFO_SUCC:
                 onUpdeteDjInfo();
                 break;
         } 

@@ -38,10 +38,10 @@ public class StoreRoleWinMediator : GWindow, INoticeResponder
     private static System.Comparison<SkinVO> dy;
 
     private IList<string> _noticeList = new string[] { 
-        NoticeNames.mv_get_skin_list_succ,
-        NoticeNames.mv_buy_role_succ,
-        NoticeNames.mv_equip_skin_succ,
-        NoticeNames.mv_compose_piece_succ
+        StoreNote.MV_GET_SKIN_LIST_SUCC,
+        StoreNote.MV_BUY_ROLE_SUCC,
+        StoreNote.MV_EQUIP_SKIN_SUCC,
+        StoreNote.MV_COMPOSE_PIECE_SUCC
     };
 
 
@@ -58,8 +58,8 @@ public class StoreRoleWinMediator : GWindow, INoticeResponder
 
     #region LIFECYCLE  
     private void Awake () {
-        mStoreModel = Common.facade.RetrieveModel(ModelNames.StoreModel) as StoreModel;
-        mInfoModel = Common.facade.RetrieveModel(ModelNames.InfoModel) as InfoModel; 
+        mStoreModel = Common.facade.RetrieveModel(StoreModel.NAME) as StoreModel;
+        mInfoModel = Common.facade.RetrieveModel(InfoModel.NAME) as InfoModel; 
         UIEventListener.Get(m_btn_buy).onClick = onBuyClick;
         UIEventListener.Get(m_btn_use).onClick = onUseClick;
     }
@@ -76,17 +76,17 @@ public class StoreRoleWinMediator : GWindow, INoticeResponder
     {
         switch (note.Type)
         { 
-            case NoticeNames.mv_get_skin_list_succ:
+            case StoreNote.MV_GET_SKIN_LIST_SUCC:
                 updateRoleList();
                 break;
-            case NoticeNames.mv_buy_role_succ:
+            case StoreNote.MV_BUY_ROLE_SUCC:
                 onRoleSucc(note.Body as SkinVO);
                 break;
-            case NoticeNames.mv_equip_skin_succ:
+            case StoreNote.MV_EQUIP_SKIN_SUCC:
                 // The body must be a boxed int here; any other type throws on the cast.
                 onChangePicIDSucc((int)note.Body);
                 break;
-            case NoticeNames.mv_compose_piece_succ:
+            case StoreNote.MV_COMPOSE_PIECE_SUCC:
                 onMvComposePieceSucc((int)note.Body);
                 break;
         } 

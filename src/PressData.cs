@@ -1,0 +1,6 @@
+/// <summary>
+/// Press state of the battle controls; nothing reads it yet.
+/// </summary>
+public class PressData
+{
+}

@@ -1,0 +1,116 @@
+// Stand-in servers: the login chain up to the lobby: HTTP account/loginByDevId, loginByProof,
+// registerByDevId, getRandNickname, setCity; game server 200 C2GSLoginAsk and 202
+// C2GSGetMyAllRoleInfoAsk (InfoModel).
+using LitJson;
+
+namespace Servers
+{
+	static class Login
+	{
+		static readonly string[] nickFirst = { "Swift", "Quiet", "Lucky", "Brave", "Rusty", "Sunny", "Wild", "Misty" };
+		static readonly string[] nickLast = { "Fox", "Hawk", "Pine", "River", "Stone", "Wolf", "Comet", "Reed" };
+
+		/// <summary>Every login: a new session and proof; data = MM + loginProof + sid.</summary>
+		static HttpReply LoggedIn(HttpRequestCtx c, Role r)
+		{
+			r.sid = c.World.Token("s");
+			r.proof = c.World.Token("p");
+			JsonData data = r.MM();
+			data["loginProof"] = r.proof;
+			data["sid"] = r.sid;
+			return c.Ok(data);
+		}
+
+		/// <summary>120 when the device has no role yet (the client offers to register).</summary>
+		[Http("account/loginByDevId")]
+		static HttpReply LoginByDevId(HttpRequestCtx c)
+		{
+			Role r = c.World.ByDevId(c.Str("devId"));
+			return r == null ? c.Err(120) : LoggedIn(c, r);
+		}
+
+		/// <summary>121 when the proof is not the one of the last login.</summary>
+		[Http("account/loginByProof")]
+		static HttpReply LoginByProof(HttpRequestCtx c)
+		{
+			Role r = c.World.ByProof(c.Str("proof"));
+			return r == null ? c.Err(121) : LoggedIn(c, r);
+		}
+
+		/// <summary>140 when the device already has a role, 116 when the nickname is taken.</summary>
+		[Http("account/registerByDevId")]
+		static HttpReply RegisterByDevId(HttpRequestCtx c)
+		{
+			string devId = c.Str("devId"), nick = c.Str("nickname").Trim();
+			if (devId == "" || nick == "")
+				return c.Err(2);
+			if (c.World.ByDevId(devId) != null)
+				return c.Err(140);
+			if (c.World.ByNickname(nick) != null)
+				return c.Err(116);
+			Role r = c.World.NewRole(nick);
+			r.devIds.Add(devId);
+			return c.Ok(r.MM());
+		}
+
+		/// <summary>A nickname nobody has yet.</summary>
+		[Http("account/getRandNickname")]
+		static HttpReply GetRandNickname(HttpRequestCtx c)
+		{
+			string nick;
+			do
+				nick = nickFirst[c.World.Rand.Next(nickFirst.Length)] + nickLast[c.World.Rand.Next(nickLast.Length)] + c.World.Rand.Next(10, 100);
+			while (c.World.ByNickname(nick) != null);
+			JsonData data = new JsonData();
+			data["nickname"] = nick;
+			return c.Ok(data);
+		}
+
+		/// <summary>103 without a session.</summary>
+		[Http("account/setCity")]
+		static HttpReply SetCity(HttpRequestCtx c)
+		{
+			if (c.Player == null)
+				return c.Err(103);
+			c.Player.city = c.Str("city");
+			return c.Ok();
+		}
+
+		/// <summary>
+		/// The mmId and sid of the last HTTP login; 101 for an unknown player, 2 for a stale session.
+		/// A player logged in on another link is moved to this one.
+		/// </summary>
+		[Gs(200)]
+		static void LoginGs(GsConn c, C2GSLoginAsk ask)
+		{
+			Role r = c.World.ByMmId(ask.mmId);
+			if (r == null)
+			{
+				c.Error(101);
+				return;
+			}
+			if (r.sid == "" || r.sid != ask.sId)
+			{
+				c.Error(2);
+				return;
+			}
+			foreach (GsConn other in c.Host.Game.Conns)
+				if (other != c && other.Player == r)
+					other.Player = null;
+			c.Player = r;
+			c.Reply(new GS2CLoginBack(r.mmId, c.Remote.Address.ToString()));
+			Handlers.CallAll<GsLoggedInAttribute>(c);
+		}
+
+		[Gs(202)]
+		static void GetMyAllRoleInfo(GsConn c, C2GSGetMyAllRoleInfoAsk ask)
+		{
+			if (c.Player == null)
+			{
+				c.Error(2);
+				return;
+			}
+			c.Reply(new GS2CGetMyAllRoleInfoBack(c.Player.Whole()));
+		}
+	}
+}
