@@ -48,7 +48,7 @@ public class EventDelegate
 	}
 }
 
-// The handlers are plain fields: the host raises OnClick/OnPress on the object it clicks, or calls them directly.
+// The handlers are plain fields, which the host calls for a click or a press.
 public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
@@ -56,16 +56,6 @@ public class UIEventListener : MonoBehaviour
 
 	public VoidDelegate onClick;
 	public BoolDelegate onPress;
-
-	void OnClick()
-	{
-		if (onClick != null) onClick(gameObject);
-	}
-
-	void OnPress(bool isPressed)
-	{
-		if (onPress != null) onPress(gameObject, isPressed);
-	}
 
 	public static UIEventListener Get(GameObject go)
 	{
@@ -96,8 +86,8 @@ public class UIToggle : MonoBehaviour
 
 	public static UIToggle current;
 
-	// Toggles of the same non-zero group are exclusive (among those awake in the scene), and clicking
-	// the one that is on does not switch it off.
+	// Toggles of the same non-zero group are exclusive (among those awake in the scene), and the one
+	// that is on stays on until another of its group is switched on.
 	public int group;
 	[NonSerialized] public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -108,11 +98,6 @@ public class UIToggle : MonoBehaviour
 	void Awake()
 	{
 		if (!all.Contains(this)) all.Add(this);
-	}
-
-	void OnClick()
-	{
-		if (enabled) value = !value;
 	}
 
 	void Set(bool state)
