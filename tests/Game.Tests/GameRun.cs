@@ -22,6 +22,7 @@ namespace Game.Tests
 			Settings s = new Settings();
 			configure?.Invoke(s);
 			Servers = ServerHost.Start(s, TextWriter.Null);
+			Directory.CreateDirectory(DataPath);
 			EngineLoop.PersistentDataPath = DataPath;
 			if (deviceId != null)
 			{
