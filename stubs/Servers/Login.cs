@@ -1,6 +1,6 @@
 // Stand-in servers: the login chain up to the lobby: HTTP account/loginByDevId, loginByProof,
 // registerByDevId, getRandNickname, setCity; game server 200 C2GSLoginAsk and 202
-// C2GSGetMyAllRoleInfoAsk (InfoModel).
+// C2GSGetMyAllRoleInfoAsk (InfoModel). The phone logins are in Account.cs.
 using LitJson;
 
 namespace Servers
@@ -10,9 +10,11 @@ namespace Servers
 		static readonly string[] nickFirst = { "Swift", "Quiet", "Lucky", "Brave", "Rusty", "Sunny", "Wild", "Misty" };
 		static readonly string[] nickLast = { "Fox", "Hawk", "Pine", "River", "Stone", "Wolf", "Comet", "Reed" };
 
-		/// <summary>Every login: a new session and proof; data = MM + loginProof + sid.</summary>
-		static HttpReply LoggedIn(HttpRequestCtx c, Role r)
+		/// <summary>Every login: a new session and proof (the old proof is kept as replaced); data = MM + loginProof + sid.</summary>
+		internal static HttpReply LoggedIn(HttpRequestCtx c, Role r)
 		{
+			if (r.proof != "")
+				c.World.OldProofs[r.proof] = r.mmId;
 			r.sid = c.World.Token("s");
 			r.proof = c.World.Token("p");
 			JsonData data = r.MM();
@@ -29,23 +31,26 @@ namespace Servers
 			return r == null ? c.Err(120) : LoggedIn(c, r);
 		}
 
-		/// <summary>121 when the proof is not the one of the last login.</summary>
+		/// <summary>122 when a later login (elsewhere) replaced the proof, 121 for an unknown one.</summary>
 		[Http("account/loginByProof")]
 		static HttpReply LoginByProof(HttpRequestCtx c)
 		{
 			Role r = c.World.ByProof(c.Str("proof"));
-			return r == null ? c.Err(121) : LoggedIn(c, r);
+			if (r == null)
+				return c.Err(c.World.OldProofs.ContainsKey(c.Str("proof")) ? 122 : 121);
+			return LoggedIn(c, r);
 		}
 
-		/// <summary>140 when the device already has a role, 116 when the nickname is taken.</summary>
+		/// <summary>139 when the device belongs to a phone account, 140 when it has a guest role, 116 when the nickname is taken.</summary>
 		[Http("account/registerByDevId")]
 		static HttpReply RegisterByDevId(HttpRequestCtx c)
 		{
 			string devId = c.Str("devId"), nick = c.Str("nickname").Trim();
 			if (devId == "" || nick == "")
 				return c.Err(2);
-			if (c.World.ByDevId(devId) != null)
-				return c.Err(140);
+			Role had = c.World.ByDevId(devId);
+			if (had != null)
+				return c.Err(had.username != "" ? 139 : 140);
 			if (c.World.ByNickname(nick) != null)
 				return c.Err(116);
 			Role r = c.World.NewRole(nick);
