@@ -16,10 +16,8 @@ namespace Game.Tests
 		/// <summary>The game on this device, with a proof and phone saved by an earlier run if given.</summary>
 		GameRun Start(string device, string proof = null, string phone = "")
 		{
-			// GameRun's deviceId writes into a folder not made yet: the device id is written here.
-			GameRun run = new GameRun(start: false);
+			GameRun run = new GameRun(start: false, deviceId: device);
 			run.Servers.Log = log = new StringWriter();
-			File.WriteAllText(Path.Combine(EngineLoop.PersistentDataPath, "device-id"), device);
 			if (proof != null)
 			{
 				File.WriteAllText(Path.Combine(run.DataPath, "PlayerPrefs.json"),
