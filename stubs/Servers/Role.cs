@@ -48,9 +48,9 @@ namespace Servers
 		static void SeedRoles(World w)
 		{
 			Add(w, "Falcon", "13800000001", "111111", "dev-falcon", 5, 800, 12000, 300, 12, 3, 10002, 1, "10002", "2", "Shanghai");
-			Add(w, "Maple", "13800000002", "222222", "dev-maple", 3, 300, 4000, 50, 30, 0, 10001, 2, "10001", "4", "Chengdu");
-			Add(w, "Otter", "", "", "dev-otter", 8, 2000, 25000, 980, 5, 10, 10003, 1, "10003", "3", "Hangzhou");
-			Add(w, "Quartz", "13800000004", "444444", null, 1, 40, 1000, 0, 0, 0, 10001, 2, "10001", "1", "Wuhan");
+			Add(w, "Maple", "13800000002", "222222", "dev-maple", 3, 300, 4000, 50, 30, 0, 10001, 1, "10001", "4", "Chengdu");
+			Add(w, "Otter", "", "", "dev-otter", 8, 2000, 25000, 980, 5, 10, 10003, 0, "10003", "3", "Hangzhou");
+			Add(w, "Quartz", "13800000004", "444444", null, 1, 40, 1000, 0, 0, 0, 10001, 0, "10001", "1", "Wuhan");
 		}
 
 		static void Add(World w, string nick, string phone, string pwd, string devId, int lv, int exp, int coin, int rmb, int flowers, int horns, int skin, int sex, string head, string ring, string city)
