@@ -40,7 +40,7 @@ public class RankModel : Model,INoticeResponder
 	IList<string> _noticeList = new string[]{
 		"remote_notice_GetRankBack",
 		"remote_notice_GetSeasonRankBack",
-		"remote_notice_GetDuanWeiHIstoryBack","social/getCharmRank","social/getGiveFlowerRank","social/getFansRank"};
+		"remote_notice_GetDuanWeiHIstoryBack","remote_notice_LevelRankBack","remote_notice_KillRankBack","social/getCharmRank","social/getGiveFlowerRank","social/getFansRank"};
 
 	private	 List<HttpRankVO> mHttpRankList = new List<HttpRankVO>();
 	
@@ -67,6 +67,12 @@ public class RankModel : Model,INoticeResponder
 		case "remote_notice_GetDuanWeiHIstoryBack":
 			onGetDuanWeiHistoryBack(note.Body as RemoteMessageVO);
 			break;
+		case "remote_notice_LevelRankBack":
+			onGetLevelRankBack(note.Body as RemoteMessageVO);
+			break;
+		case "remote_notice_KillRankBack":
+			onGetKillRankBack(note.Body as RemoteMessageVO);
+			break;
 	    case "social/getCharmRank":
 		case "social/getGiveFlowerRank":
 		case "social/getFansRank":
@@ -86,10 +92,6 @@ public class RankModel : Model,INoticeResponder
 		}
 	}
 	
-	/// <summary>
-	/// These two handlers are not in the notice list or the switch, so as shown they are never
-	/// called.
-	/// </summary>
 	void onGetLevelRankBack(RemoteMessageVO data)
 	{
 		GS2CLevelRankBack back = data.MsgData as GS2CLevelRankBack;
@@ -181,11 +183,9 @@ public class RankModel : Model,INoticeResponder
 		}		
 	}
 	
-	/// <summary>
-	/// Does nothing, so history arrives only when the server sends it unasked.
-	/// </summary>
 	public void DoGetDuanWeiHistoryAsk(long roleId)
 	{
+		Common.gServer.SendMsg(new C2GSGetDuanWeiHIstoryAsk(roleId));
 	}
 	
 	/// <summary>

@@ -327,6 +327,7 @@ public class RankUIWinMediator : GWindow, INoticeResponder
             rankType.flower,
             rankType.kill,
             rankType.fans,
+            rankType.duanwei,
         };
 
         tablist.Clear();

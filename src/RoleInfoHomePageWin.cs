@@ -243,6 +243,7 @@ public class RoleInfoHomePageWin : GWindow, INoticeResponder
 	
 	void onGuanZClick ( GameObject go)
 	{
+		Common.ui.OpenPopUpWindow("UI/Social/SendFlowerPop");
 	}
 
     /// <summary>

@@ -136,11 +136,12 @@ public class SocialUIWinMediator : GWindow,INoticeResponder
 		ESocialType[] tabs =null ;
 		// Own profile adds head choice and leaves out the other role's layout.
 		if(mInfoModel.roleInfoVOSelect.roleId==mInfoModel.selfRoleVO.roleId){
-			tabs = new ESocialType[5]{
+			tabs = new ESocialType[6]{
 				ESocialType.info,
 				ESocialType.season,
 				ESocialType.meili,
 				ESocialType.head,
+				ESocialType.kuang,
 				ESocialType.photo
 			};
 		}else if(mInfoModel.roleInfoVOSelect.roleId != -1){
