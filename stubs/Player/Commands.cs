@@ -119,10 +119,18 @@ namespace Player
 			return path;
 		}
 
-		/// <summary>The active object with this name, or whose path ends with this path; the latest one when several match.</summary>
+		/// <summary>
+		/// The active object with this name, or whose path ends with this path; the latest one when
+		/// several match, or with a suffix #N the Nth in tree order (copies of one item share a name).
+		/// </summary>
 		public static GameObject Find(string nameOrPath)
 		{
 			GameObject found = null;
+			int hash = nameOrPath.LastIndexOf('#'), nth = 0;
+			if (hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out nth))
+			{
+				nameOrPath = nameOrPath.Substring(0, hash);
+			}
 			foreach (GameObject root in EngineLoop.Roots.ToArray())
 			{
 				foreach (GameObject go in All(root))
@@ -130,8 +138,16 @@ namespace Player
 					if (go.name == nameOrPath || (nameOrPath.Contains("/") && ("/" + PathOf(go)).EndsWith("/" + nameOrPath)))
 					{
 						found = go;
+						if (--nth == 0)
+						{
+							return go;
+						}
 					}
 				}
+			}
+			if (nth > 0)
+			{
+				found = null;
 			}
 			if (found == null)
 			{

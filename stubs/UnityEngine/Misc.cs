@@ -55,6 +55,12 @@ namespace UnityEngine
 				case "com.mm.kjsn.UpdateApkManager.upToDateAPK":
 					EngineLoop.SendMessage("MsgToUnity", "UploadApkProgress", "0");
 					break;
+				case "com.mm.kjsn.AndroidTools.openPhoto":
+					// (appId, bucket, sign, fileId, quality, width): no real file is picked; the device
+					// reports a finished upload under the file id asked for.
+					EngineLoop.SendMessage("MsgToUnity", "AndroidUploadPhotoResult", "{\"code\":0,\"message\":\"SUCCESS\",\"data\":{\"download_url\":\""
+						+ args[1] + "/" + args[3] + "\",\"fileid\":\"" + args[3] + "\"}}");
+					break;
 			}
 		}
 		public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default; }

@@ -144,6 +144,13 @@ public class UIToggle : MonoBehaviour
 		EventDelegate.Execute(onChange);
 		current = prev;
 	}
+
+	// As NGUI's Start applies the starting state: a toggle still off tells its listeners so
+	// (toggled objects are deactivated, tab windows hidden).
+	void Start()
+	{
+		if (!mValue) Notify();
+	}
 }
 
 public class UIToggledObjects : MonoBehaviour
