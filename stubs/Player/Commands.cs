@@ -121,34 +121,32 @@ namespace Player
 
 		/// <summary>
 		/// The active object with this name, or whose path ends with this path; the latest one when
-		/// several match, or with a suffix #N the Nth in tree order (copies of one item share a name).
+		/// several match, or the N-th in tree order for NAME#N.
 		/// </summary>
 		public static GameObject Find(string nameOrPath)
 		{
-			GameObject found = null;
-			int hash = nameOrPath.LastIndexOf('#'), nth = 0;
-			if (hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out nth))
+			string key = nameOrPath;
+			int hash = nameOrPath.LastIndexOf('#');
+			if (hash <= 0 || !int.TryParse(nameOrPath.Substring(hash + 1), out int nth))
 			{
-				nameOrPath = nameOrPath.Substring(0, hash);
+				nth = 0;
 			}
+			else
+			{
+				key = nameOrPath.Substring(0, hash);
+			}
+			List<GameObject> matches = new List<GameObject>();
 			foreach (GameObject root in EngineLoop.Roots.ToArray())
 			{
 				foreach (GameObject go in All(root))
 				{
-					if (go.name == nameOrPath || (nameOrPath.Contains("/") && ("/" + PathOf(go)).EndsWith("/" + nameOrPath)))
+					if (go.name == key || (key.Contains("/") && ("/" + PathOf(go)).EndsWith("/" + key)))
 					{
-						found = go;
-						if (--nth == 0)
-						{
-							return go;
-						}
+						matches.Add(go);
 					}
 				}
 			}
-			if (nth > 0)
-			{
-				found = null;
-			}
+			GameObject found = nth > 0 ? (nth <= matches.Count ? matches[nth - 1] : null) : matches.LastOrDefault();
 			if (found == null)
 			{
 				Console.WriteLine("no active object " + nameOrPath);

@@ -11,7 +11,7 @@ namespace Game.Tests
 	{
 		static GameRun Lobby(string device = "dev-falcon")
 		{
-			// GameRun(deviceId:) writes the id before the data folder exists, so it is written here.
+			// The device id written here: GameRun(deviceId:) on this branch writes it before making the folder.
 			GameRun run = new GameRun(start: false);
 			System.IO.Directory.CreateDirectory(run.DataPath);
 			System.IO.File.WriteAllText(System.IO.Path.Combine(run.DataPath, "device-id"), device);
