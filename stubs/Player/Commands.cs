@@ -35,19 +35,22 @@ namespace Player
 					string[] p = arg.Split(' ');
 					Press(p[0], p.Length < 2 || p[1] != "up");
 					break;
+				case "touch":
+					Touch(arg.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+					break;
 				case "wait":
 					wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
 					break;
 				case "quit":
 					return false;
 				default:
-					Console.WriteLine("commands: tree | click NAME-OR-PATH | type NAME-OR-PATH TEXT | press NAME-OR-PATH [down|up] | wait SECONDS | quit");
+					Console.WriteLine("commands: tree | click NAME-OR-PATH | type NAME-OR-PATH TEXT | press NAME-OR-PATH [down|up] | touch down|move X Y | touch up | wait SECONDS | quit");
 					break;
 			}
 			return true;
 		}
 
-		/// <summary>The active objects, indented, with label texts, input values and [click] marks.</summary>
+		/// <summary>The active objects, indented, with where they are when not at their parent's origin, label texts, input values and [click] marks.</summary>
 		public static string Tree()
 		{
 			StringBuilder sb = new StringBuilder();
@@ -65,6 +68,11 @@ namespace Player
 				return;
 			}
 			sb.Append(' ', depth * 2).Append(go.name);
+			Vector3 at = go.transform.localPosition;
+			if (at != Vector3.zero)
+			{
+				sb.Append(FormattableString.Invariant($" @{at.x:0.#},{at.y:0.#},{at.z:0.#}"));
+			}
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && !string.IsNullOrEmpty(label.text))
 			{
@@ -181,6 +189,20 @@ namespace Player
 				return false;
 			}
 			EngineLoop.Guard(() => l.onPress(go, down));
+			return true;
+		}
+
+		/// <summary>A finger on the screen (pixels from the bottom left, 1280x720): down at a point, moved, lifted.</summary>
+		public static bool Touch(string[] p)
+		{
+			TouchPhase phase = p.Length == 0 ? TouchPhase.Stationary : p[0] == "down" ? TouchPhase.Began : p[0] == "move" ? TouchPhase.Moved : p[0] == "up" ? TouchPhase.Ended : TouchPhase.Stationary;
+			float x = 0f, y = 0f;
+			if (phase == TouchPhase.Stationary || (phase != TouchPhase.Ended && (p.Length < 3 || !float.TryParse(p[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x) || !float.TryParse(p[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y))))
+			{
+				Console.WriteLine("touch down X Y | touch move X Y | touch up");
+				return false;
+			}
+			Input.SetTouch(phase, new Vector2(x, y));
 			return true;
 		}
 

@@ -70,10 +70,21 @@ namespace UnityEngine
 			foreach (string[] w in wires)
 			{
 				SplitMember(root, w[0], out GameObject owner, out string field);
-				GameObject target = Locate(root, w[1]);
+				GameObject target = w[1].Contains(' ') ? null : Locate(root, w[1]);
 				Component c = owner.components.FirstOrDefault(x => FindField(x.GetType(), field) != null)
 					?? throw new FormatException(file + ": no field " + w[0]);
 				FieldInfo f = FindField(c.GetType(), field);
+				if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+				{
+					// A list field takes the objects at several paths, in order.
+					IList list = (IList)Activator.CreateInstance(f.FieldType);
+					foreach (string path in w[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
+					{
+						list.Add(ObjectFor(Locate(root, path), f.FieldType.GetGenericArguments()[0], null));
+					}
+					f.SetValue(c, list);
+					continue;
+				}
 				f.SetValue(c, ObjectFor(target, f.FieldType, null));
 			}
 			Wire(root);
@@ -167,6 +178,11 @@ namespace UnityEngine
 			if (type == typeof(string))
 			{
 				return text;
+			}
+			if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && text == "new")
+			{
+				// An asset of the component's own (a material): a fresh one.
+				return Activator.CreateInstance(type);
 			}
 			if (type == typeof(Vector2) || type == typeof(Vector3))
 			{

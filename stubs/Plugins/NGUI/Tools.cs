@@ -16,8 +16,8 @@ public static class NGUITools
 		return go == null ? null : go.GetComponentInParent<T>();
 	}
 
-	// Headless there is no camera drawing any layer.
-	public static Camera FindCameraForLayer(int layer) => null;
+	// The first camera on an object of that layer (scene 0's UI camera).
+	public static Camera FindCameraForLayer(int layer) => EngineLoop.Roots.SelectMany(r => r.GetComponentsInChildren<Camera>()).FirstOrDefault(c => c.gameObject.layer == layer);
 
 	// Project version: adds the offset to the depth of every panel and widget under go (go included).
 	public static void AdjustDepth(GameObject go, ref int adjustment)
