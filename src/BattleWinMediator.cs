@@ -114,6 +114,7 @@ public class BattleWinMediator : GWindow, INoticeResponder {
        BattleNote.MV_UPD_RECEIVE_SELF_HP,
 
        BattleNote.MV_BATTLE_NEED_GO_TO_MAIN_WIN_ERR,//战斗服更新没更新，回main,重登陆
+       BattleNote.MV_ROOM_HAS_END,
 
        BattleNote.BATTLE_SERVER_NO_CONENTION,
        BattleNote.UDP_PING_PONG_RECEIVE,
@@ -624,6 +625,7 @@ public class BattleWinMediator : GWindow, INoticeResponder {
                 onBattleInfoUpdate(note.Body as RemoteMessageVO);
                 break;
             case BattleNote.MV_BATTLE_NEED_GO_TO_MAIN_WIN_ERR:
+            case BattleNote.MV_ROOM_HAS_END:
                 mainuierr();
                 break;
 

@@ -84,7 +84,16 @@ public class GUdpClient
 		// The callback runs on a pool thread. The lock keeps EndReceive and the queue hand-off
 		// from overlapping with another callback.
 		lock(this){
-			Byte[] receiveBytes = client.EndReceive(ret, ref ipEndpiont);
+			Byte[] receiveBytes;
+			try
+			{
+				receiveBytes = client.EndReceive(ret, ref ipEndpiont);
+			}
+			catch (ObjectDisposedException)
+			{
+				// Close ended the pending receive.
+				return;
+			}
 			
 			if(isUdptest){
 				Debug.Log(Encoding.Default.GetString(receiveBytes));
