@@ -50,7 +50,7 @@ namespace Player
 			return true;
 		}
 
-		/// <summary>The active objects, indented, with where they are when not at their parent's origin, label texts, input values and [click] marks.</summary>
+		/// <summary>The active objects, indented, with where they are when not at their parent's origin, label (and 3D text) texts, input values and [click] marks.</summary>
 		public static string Tree()
 		{
 			StringBuilder sb = new StringBuilder();
@@ -77,6 +77,11 @@ namespace Player
 			if (label != null && !string.IsNullOrEmpty(label.text))
 			{
 				sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+			}
+			EasyFontTextMesh text3d = go.GetComponent<EasyFontTextMesh>();
+			if (text3d != null && !string.IsNullOrEmpty(text3d.Text))
+			{
+				sb.Append(" \"").Append(text3d.Text).Append('"');
 			}
 			UIInput input = go.GetComponent<UIInput>();
 			if (input != null)

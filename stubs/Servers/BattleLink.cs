@@ -1,7 +1,8 @@
-// Stand-in servers: the battle's messages (J38–J40). Game server 6001 apply (then push 6003);
-// battle server 1001 enter, 5004 jump, 6002 quit; UDP 10001 enter, 10002 move, 10003 fire, 10005
-// pick up, 10006 open, 10007 heal, 10008 reload, 10009 blink; and what a room's tick tells each
-// player: 5010 frames of what it sees, 10002 moves, 5008, 10101, 10102, 10103, 10104, 5007, 5012.
+// Stand-in servers: the battle's messages (J38–J40). Game server 6001 apply, then pushes 6004 and
+// 6003 (and 6004 again as the room fills and starts); battle server 1001 enter, 5004 jump, 6002
+// quit; UDP 10001 enter, 10002 move, 10003 fire, 10005 pick up, 10006 open, 10007 heal, 10008
+// reload, 10009 blink; and what a room's tick tells each player: 5010 frames of what it sees,
+// 10002 moves, 5008, 10101, 10102, 10103, 10104, 5007, 5012, and 108 at the end.
 using System;
 using System.Collections.Generic;
 using GalleNo;
@@ -23,6 +24,7 @@ namespace Servers
 			}
 			BattleRoom room = c.World.Apply(c.Host, c.Player);
 			c.Reply(new GS2CApplyBattleBack(1));
+			RoomInfo(room);
 			c.Push(6003, new GS2CStartBattleBack(room.Id, 1, "127.0.0.1", c.Host.BattlePort, c.Host.UdpPort));
 		}
 
@@ -257,12 +259,14 @@ namespace Servers
 			RoomInfo(room);
 		}
 
-		/// <summary>6004: the fighters in the room and the room's state (0 waiting, 1 counting down, 3 started) with the seconds left.</summary>
+		/// <summary>6004 on the game server: the fighters in the room and its state (0 waiting, 1 counting down, 3 started) with the seconds left.</summary>
 		public static void RoomInfo(BattleRoom room)
 		{
 			int state = room.Phase == "waiting" ? 0 : room.Phase == "countdown" ? 1 : 3;
 			int left = state == 1 ? (int)Math.Ceiling(room.Rules.Countdown - (room.T - room.CountdownAt)) : 0;
-			PushAll(room, 6004, new GS2CRoomCurrentInfoBack(room.Fighters.Count, left, state));
+			foreach (Fighter f in room.Fighters)
+				if (f.Human != null && f.Alive)
+					room.Host.Game.Push(f.Human, 6004, new GS2CRoomCurrentInfoBack(room.Fighters.Count, left, state));
 		}
 
 		public static void TookOff(BattleRoom room)

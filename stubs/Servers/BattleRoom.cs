@@ -19,8 +19,8 @@ namespace Servers
 		public float SafeFirst = 5f, AirdropAt = 20f;
 		public float SafeWait = 30f, ShrinkTime = 20f, SafeMin = 5f, GasDamage = 2f;
 		public float AidCd = 6f, BlinkCd = 8f, BlinkRange = 4.5f, PickRange = 2.5f, ViewRange = 30f, ItemViewRange = 15f;
-		public float BotShotEvery = 1.5f, BotSpeed = 3f, BotAggro = 12f;
-		public double BotHit = 0.4;
+		public float BotShotEvery = 2f, BotSpeed = 3f, BotAggro = 12f;
+		public double BotHit = 0.3;
 	}
 
 	/// <summary>A row of the client's weapons or equip table (CSV/weapons.csv, CSV/equip.csv).</summary>
@@ -118,7 +118,7 @@ namespace Servers
 		public float X, Z;
 	}
 
-	public partial class BattleRoom
+	public class BattleRoom
 	{
 		public int Id;
 		public ServerHost Host;

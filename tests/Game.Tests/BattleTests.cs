@@ -16,6 +16,7 @@ namespace Game.Tests
 		/// <summary>Falcon in the lobby, with quick battle rules (changed by rules first).</summary>
 		static GameRun Lobby(Action<BattleRules> rules = null)
 		{
+			// GameRun's deviceId writes its file before the data folder exists, so the device is set here.
 			GameRun run = new GameRun(start: false);
 			File.WriteAllText(Path.Combine(EngineLoop.PersistentDataPath, "device-id"), "dev-falcon");
 			lock (run.Servers.World)
