@@ -154,6 +154,7 @@ namespace Servers
 				return Over;
 			}
 		}
+
 		public bool Over { get { return Phase == "over"; } }
 		public int AliveCount { get { return Fighters.FindAll(f => f.Alive).Count; } }
 		public Fighter HumanOf(Role r) { return Fighters.Find(f => f.Human == r); }
