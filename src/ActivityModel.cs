@@ -140,11 +140,41 @@ public class ActivityModel : Model, INoticeResponder
 		}
 	}
 
+	/// <summary>
+	/// Builds the month's days from static data (days the table lacks are left out) with the
+	/// server's states: 0 missed, 1 to come, 2 today and not signed, 3 signed. A day in state 2 is
+	/// the one to claim; curScrollDay is the latest day signed or to sign.
+	/// </summary>
 	private void onGetNewSignBack(RemoteMessageVO data)
 	{
+		GS2CSignInListBack msg = data.MsgData as GS2CSignInListBack;
 		if (data.ErrorCode == 0)
 		{
-			return;
+			mSignMonth = msg.month;
+			mSignMaxDay = msg.daySum;
+			mCanGetDailyReward = false;
+			mDailySignDic.Clear();
+			for (int i = 0; i < msg.SignInList.Count; i++)
+			{
+				StSignIn st = msg.SignInList[i];
+				if (!StaticDataModel.mStaticDailySignDic.ContainsKey(st.day))
+				{
+					continue;
+				}
+				DailySignVO vo = DailySignVO.Parse(StaticDataModel.mStaticDailySignDic[st.day]);
+				vo.state = st.state;
+				vo.isCurDay = st.state == 2;
+				if (st.state == 2 || st.state == 3)
+				{
+					mCurScrollDay = st.day;
+				}
+				if (st.state == 2)
+				{
+					mCanGetDailyReward = true;
+				}
+				mDailySignDic[st.day] = vo;
+			}
+			Common.facade.SendNotification("mv_get_newsign_list_succ");
 		}
 		ispush = true;
 	}

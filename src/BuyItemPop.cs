@@ -42,7 +42,7 @@ public class BuyItemPop : GWindow, INoticeResponder
     /// Quantity starts at 1 and the minus button never takes it below 1.
     /// </summary>
     private int choosenum = 1;
-    private IList<string> _noticeList = new string[2]{"mv_refresh_role_info_succ","mv_buy_item_shop_succ"};
+    private IList<string> _noticeList = new string[2]{"mv_role_info_succ","mv_buy_item_shop_succ"};
     private void Awake()
     {
         mStoreModel = Common.facade.RetrieveModel("StoreModel") as StoreModel;
@@ -157,7 +157,7 @@ public class BuyItemPop : GWindow, INoticeResponder
         switch (note.Type)
         {
             // A role info refresh reloads the held count and recolours the cost.
-            case "mv_refresh_role_info_succ":
+            case "mv_role_info_succ":
                 onUpdeteDjInfo();
                 break;
             case "mv_buy_item_shop_succ":

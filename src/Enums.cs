@@ -69,7 +69,10 @@ public class MeetingEnum
 /// </summary>
 public enum EStoreType
 {
-	magicbox
+	role,
+	dj,
+	magicbox,
+	freezuan
 }
 
 /// <summary>

@@ -17,6 +17,8 @@ public class MainUIWinMediator : GWindow, INoticeResponder
     public GameObject m_btn_qz;
     public GameObject m_btn_phb;
     public GameObject m_btn_sc;
+    public GameObject m_btn_activity;
+    public GameObject m_btn_chest;
     public GameObject m_s_friend_tip;
 
 
@@ -64,6 +66,8 @@ public class MainUIWinMediator : GWindow, INoticeResponder
 
         UIEventListener.Get(m_btn_start).onClick = onStartClick;
         UIEventListener.Get(m_btn_sc).onClick = onScClick;
+        UIEventListener.Get(m_btn_activity).onClick = go => Common.ui.OpenPopUpWindow(UIWinName.ACTIVITY_LIST_WIN);
+        UIEventListener.Get(m_btn_chest).onClick = go => Common.ui.OpenPopUpWindow(UIWinName.CHEST_INFO_POP);
         UIEventListener.Get(m_btn_phb).onClick = onPhbClick;
         UIEventListener.Get(m_btn_qz).onClick = onQzClick;
         UIEventListener.Get(m_btn_showchat).onClick = onChatClick;

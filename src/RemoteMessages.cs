@@ -132,6 +132,18 @@ class RDBattleStartToJump : IRemoteMessage
     public string NotificationType { get { return "remote_notice_BattleStartToJump"; } }
 }
 
+class RDBuyItemShopBack : IRemoteMessage
+{
+    private int _msgId = 2004;
+    public RDBuyItemShopBack() { }
+    public int msgId{get{return _msgId;}}
+    public IRemoteStruct CreatMsgStruct()
+    {
+        return new GS2CBuyItemShopBack();
+    }
+    public string NotificationType { get { return "remote_notice_BuyItemShopBack"; } }
+}
+
 class RDBuyRadioBack : IRemoteMessage
 {
     private int _msgId = 603;
@@ -999,6 +1011,7 @@ public class RemoteDecoders
 			mMessageDic[2001] = new RDGetSkinListBack();
 			mMessageDic[2002] = new RDBuySkinBack();
 			mMessageDic[2003] = new RDEquipSkinBack();
+			mMessageDic[2004] = new RDBuyItemShopBack();
 			// Ids 5004 to 5006 are not registered, so a message with one of them finds no handler
 			// in this table.
 			mMessageDic[5000] = new RDStartWattingBattleBack();

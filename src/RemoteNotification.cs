@@ -72,6 +72,7 @@ public class RemoteNotification
 		public const string GetSkinListBack = "remote_notice_GetSkinListBack";
 		public const string BuySkinBack = "remote_notice_BuySkinBack";
 		public const string EquipSkinBack = "remote_notice_EquipSkinBack";
+		public const string BuyItemShopBack = "remote_notice_BuyItemShopBack";
 		public const string StartWattingBattleBack = "remote_notice_StartWattingBattleBack";
 		public const string BattleStartToJump = "remote_notice_BattleStartToJump";
 		public const string NewPlayersJoinIn = "remote_notice_NewPlayersJoinIn";

@@ -50,7 +50,7 @@ public class StoreDJWinMediator : GWindow, INoticeResponder
 
     private IList<string> _noticeList = new string[] { 
         StoreNote.MV_BUY_ITEM_SHOP_SUCC,
-        InfoNote.MV_REFRESH_ROLE_INFO_SUCC, 
+        InfoNote.MV_ROLE_INFO_SUCC, 
     };
 
     private Dictionary<int, StoreDJItem> djItemDic = new Dictionary<int, StoreDJItem>();
@@ -104,7 +104,7 @@ public class StoreDJWinMediator : GWindow, INoticeResponder
                 break;
             // Owned counts and balances may change, so the detail panel is redrawn from the fresh
             // role data.
-            case InfoNote.MV_REFRESH_ROLE_INFO_SUCC:
+            case InfoNote.MV_ROLE_INFO_SUCC:
                 onUpdeteDjInfo();
                 break;
         } 

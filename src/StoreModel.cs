@@ -31,7 +31,8 @@ public class StoreModel: Model , INoticeResponder
 		"remote_notice_BuySkinBack",
 		"remote_notice_EquipSkinBack",
 		"remote_notice_ChipListBack",
-		"remote_notice_ComposeChipBack"
+		"remote_notice_ComposeChipBack",
+		"remote_notice_BuyItemShopBack"
 	};
 
 	public IList<string> NotificationList()
@@ -58,6 +59,9 @@ public class StoreModel: Model , INoticeResponder
 			break;
 		case "remote_notice_ComposeChipBack":
 			onComposeChipBack(note.Body as RemoteMessageVO);
+			break;
+		case "remote_notice_BuyItemShopBack":
+			onBuyItemShopBack(note.Body as RemoteMessageVO);
 			break;
 		}
 	}
@@ -229,14 +233,22 @@ public class StoreModel: Model , INoticeResponder
 		Common.gServer.SendMsg(new C2GSEquipSkinAsk(skinId), false);
 	}
 	
+	/// <summary>
+	/// A bought item changes the balances and the owned counts, so the role info is asked again;
+	/// its reply refreshes the screens that show them.
+	/// </summary>
 	private void onBuyItemShopBack(RemoteMessageVO data)
 	{
-		
+		if (data.ErrorCode == 0)
+		{
+			Common.facade.SendNotification("mv_buy_item_shop_succ");
+			(Common.facade.RetrieveModel(InfoModel.NAME) as InfoModel).DoRoleInfoAsk();
+		}
 	}
 	
 	public void DoBuyItemShopAsk(int id, int num)
 	{
-
+		Common.gServer.SendMsg(new C2GSBuyItemShopAsk(id, num), false);
 	}
 }
 public class PiecesVO
