@@ -208,7 +208,12 @@ namespace Servers
 				r.skins.Select(s => new StSkinInfo(s.Key, DaysLeft(s.Value))).ToList(),
 				new List<int>(),
 				c.World.skinOffers.Where(o => o.Value > DateTime.Now).Select(o => new StSkinInfo(o.Key, DaysLeft(o.Value))).ToList(),
-				r.chips.Select(p => new StItem(RewardDropVO.dorp_type_picec, p.Key, p.Value)).ToList()));
+				Chips(r)));
+		}
+
+		static List<StItem> Chips(Role r)
+		{
+			return r.chips.Select(p => new StItem(RewardDropVO.dorp_type_picec, p.Key, p.Value)).ToList();
 		}
 
 		/// <summary>
@@ -279,7 +284,7 @@ namespace Servers
 		{
 			Role r = Me(c);
 			if (r != null)
-				c.Reply(new GS2CChipListBack(r.chips.Select(p => new StItem(RewardDropVO.dorp_type_picec, p.Key, p.Value)).ToList()));
+				c.Reply(new GS2CChipListBack(Chips(r)));
 		}
 
 		/// <summary>The magicBox row's price, then its loot; the big chest (2) may also hold Golden Ace.</summary>
@@ -313,8 +318,8 @@ namespace Servers
 		static int OpenCost(HomeChest h)
 		{
 			ChestStaticVO vo = Chests[h.boxId];
-			int perHour = vo.total_rmb / (int)Math.Ceiling(vo.time / 3600.0);
-			return State(h) == ChestVO.state_open ? 0 : State(h) == ChestVO.state_locked ? vo.total_rmb : (int)Math.Ceiling(LeftTime(h) / 3600.0) * perHour;
+			int perHour = vo.total_rmb / (int)Math.Ceiling(vo.time / 3600.0), state = State(h);
+			return state == ChestVO.state_open ? 0 : state == ChestVO.state_locked ? vo.total_rmb : (int)Math.Ceiling(LeftTime(h) / 3600.0) * perHour;
 		}
 
 		static int LeftTime(HomeChest h)
