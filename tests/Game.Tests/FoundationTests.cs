@@ -158,11 +158,13 @@ namespace Game.Tests
 			listener.Start();
 			Common.host = "127.0.0.1";
 			Common.port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			Common.is_wait_for_mm_http_back = false;
 			Common.gServer = new GameObject("GameServer").AddComponent<GameServer>();
 			Notices seen = new Notices("remote_notice_LoginBack", "remote_notice_PushBroadcastInfo");
 			Common.gServer.SendMsg(new C2GSLoginAsk(77L, "sid"));
 			System.Threading.Tasks.Task<TcpClient> accepted = listener.AcceptTcpClientAsync();
 			Pump(() => accepted.IsCompleted);
+			Assert.True(accepted.IsCompleted, "the game server's connect");
 			using (TcpClient peer = accepted.Result)
 			{
 				NetworkStream s = peer.GetStream();
