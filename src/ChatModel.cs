@@ -391,7 +391,6 @@ using UnityEngine;
 	    /// </summary>
 	    private void updatePmMsg(ChatVO chatVO)
         {
-            checkNeedDelPmRole();
             ChatPmRoleVO pvo;
             long key = (chatVO.mmId == Common.mm_login_mm_id ? chatVO.talk_to_mmId : chatVO.mmId);
             if (mPmRoleChatDic.ContainsKey(key))
@@ -413,6 +412,7 @@ using UnityEngine;
             }
             else
             {
+                checkNeedDelPmRole();
                 pvo = ChatPmRoleVO.Parse(chatVO);
             }
 

@@ -50,8 +50,8 @@ public class MyTools
 			
 				Regex RGX = new Regex ("\\[[a-fA-F0-9]*\\]");
 				Match match = RGX.Match (msg);
-				for (int i=0; i<match.Groups[i].Length; i++) {
-						msg = msg.Replace (match.Groups [i].Value,string.Empty);
+				for (; match.Success; match = match.NextMatch ()) {
+						msg = msg.Replace (match.Value,string.Empty);
 				}
 				return msg;
 		}
