@@ -119,15 +119,20 @@ namespace Player
 			return path;
 		}
 
-		/// <summary>The active object with this name, or whose path ends with this path; the latest one when several match.</summary>
+		/// <summary>
+		/// The active object with this name, or whose path ends with this path; the latest one when several
+		/// match, or the Nth (in tree order) for NAME-OR-PATH#N.
+		/// </summary>
 		public static GameObject Find(string nameOrPath)
 		{
 			GameObject found = null;
+			int hash = nameOrPath.LastIndexOf('#'), nth = 0, seen = 0;
+			string name = hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out nth) ? nameOrPath.Substring(0, hash) : nameOrPath;
 			foreach (GameObject root in EngineLoop.Roots.ToArray())
 			{
 				foreach (GameObject go in All(root))
 				{
-					if (go.name == nameOrPath || (nameOrPath.Contains("/") && ("/" + PathOf(go)).EndsWith("/" + nameOrPath)))
+					if ((go.name == name || (name.Contains("/") && ("/" + PathOf(go)).EndsWith("/" + name))) && (nth <= 0 || ++seen == nth))
 					{
 						found = go;
 					}

@@ -49,7 +49,10 @@ namespace UnityEngine
 {
 	public static class SystemInfo
 	{
-		/// <summary>This device's id: DEVICE_ID if set, else one made once and kept in persistentDataPath.</summary>
+		/// <summary>
+		/// This device's id: DEVICE_ID if set, else a device-id file in persistentDataPath (tests write one),
+		/// else one made once and kept beside the PlayerPrefs, out of reach of the game's file clearing.
+		/// </summary>
 		public static string deviceUniqueIdentifier
 		{
 			get
@@ -62,6 +65,11 @@ namespace UnityEngine
 				string file = Path.Combine(Application.persistentDataPath, "device-id");
 				if (!File.Exists(file))
 				{
+					file = Path.Combine(Application.persistentDataPath, "prefs", "device-id");
+				}
+				if (!File.Exists(file))
+				{
+					Directory.CreateDirectory(Path.GetDirectoryName(file));
 					File.WriteAllText(file, Guid.NewGuid().ToString("N"));
 				}
 				return File.ReadAllText(file).Trim();

@@ -41,7 +41,8 @@ namespace UnityEngine
 				Directory.CreateDirectory(dataPath);
 				return dataPath;
 			}
-			set { dataPath = value; }
+			// Made at once, so that what the host writes there before the boot (a device id) finds it.
+			set { dataPath = value; Directory.CreateDirectory(value); }
 		}
 
 		/// <summary>The scene's root objects, in creation order.</summary>

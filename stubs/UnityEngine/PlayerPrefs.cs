@@ -1,4 +1,5 @@
-// Stand-in for Unity's PlayerPrefs: kept in <persistentDataPath>/PlayerPrefs.json.
+// Stand-in for Unity's PlayerPrefs: kept in <persistentDataPath>/prefs/PlayerPrefs.json, a folder of
+// their own as on a device, which the game's clearing of its files (MyTools.FileDeleteAll) leaves alone.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -17,7 +18,7 @@ namespace UnityEngine
 		static Store store;
 		static string loadedFrom;
 
-		static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+		static string FilePath => Path.Combine(Application.persistentDataPath, "prefs", "PlayerPrefs.json");
 
 		// Loaded on first use, and again whenever persistentDataPath points somewhere else.
 		static Store Prefs
