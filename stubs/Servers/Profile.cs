@@ -63,8 +63,6 @@ namespace Servers
 		public long NextPhotoId;
 		/// <summary>The season running now; 401 lists the ones before it.</summary>
 		public int Season = 3;
-
-		public static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
 	}
 
 	static class Profile
@@ -93,7 +91,7 @@ namespace Servers
 		[Seed(10)]
 		static void SeedProfiles(World w)
 		{
-			long now = World.Now();
+			long now = World.Now;
 			w.Flowers = new List<FlowerGift>();
 			w.NextPhotoId = 1;
 			Role falcon = w.ByMmId(100001), maple = w.ByMmId(100002), otter = w.ByMmId(100003), quartz = w.ByMmId(100004);
@@ -238,23 +236,6 @@ namespace Servers
 			c.Reply(new GS2CGetDuanWeiHIstoryBack(r.roleId, list));
 		}
 
-		/// <summary>[MM] of the known ids among playerIds.</summary>
-		[Http("account/getPlayerInfo")]
-		static HttpReply PlayerInfo(HttpRequestCtx c)
-		{
-			if (c.Player == null)
-				return c.Err(103);
-			JsonData list = HttpRequestCtx.Arr();
-			if (c.Has("playerIds") && c.Body["playerIds"].IsArray)
-				foreach (JsonData id in c.Body["playerIds"])
-				{
-					Role r = c.World.ByMmId(long.Parse(id.ToJson()));
-					if (r != null)
-						list.Add(r.MM());
-				}
-			return c.Ok(list);
-		}
-
 		/// <summary>
 		/// MM + base.photoWallList (all photos on one's own page, the approved ones on another's) +
 		/// social counts; 117 for an unknown player.
@@ -333,7 +314,7 @@ namespace Servers
 		{
 			if (c.Player == null)
 				return c.Err(103);
-			long now = World.Now();
+			long now = World.Now;
 			JsonData list = HttpRequestCtx.Arr();
 			foreach (KeyValuePair<string, long> ring in c.Player.headRings)
 				if (ring.Value == -1 || ring.Value > now)
@@ -353,7 +334,7 @@ namespace Servers
 			if (c.Player == null)
 				return c.Err(103);
 			string id = c.Str("headRingId");
-			if (!c.Player.headRings.TryGetValue(id, out long end) || (end != -1 && end <= World.Now()))
+			if (!c.Player.headRings.TryGetValue(id, out long end) || (end != -1 && end <= World.Now))
 				return c.Err(151);
 			c.Player.headRingId = id;
 			return new HttpReply { state = 1 };

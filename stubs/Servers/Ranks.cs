@@ -22,7 +22,7 @@ namespace Servers
 		{
 			long[] days = { 1, 7, 30 };
 			if (period >= 0 && period < 3)
-				return World.Now() - days[period] * 86400;
+				return World.Now - days[period] * 86400;
 			return period == 3 && allowAll ? long.MinValue : (long?)null;
 		}
 
@@ -104,7 +104,7 @@ namespace Servers
 			me.flowerNum -= held;
 			me.rmb -= cost;
 			to.charm += ask.flowerNum;
-			c.World.Flowers.Add(new FlowerGift { from = me.mmId, to = to.mmId, count = ask.flowerNum, time = World.Now() });
+			c.World.Flowers.Add(new FlowerGift { from = me.mmId, to = to.mmId, count = ask.flowerNum, time = World.Now });
 			c.Reply(new GS2CSendFlowerBack());
 		}
 

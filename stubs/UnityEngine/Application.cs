@@ -49,7 +49,7 @@ namespace UnityEngine
 {
 	public static class SystemInfo
 	{
-		/// <summary>This device's id: DEVICE_ID if set, else one made once and kept in persistentDataPath.</summary>
+		/// <summary>This device's id: DEVICE_ID if set, else one made once and kept beside the PlayerPrefs.</summary>
 		public static string deviceUniqueIdentifier
 		{
 			get
@@ -59,9 +59,10 @@ namespace UnityEngine
 				{
 					return id;
 				}
-				string file = Path.Combine(Application.persistentDataPath, "device-id");
+				string file = Path.Combine(Application.persistentDataPath, "prefs", "device-id");
 				if (!File.Exists(file))
 				{
+					Directory.CreateDirectory(Path.GetDirectoryName(file));
 					File.WriteAllText(file, Guid.NewGuid().ToString("N"));
 				}
 				return File.ReadAllText(file).Trim();

@@ -22,11 +22,11 @@ namespace Game.Tests
 			Settings s = new Settings();
 			configure?.Invoke(s);
 			Servers = ServerHost.Start(s, TextWriter.Null);
-			Directory.CreateDirectory(DataPath);
 			EngineLoop.PersistentDataPath = DataPath;
 			if (deviceId != null)
 			{
-				File.WriteAllText(Path.Combine(DataPath, "device-id"), deviceId);
+				Directory.CreateDirectory(Path.Combine(DataPath, "prefs"));
+				File.WriteAllText(Path.Combine(DataPath, "prefs", "device-id"), deviceId);
 			}
 			string settings = File.ReadAllText(Path.Combine(EngineLoop.ResourcesPath, "config", "settings.json"));
 			EngineLoop.ResourceOverrides["config/settings"] = settings.Replace("127.0.0.1:18080", "127.0.0.1:" + Servers.HttpPort);

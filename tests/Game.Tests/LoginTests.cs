@@ -20,7 +20,7 @@ namespace Game.Tests
 			run.Servers.Log = log = new StringWriter();
 			if (proof != null)
 			{
-				File.WriteAllText(Path.Combine(run.DataPath, "PlayerPrefs.json"),
+				File.WriteAllText(Path.Combine(run.DataPath, "prefs", "PlayerPrefs.json"),
 					"{\"strings\":{\"last_login_proof\":\"" + proof + "\",\"last_login_phone_number\":\"" + phone + "\"}}");
 			}
 			EngineLoop.Boot(Player.Program.Scene0);

@@ -11,11 +11,7 @@ namespace Game.Tests
 	{
 		static GameRun Lobby(string device = "dev-falcon")
 		{
-			// The device id written here: GameRun(deviceId:) on this branch writes it before making the folder.
-			GameRun run = new GameRun(start: false);
-			System.IO.Directory.CreateDirectory(run.DataPath);
-			System.IO.File.WriteAllText(System.IO.Path.Combine(run.DataPath, "device-id"), device);
-			UnityEngine.EngineLoop.Boot(Player.Program.Scene0);
+			GameRun run = new GameRun(deviceId: device);
 			run.WaitFor("MainUIWin");
 			run.Until(() => !string.IsNullOrEmpty(Text("m_txt_rmb")), "the role info");
 			return run;

@@ -11,14 +11,10 @@ namespace Game.Tests
 	/// </summary>
 	public class StoreTests
 	{
-		/// <summary>A seeded device's game in the lobby. (GameRun's deviceId writes the id before its
-		/// folder exists, so the id is written here.)</summary>
+		/// <summary>A seeded device's game in the lobby.</summary>
 		static GameRun Lobby(string device = "dev-falcon")
 		{
-			GameRun run = new GameRun(start: false);
-			System.IO.Directory.CreateDirectory(run.DataPath);
-			System.IO.File.WriteAllText(System.IO.Path.Combine(run.DataPath, "device-id"), device);
-			UnityEngine.EngineLoop.Boot(Player.Program.Scene0);
+			GameRun run = new GameRun(deviceId: device);
 			run.WaitFor("MainUIWin");
 			run.Until(() => (Common.facade.RetrieveModel(InfoModel.NAME) as InfoModel).selfRoleVO.roleId > 0, "the role info");
 			return run;
