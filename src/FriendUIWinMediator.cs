@@ -244,6 +244,7 @@ public class FriendUIWinMediator : GWindow, INoticeResponder {
             item.vo = vo;
             UIEventListener.Get(item.m_baseinfo_item.gameObject).onClick = onViewRoleInfoClick;
         }
+        BaseCache.Instance().DoHttpGetPlayerInfoAsk(list);
 
         m_grid_pibi_list.repositionNow = true;
 

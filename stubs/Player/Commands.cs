@@ -119,17 +119,29 @@ namespace Player
 			return path;
 		}
 
-		/// <summary>The active object with this name, or whose path ends with this path; the latest one when several match.</summary>
+		/// <summary>
+		/// The active object with this name, or whose path ends with this path; the latest one when
+		/// several match, or the n-th (from 1, in tree order) for NAME-OR-PATH#n.
+		/// </summary>
 		public static GameObject Find(string nameOrPath)
 		{
 			GameObject found = null;
+			int hash = nameOrPath.LastIndexOf('#'), nth = 0;
+			if (hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out nth))
+			{
+				nameOrPath = nameOrPath.Substring(0, hash);
+			}
 			foreach (GameObject root in EngineLoop.Roots.ToArray())
 			{
 				foreach (GameObject go in All(root))
 				{
 					if (go.name == nameOrPath || (nameOrPath.Contains("/") && ("/" + PathOf(go)).EndsWith("/" + nameOrPath)))
 					{
-						found = go;
+						found = nth > 0 ? null : go;
+						if (--nth == 0)
+						{
+							return go;
+						}
 					}
 				}
 			}

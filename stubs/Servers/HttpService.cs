@@ -188,6 +188,7 @@ namespace Servers
 					Host.Write("[http] no handler for " + path);
 					reply = c.Err(1);
 				}
+				Social.State(c, reply);
 			}
 			Host.Write("[http] " + path + " -> " + reply.errorCode);
 			JsonData j = new JsonData();
