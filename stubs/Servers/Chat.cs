@@ -1,6 +1,6 @@
 // Stand-in servers: chat (ChatModel, InfoModel): game server 600 world chat, 602 private chat,
 // 603 loudspeaker, 607 receipt of private messages, 609/610 refusing fans' private messages, the
-// pushes 601 (chat list) and 604 (broadcast); HTTP account/getPlayerInfo for the senders' names.
+// pushes 601 (chat list) and 604 (broadcast).
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -164,21 +164,6 @@ namespace Servers
 				c.Error(2);
 			else
 				c.Reply(new GS2CGetFansChatStateBack(c.Player.refuseFansChat));
-		}
-
-		/// <summary>[MM] of the known ids among playerIds, as the asking player sees them.</summary>
-		[Http("account/getPlayerInfo")]
-		static HttpReply GetPlayerInfo(HttpRequestCtx c)
-		{
-			JsonData list = HttpRequestCtx.Arr();
-			if (c.Has("playerIds") && c.Body["playerIds"].IsArray)
-				foreach (JsonData id in c.Body["playerIds"])
-				{
-					Role r = c.World.ByMmId(long.Parse(id.ToString()));
-					if (r != null)
-						list.Add(c.World.MMFor(c.Player, r));
-				}
-			return c.Ok(list);
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace Servers
 		/// <summary>(owner mmId, blocked mmId).</summary>
 		public HashSet<(long, long)> Blacklist = new HashSet<(long, long)>();
 		/// <summary>Players a page of the follow lists holds.</summary>
-		public const int FollowPageSize = 5;
+		public const int FollowPageSize = 2;
 
 		public bool IsFollowing(Role a, Role b) { return Follows.Contains((a.mmId, b.mmId)); }
 		public bool IsMutual(Role a, Role b) { return IsFollowing(a, b) && IsFollowing(b, a); }

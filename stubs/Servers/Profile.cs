@@ -40,8 +40,6 @@ namespace Servers
 	{
 		/// <summary>Charm: one point a flower received (likes, social/thumbUp, add theirs).</summary>
 		public int charm;
-		/// <summary>Fans and followed counts for the profile and the fans rank, until the follow state is joined.</summary>
-		public int fans, follows;
 		/// <summary>Nickname changes so far: the first is free.</summary>
 		public int nickChanges;
 		public int seasonScore;
@@ -101,10 +99,10 @@ namespace Servers
 			Gift(w, falcon, maple, 9, now - 5 * 3600);
 			Gift(w, otter, maple, 1, now - 10 * Day);
 			Gift(w, falcon, otter, 1, now - 40 * Day);
-			Set(falcon, 3, 2, 950, new[] { "10001", "10002", "10003" }, new[] { "1", "2" });
-			Set(maple, 2, 3, 320, new[] { "10001" }, new[] { "1", "4" });
-			Set(otter, 5, 1, 2600, new[] { "10001", "10003" }, new[] { "1", "3" });
-			Set(quartz, 0, 1, 0, new[] { "10001" }, new[] { "1" });
+			Set(falcon, 950, new[] { "10001", "10002", "10003" }, new[] { "1", "2" });
+			Set(maple, 320, new[] { "10001" }, new[] { "1", "4" });
+			Set(otter, 2600, new[] { "10001", "10003" }, new[] { "1", "3" });
+			Set(quartz, 0, new[] { "10001" }, new[] { "1" });
 			falcon.headRings["3"] = now + 3 * Day;
 			maple.headRings["2"] = now - Day;
 			AddPhoto(w, falcon, 1);
@@ -125,10 +123,8 @@ namespace Servers
 			to.charm += count;
 		}
 
-		static void Set(Role r, int fans, int follows, int score, string[] heads, string[] rings)
+		static void Set(Role r, int score, string[] heads, string[] rings)
 		{
-			r.fans = fans;
-			r.follows = follows;
 			r.seasonScore = score;
 			r.headIcons.AddRange(heads);
 			foreach (string ring in rings)
@@ -200,7 +196,7 @@ namespace Servers
 				return;
 			}
 			StDuanWeiHistory now = new StDuanWeiHistory(c.World.Season, r.seasonScore, Tier(r.seasonScore), SeasonPlace(c.World, r));
-			c.Reply(new GS2CGetRoleDataBack(r.roleId, r.level, r.mmId, now, 0, c.Host.Game.ConnOf(r) != null ? 1 : 0));
+			c.Reply(new GS2CGetRoleDataBack(r.roleId, r.level, r.mmId, now, c.World.HasBlocked(c.Player, r) ? 1 : 0, c.Host.Game.ConnOf(r) != null ? 1 : 0));
 		}
 
 		/// <summary>Totals over the role's battles: wins, top-five places, battles, most and all kills.</summary>
@@ -248,7 +244,7 @@ namespace Servers
 			Role r = c.World.ByMmId(c.Long("playerId"));
 			if (r == null)
 				return c.Err(117);
-			JsonData data = r.MM(), photos = HttpRequestCtx.Arr(), social = new JsonData();
+			JsonData data = c.World.MMFor(c.Player, r), photos = HttpRequestCtx.Arr(), social = new JsonData();
 			foreach (Photo p in r.photos)
 				if (r == c.Player || p.state == 1)
 				{
@@ -259,9 +255,9 @@ namespace Servers
 					photos.Add(j);
 				}
 			data["base"]["photoWallList"] = photos;
-			social["followCount"] = r.follows;
-			social["beFollowCount"] = r.fans;
-			social["hasThumbUpToday"] = 0;
+			social["followCount"] = c.World.FollowedBy(r).Count;
+			social["beFollowCount"] = c.World.FansOf(r).Count;
+			social["hasThumbUpToday"] = c.World.LikedToday(c.Player, r) ? 1 : 0;
 			social["charm"] = r.charm;
 			data["social"] = social;
 			return c.Ok(data);

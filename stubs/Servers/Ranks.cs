@@ -140,11 +140,11 @@ namespace Servers
 			return HttpRank(c, (r, since) => c.World.Flowers.Where(f => f.from == r.mmId && f.time >= since).Sum(f => f.count));
 		}
 
-		/// <summary>Fans (Role.fans: the follow times are not kept, so every period counts them all).</summary>
+		/// <summary>Fans (the follow times are not kept, so every period counts them all).</summary>
 		[Http("social/getFansRank")]
 		static HttpReply FansRank(HttpRequestCtx c)
 		{
-			return HttpRank(c, (r, since) => r.fans);
+			return HttpRank(c, (r, since) => c.World.FansOf(r).Count);
 		}
 
 		/// <summary>The flowers otherId received, newest first: [MM of the giver + giveCount + time].</summary>

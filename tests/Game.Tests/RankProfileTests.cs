@@ -102,7 +102,7 @@ namespace Game.Tests
 				Tab(run, "RankTabItem", 4, "httprankitem_100001");
 				See(run, "httprankitem_100001/m_txt_count", "Flowers:9");
 				Tab(run, "RankTabItem", 6, "httprankitem_100003");
-				See(run, "httprankitem_100003/m_txt_count", "Fans:5");
+				See(run, "httprankitem_100003/m_txt_count", "Fans:3");
 				Tab(run, "RankTabItem", 2, "httprankitem_100002");
 				See(run, "httprankitem_100002/m_txt_count", "Charm:9");
 				Tab(run, "RankTabItem", 7, "SeasonRankItem(Clone)");
