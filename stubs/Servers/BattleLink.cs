@@ -296,13 +296,14 @@ namespace Servers
 				Result(room, t, rank);
 		}
 
-		/// <summary>108: rank, kills and the reward, which the player's role keeps: more for kills and for a better rank.</summary>
+		/// <summary>108: rank, kills and the reward, which the player's role keeps with the battle's record: more for kills and for a better rank.</summary>
 		public static void Result(BattleRoom room, Fighter f, int rank)
 		{
 			int better = room.Rules.MaxNum - rank;
 			int exp = 20 + 10 * f.Kills + 5 * better, coin = 10 + 20 * f.Kills + 10 * better + (rank == 1 ? 50 : 0);
 			f.Human.exp += exp;
 			f.Human.coin += coin;
+			f.Human.battles.Add(new BattleRecord { time = World.Now, rank = rank, kills = f.Kills });
 			View(room, f, false);
 			Info(room, f);
 			Push(room, f, 108, new GS2CPlayerDead(rank, f.Kills, exp, coin, rank == 1 ? 1 : 0));
