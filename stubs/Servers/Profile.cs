@@ -232,6 +232,14 @@ namespace Servers
 			c.Reply(new GS2CGetDuanWeiHIstoryBack(r.roleId, list));
 		}
 
+		/// <summary>The player of playerId; null with the error 103 (no session) or 117 (no such player).</summary>
+		public static Role Asked(HttpRequestCtx c, out HttpReply err)
+		{
+			Role r = c.Player == null ? null : c.World.ByMmId(c.Long("playerId"));
+			err = c.Player == null ? c.Err(103) : r == null ? c.Err(117) : null;
+			return r;
+		}
+
 		/// <summary>
 		/// MM + base.photoWallList (all photos on one's own page, the approved ones on another's) +
 		/// social counts; 117 for an unknown player.
@@ -239,11 +247,9 @@ namespace Servers
 		[Http("account/getPlayerInfoWithSocial")]
 		static HttpReply PlayerInfoWithSocial(HttpRequestCtx c)
 		{
-			if (c.Player == null)
-				return c.Err(103);
-			Role r = c.World.ByMmId(c.Long("playerId"));
+			Role r = Profile.Asked(c, out HttpReply err);
 			if (r == null)
-				return c.Err(117);
+				return err;
 			JsonData data = c.World.MMFor(c.Player, r), photos = HttpRequestCtx.Arr(), social = new JsonData();
 			foreach (Photo p in r.photos)
 				if (r == c.Player || p.state == 1)
@@ -266,11 +272,9 @@ namespace Servers
 		[Http("headIcon/getHeadIconListByUserId")]
 		static HttpReply HeadIcons(HttpRequestCtx c)
 		{
-			if (c.Player == null)
-				return c.Err(103);
-			Role r = c.World.ByMmId(c.Long("playerId"));
+			Role r = Profile.Asked(c, out HttpReply err);
 			if (r == null)
-				return c.Err(117);
+				return err;
 			JsonData list = HttpRequestCtx.Arr();
 			foreach (string id in r.headIcons)
 				list.Add(id);
@@ -340,11 +344,9 @@ namespace Servers
 		[Http("photoWall/getPhotoWallByUserIdPassed")]
 		static HttpReply PassedPhotos(HttpRequestCtx c)
 		{
-			if (c.Player == null)
-				return c.Err(103);
-			Role r = c.World.ByMmId(c.Long("playerId"));
+			Role r = Profile.Asked(c, out HttpReply err);
 			if (r == null)
-				return c.Err(117);
+				return err;
 			JsonData list = HttpRequestCtx.Arr();
 			foreach (Photo p in r.photos)
 				if (p.state == 1)

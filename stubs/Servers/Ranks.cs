@@ -172,11 +172,9 @@ namespace Servers
 		[Http("social/getOfferCharmRank")]
 		static HttpReply OfferCharmRank(HttpRequestCtx c)
 		{
-			if (c.Player == null)
-				return c.Err(103);
-			Role r = c.World.ByMmId(c.Long("playerId"));
+			Role r = Profile.Asked(c, out HttpReply err);
 			if (r == null)
-				return c.Err(117);
+				return err;
 			JsonData list = HttpRequestCtx.Arr();
 			foreach (IGrouping<long, FlowerGift> g in c.World.Flowers.Where(f => f.to == r.mmId).GroupBy(f => f.from).OrderByDescending(g => g.Sum(f => f.count)).ThenBy(g => g.Key))
 			{
