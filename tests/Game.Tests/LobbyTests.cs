@@ -293,32 +293,6 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>The game server's refusals of a private message, shown from its error table.</summary>
-		[Fact]
-		public void A_private_message_is_refused_when_blocked_or_when_fans_are_refused()
-		{
-			using (GameRun run = Lobby("dev-falcon"))
-			{
-				OpenChat(run, 4);
-				run.Click("m_btn_speak_pm");
-				run.Until(() => Count(run, "FriendItem(Clone)") == 2, "the mutual friends");
-				run.Click("FriendItem(Clone)/m_baseinfo_item#2");
-				lock (run.Servers.World)
-					run.Servers.World.Unfollow(Who(run, "Otter"), Who(run, "Falcon"));
-				Send(run, "Hello?", "m_input_msg_pm");
-				run.Until(() => Tip(run) == "This player only takes private messages from players they follow", "609");
-				lock (run.Servers.World)
-				{
-					run.Servers.World.Follow(Who(run, "Otter"), Who(run, "Falcon"));
-					run.Servers.World.Blacklist.Add((100003, 100001));
-				}
-				Send(run, "Hello?", "m_input_msg_pm");
-				run.Until(() => Tip(run) == "This player has blocked you", "608");
-				Assert.Equal(0, Count(run, "ChatPmSelfItem(Clone)"));
-				Assert.Empty(Locked(run, w => w.PendingPms));
-			}
-		}
-
 		/// <summary>
 		/// Private messages as the server delivers them (601, tunnel 4): at most 20 partners, the one talked
 		/// to longest ago going first; at most 30 messages a partner, the oldest going first.

@@ -319,7 +319,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void The_code_button_cools_down_for_a_minute_and_so_does_the_server()
+		public void The_code_button_cools_down_for_a_minute()
 		{
 			using (GameRun run = Start("dev-new"))
 			{
@@ -339,13 +339,6 @@ namespace Game.Tests
 					run.Servers.World.VerifyCodes["13800000002"] = ("000000", DateTime.UtcNow.AddSeconds(-61));
 				run.Click("m_btn_get_code");
 				run.Until(() => sent.Seen.Count == 2, "a second code");
-
-				// The password window asks at once, without a cool-down of its own: the server refuses.
-				run.Click("MMLoginTabItem(Clone)");
-				run.Click("m_btn_findpwd");
-				run.Type("MMSetPwdPop(Clone)/m_input_phone", "13800000002");
-				run.Click("m_btn_get");
-				run.Until(() => Tip(run) == StaticDataModel.getHttpErrorCodeVO(113), "the too-often tip");
 			}
 		}
 

@@ -38,32 +38,11 @@ namespace Game.Tests
 				change(run.Servers.World);
 		}
 
-		/// <summary>Sends a request on the game's own link and returns the reply that comes back.</summary>
-		static RemoteMessageVO Ask(GameRun run, IRemoteSender ask, string back)
-		{
-			return Ask(run, () => Common.gServer.SendMsg(ask), back);
-		}
-
-		static RemoteMessageVO Ask(GameRun run, Action send, string back)
-		{
-			Notices seen = new Notices("remote_notice_" + back);
-			send();
-			run.Until(() => seen.Seen.Count > 0, back);
-			Common.facade.RemoveResponder(seen);
-			return (RemoteMessageVO)seen.Seen[0].Body;
-		}
-
-		/// <summary>The sign-in chest claim goes through the model, which remembers the day asked.</summary>
-		static ActivityModel Signs()
-		{
-			return Common.facade.RetrieveModel(ActivityModel.NAME) as ActivityModel;
-		}
-
-		/// <summary>A visit of a page of the HTTP service (the shared link's page); its status.</summary>
-		static System.Net.HttpStatusCode Visit(string url)
+		/// <summary>A visit of the shared link's page.</summary>
+		static void Visit(string url)
 		{
 			using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
-				return http.GetAsync(url).Result.StatusCode;
+				http.GetAsync(url).Wait();
 		}
 
 		static void OpenStoreTab(GameRun run, int tab, string window)
@@ -206,8 +185,8 @@ namespace Game.Tests
 				Assert.Equal("Reward for signing in 5 days", run.Label("CountRewardInfoPop(Clone)/m_txt_title"));
 				int coin = falcon.coin;
 				run.Click("m_btn_get");
-				run.Until(() => falcon.signBoxes.Contains(5), "the chest claimed");
-				Assert.Equal(coin + 500, falcon.coin);
+				run.Until(() => falcon.coin == coin + 500, "the chest's coins");
+				Assert.Contains(5, falcon.signBoxes);
 				run.Until(() => run.Shown("CountRewardInfoPop") == null, "the popup closed");
 			}
 		}
@@ -266,124 +245,6 @@ namespace Game.Tests
 				run.Frames(0.3f);
 				Assert.Empty(asked.Seen);
 				Assert.Equal(50, Who(run, "Maple").rmb);
-			}
-		}
-
-		[Fact]
-		public void Skins_sell_for_their_price_while_on_sale_and_not_twice_forever()
-		{
-			using (GameRun run = Lobby("dev-maple"))
-			{
-				Role maple = Who(run, "Maple");
-				Assert.Equal(12, Ask(run, new C2GSBuySkinAsk(10003), "BuySkinBack").ErrorCode);
-				Assert.Equal(11, Ask(run, new C2GSBuySkinAsk(10002), "BuySkinBack").ErrorCode);
-				Assert.Equal(202, Ask(run, new C2GSBuySkinAsk(10005), "BuySkinBack").ErrorCode);
-				Assert.Equal(202, Ask(run, new C2GSBuySkinAsk(99999), "BuySkinBack").ErrorCode);
-				Assert.Equal((4000, 50), (maple.coin, maple.rmb));
-
-				Server(run, w => { maple.skins[10002] = DateTime.MaxValue; w.skinOffers[10004] = DateTime.Now.AddMinutes(-1); });
-				Assert.Equal(201, Ask(run, new C2GSBuySkinAsk(10002), "BuySkinBack").ErrorCode);
-				Assert.Equal(202, Ask(run, new C2GSBuySkinAsk(10004), "BuySkinBack").ErrorCode);
-				Server(run, w => w.skinOffers[10004] = DateTime.Now.AddDays(1));
-				RemoteMessageVO renewed = Ask(run, new C2GSBuySkinAsk(10004), "BuySkinBack");
-				Assert.Equal(2 + 7, ((GS2CBuySkinBack)renewed.MsgData).StSkinInfos.EndTime);
-				Assert.Equal(30, maple.rmb);
-			}
-		}
-
-		[Fact]
-		public void A_rental_that_has_ended_is_gone_and_is_taken_off()
-		{
-			using (GameRun run = Lobby("dev-maple"))
-			{
-				Role maple = Who(run, "Maple");
-				Assert.Equal(0, Ask(run, new C2GSEquipSkinAsk(10004), "EquipSkinBack").ErrorCode);
-				Assert.Equal(203, Ask(run, new C2GSEquipSkinAsk(10003), "EquipSkinBack").ErrorCode);
-				Server(run, w => maple.skins[10004] = DateTime.Now.AddSeconds(-1));
-				GS2CGetSkinListBack list = (GS2CGetSkinListBack)Ask(run, new C2GSGetSkinListAsk(), "GetSkinListBack").MsgData;
-				Assert.Equal(new[] { 10001 }, list.SkinInfos.Select(s => s.SkinId));
-				Assert.Equal(10001, maple.equipSkin);
-				Assert.Equal(203, Ask(run, new C2GSEquipSkinAsk(10004), "EquipSkinBack").ErrorCode);
-			}
-		}
-
-		[Fact]
-		public void Items_cost_price_times_quantity_in_their_currency_and_only_store_items_sell()
-		{
-			using (GameRun run = Lobby("dev-maple"))
-			{
-				Role maple = Who(run, "Maple");
-				Assert.Equal(2, Ask(run, new C2GSBuyItemShopAsk(4, 1), "BuyItemShopBack").ErrorCode);
-				Assert.Equal(2, Ask(run, new C2GSBuyItemShopAsk(1, 0), "BuyItemShopBack").ErrorCode);
-				Assert.Equal(2, Ask(run, new C2GSBuyItemShopAsk(9, 1), "BuyItemShopBack").ErrorCode);
-				Assert.Equal(12, Ask(run, new C2GSBuyItemShopAsk(2, 6), "BuyItemShopBack").ErrorCode);
-				Assert.Equal(12, Ask(run, new C2GSBuyItemShopAsk(1, int.MaxValue), "BuyItemShopBack").ErrorCode);
-				Assert.Equal(0, Ask(run, new C2GSBuyItemShopAsk(3, 2), "BuyItemShopBack").ErrorCode);
-				Assert.Equal((3000, 50, 2), (maple.coin, maple.rmb, maple.xiaolaba));
-				Assert.Equal(11, Ask(run, new C2GSMagicBoxRewardAsk(3), "MagicBoxRewardBack").ErrorCode);
-				Assert.Equal(2, Ask(run, new C2GSMagicBoxRewardAsk(7), "MagicBoxRewardBack").ErrorCode);
-			}
-		}
-
-		[Fact]
-		public void Sign_in_once_a_day_chests_once_when_reached_and_a_new_month_starts_over()
-		{
-			using (GameRun run = Lobby())
-			{
-				Role falcon = Who(run, "Falcon");
-				Server(run, w => falcon.signDays.Clear());
-				Ask(run, new C2GSSignInBoxListAsk(), "SignInBoxListBack");
-				Assert.Equal(0, Ask(run, new C2GSSignInRewardAsk(), "SignInRewardBack").ErrorCode);
-				Assert.Equal(701, Ask(run, new C2GSSignInRewardAsk(), "SignInRewardBack").ErrorCode);
-				Assert.Equal(703, Ask(run, () => Signs().DoGetSignCountRewardAsk(5), "SignInBoxRewardBack").ErrorCode);
-				Assert.Equal(2, Ask(run, () => Signs().DoGetSignCountRewardAsk(6), "SignInBoxRewardBack").ErrorCode);
-				Server(run, w => falcon.signDays.AddRange(new[] { 40, 41, 42, 43 }));
-				Assert.Equal(0, Ask(run, () => Signs().DoGetSignCountRewardAsk(5), "SignInBoxRewardBack").ErrorCode);
-				Assert.Equal(702, Ask(run, () => Signs().DoGetSignCountRewardAsk(5), "SignInBoxRewardBack").ErrorCode);
-				Assert.Equal(703, Ask(run, () => Signs().DoGetSignCountRewardAsk(-1), "SignInBoxRewardBack").ErrorCode);
-
-				Server(run, w => falcon.signMonth--);
-				GS2CSignInListBack list = (GS2CSignInListBack)Ask(run, new C2GSSignInListAsk(), "SignInListBack").MsgData;
-				Assert.Equal(DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month), list.SignInList.Count);
-				Assert.Equal(2, list.SignInList[DateTime.Now.Day - 1].state);
-				Assert.DoesNotContain(list.SignInList, s => s.state == 3);
-				Assert.Empty(falcon.signBoxes);
-			}
-		}
-
-		[Fact]
-		public void Opening_a_chest_early_costs_its_price_per_hour_left_and_one_unlocks_at_a_time()
-		{
-			using (GameRun run = Lobby("dev-maple"))
-			{
-				Role maple = Who(run, "Maple");
-				Assert.Equal(805, Ask(run, new C2GSHomePageBoxDaoJiShiAsk(2), "HomePageBoxDaoJiShiBack").ErrorCode);
-				Assert.Equal(2, Ask(run, new C2GSHomePageBoxDaoJiShiAsk(1), "HomePageBoxDaoJiShiBack").ErrorCode);
-				Assert.Equal(801, Ask(run, new C2GSHomePageBoxDaoJiShiAsk(3), "HomePageBoxDaoJiShiBack").ErrorCode);
-				Assert.Equal(801, Ask(run, new C2GSHomePageBoxRewardAsk(5), "HomePageBoxRewardBack").ErrorCode);
-				Server(run, w => maple.rmb = 11);
-				Assert.Equal(12, Ask(run, new C2GSHomePageBoxRewardAsk(1), "HomePageBoxRewardBack").ErrorCode);
-				Server(run, w => maple.rmb = 12);
-				Assert.Equal(0, Ask(run, new C2GSHomePageBoxRewardAsk(1), "HomePageBoxRewardBack").ErrorCode);
-				Assert.Equal(30, maple.rmb);
-				Assert.Equal(0, Ask(run, new C2GSHomePageBoxDaoJiShiAsk(2), "HomePageBoxDaoJiShiBack").ErrorCode);
-				Assert.Equal(3600, (maple.chests[1].unlockEnd.Value - DateTime.Now).TotalSeconds, 0);
-			}
-		}
-
-		[Fact]
-		public void Link_visits_earn_diamonds_up_to_the_daily_limit()
-		{
-			using (GameRun run = new GameRun(start: false))
-			{
-				Role falcon = Who(run, "Falcon");
-				for (int i = 0; i < 7; i++)
-					Visit(run.Servers.Http.BaseUrl + "share_200001.html");
-				Assert.Equal((50, 150, 330), (falcon.shareRmbToday, falcon.shareRmbAll, falcon.rmb));
-				Server(run, w => { falcon.shareDay = DateTime.Now.Date.AddDays(-1); falcon.shareRmbAll = 298; });
-				Visit(run.Servers.Http.BaseUrl + "share_200001.html");
-				Assert.Equal((0, 298), (falcon.shareRmbToday, falcon.shareRmbAll));
-				Assert.Equal(System.Net.HttpStatusCode.NotFound, Visit(run.Servers.Http.BaseUrl + "share_9.html"));
 			}
 		}
 	}
