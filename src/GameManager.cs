@@ -282,6 +282,14 @@ public class GameManager : Game.FrameWork.Interfaces.INoticeResponder
 
     void onGamePlayerInfoStateChange(int state)
     {
+        if (MyTools.BitFieldValue(state, 0) == 1)
+        {
+            (Common.facade.RetrieveModel(InfoModel.NAME) as InfoModel).DoRoleInfoAsk();
+        }
+
+        ClientSocketState.gm_player_change_nick_update = MyTools.BitFieldValue(state, 1);
+        ClientSocketState.gm_player_kuang_update = MyTools.BitFieldValue(state, 2);
+        Common.facade.SendNotification("gm_player_kuang_update");
     }
 
 }

@@ -234,15 +234,14 @@ public class StoreModel: Model , INoticeResponder
 	}
 	
 	/// <summary>
-	/// A bought item changes the balances and the owned counts, so the role info is asked again;
-	/// its reply refreshes the screens that show them.
+	/// A bought item changes the balances and the owned counts; the reply's state word has the role
+	/// info asked again (GameManager), and its reply refreshes the screens that show them.
 	/// </summary>
 	private void onBuyItemShopBack(RemoteMessageVO data)
 	{
 		if (data.ErrorCode == 0)
 		{
 			Common.facade.SendNotification("mv_buy_item_shop_succ");
-			(Common.facade.RetrieveModel(InfoModel.NAME) as InfoModel).DoRoleInfoAsk();
 		}
 	}
 	

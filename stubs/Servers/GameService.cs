@@ -9,11 +9,29 @@ namespace Servers
 	{
 		/// <summary>The logged-in player (set by 200 C2GSLoginAsk), or null.</summary>
 		public Role Player;
-		/// <summary>The trailing state word of every frame (the client only publishes it).</summary>
-		public int State;
+		/// <summary>The player's coins, diamonds, horns, flowers, level, exp and skins as last sent.</summary>
+		string sentValues;
 
 		public override string Tag { get { return "gs"; } }
-		protected override int? StateWord { get { return State; } }
+
+		/// <summary>
+		/// The trailing state word of every frame: bit 0 in the first frame after the player's
+		/// values changed, bit 1 while the next nickname change is free (101 answers 0). No stand-in
+		/// grants a head ring, so bit 2 stays 0.
+		/// </summary>
+		protected override int? StateWord
+		{
+			get
+			{
+				if (Player == null)
+					return 0;
+				Role r = Player;
+				string values = string.Join(",", r.coin, r.rmb, r.xiaolaba, r.flowerNum, r.level, r.exp, string.Join(";", r.skins));
+				int changed = sentValues != null && sentValues != values ? 1 : 0;
+				sentValues = values;
+				return changed | (r.nickChanges == 0 ? 2 : 0);
+			}
+		}
 	}
 
 	public class GsService : FrameService<GsConn>

@@ -127,6 +127,8 @@ namespace Game.Tests
 				Assert.Equal(new[] { "x500", "x20" }, Texts(run, "m_slot_layer", "m_txt_num_s"));
 				Assert.Null(run.Shown("MailInfoPop"));
 				Assert.Equal((12500, 320), InWorld(run, w => (w.ByMmId(Falcon).coin, w.ByMmId(Falcon).rmb)));
+				run.Until(() => run.Label("m_txt_coin") == "12500" && run.Label("m_txt_rmb") == "320", "the top bar's new balance");
+				Assert.NotNull(run.Shown("MailWin"));
 				Assert.True(MailOf(run, "Season reward").got);
 
 				foreach (string title in new[] { "Supply drop", "A new outfit" })

@@ -183,6 +183,7 @@ namespace Game.Tests
 			using (GameRun run = Lobby())
 			{
 				Profile(run);
+				Assert.NotNull(run.Shown("m_s_nick_tip"));
 				NickPop(run);
 				run.Type("m_input_nick", "Peregrine");
 				run.Click("m_btn_free");
