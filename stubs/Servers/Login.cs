@@ -1,6 +1,9 @@
 // Stand-in servers: the login chain up to the lobby: HTTP account/loginByDevId, loginByProof,
 // registerByDevId, getRandNickname, setCity; game server 200 C2GSLoginAsk and 202
 // C2GSGetMyAllRoleInfoAsk (InfoModel). The phone logins are in Account.cs.
+using System;
+using System.Security.Cryptography;
+using System.Text;
 using LitJson;
 
 namespace Servers
@@ -16,7 +19,7 @@ namespace Servers
 			if (r.proof != "")
 				c.World.OldProofs[r.proof] = r.mmId;
 			r.sid = c.World.Token("s");
-			r.proof = c.World.Token("p");
+			r.proof = Proof(c, r);
 			JsonData data = r.MM();
 			data["loginProof"] = r.proof;
 			data["sid"] = r.sid;
@@ -31,13 +34,51 @@ namespace Servers
 			return r == null ? c.Err(120) : LoggedIn(c, r);
 		}
 
-		/// <summary>122 when a later login (elsewhere) replaced the proof, 121 for an unknown one.</summary>
+		/// <summary>
+		/// A proof that outlives a restart: "p" + mmId + "." + issue time (ticks, after the player's
+		/// last proof) + "." + its signature with the settings' proofKey.
+		/// </summary>
+		static string Proof(HttpRequestCtx c, Role r)
+		{
+			string body = r.mmId + "." + Math.Max(DateTime.UtcNow.Ticks, Issued(c, r.proof, out _) + 1);
+			return "p" + body + "." + Signature(c, body);
+		}
+
+		static string Signature(HttpRequestCtx c, string body)
+		{
+			byte[] mac = HMACSHA256.HashData(Encoding.UTF8.GetBytes(c.Host.Settings.proofKey), Encoding.UTF8.GetBytes(body));
+			return Convert.ToHexString(mac, 0, 12).ToLowerInvariant();
+		}
+
+		/// <summary>The issue time of a proof this stand-in signed, and its player; 0 for any other text.</summary>
+		static long Issued(HttpRequestCtx c, string proof, out long mmId)
+		{
+			mmId = 0;
+			string[] parts = proof.Split('.');
+			if (parts.Length != 3 || !parts[0].StartsWith("p") || !long.TryParse(parts[0].Substring(1), out mmId)
+				|| !long.TryParse(parts[1], out long issued) || parts[2] != Signature(c, parts[0].Substring(1) + "." + parts[1]))
+				return 0;
+			return issued;
+		}
+
+		/// <summary>
+		/// 122 when a later login (elsewhere) replaced the proof, 121 for an unknown one. A signed
+		/// proof of an earlier run of the servers is taken unless this run saw a later login.
+		/// </summary>
 		[Http("account/loginByProof")]
 		static HttpReply LoginByProof(HttpRequestCtx c)
 		{
-			Role r = c.World.ByProof(c.Str("proof"));
+			string proof = c.Str("proof");
+			Role r = c.World.ByProof(proof);
 			if (r == null)
-				return c.Err(c.World.OldProofs.ContainsKey(c.Str("proof")) ? 122 : 121);
+			{
+				long issued = Issued(c, proof, out long mmId);
+				r = issued == 0 ? null : c.World.ByMmId(mmId);
+				if (r != null && Issued(c, r.proof, out _) >= issued)
+					return c.Err(122);
+			}
+			if (r == null)
+				return c.Err(c.World.OldProofs.ContainsKey(proof) ? 122 : 121);
 			return LoggedIn(c, r);
 		}
 

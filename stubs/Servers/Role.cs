@@ -12,7 +12,7 @@ namespace Servers
 		/// <summary>Phone number ("" = none) and password of the phone login.</summary>
 		public string username = "", password = "";
 		public List<string> devIds = new List<string>();
-		/// <summary>The login proof (kept by the client for loginByProof) and the session id of the last login.</summary>
+		/// <summary>The login proof (kept by the client for loginByProof; signed, see Login.Proof) and the session id of the last login.</summary>
 		public string proof = "", sid = "";
 		public int level = 1, exp, coin = 1000, rmb, flowerNum, xiaolaba;
 		public int equipSkin = 10001;

@@ -1,4 +1,5 @@
-// Stand-in servers: their settings file (ports, and the version the version file announces).
+// Stand-in servers: their settings file (ports, the version the version file announces, the key
+// that signs login proofs).
 using System.IO;
 using LitJson;
 
@@ -13,6 +14,8 @@ namespace Servers
 		/// <summary>The version file's force_update (the client's Common.isShowUpdate).</summary>
 		public int forceUpdate;
 		public string updateTip = "", qqGroup = "", mainTip = "";
+		/// <summary>Signs the login proofs, so a proof stays valid after the servers restart.</summary>
+		public string proofKey = "local-proof-key";
 
 		public static Settings Load(string path)
 		{

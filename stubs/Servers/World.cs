@@ -56,7 +56,7 @@ namespace Servers
 			return role;
 		}
 
-		/// <summary>A fresh random token such as a sid or login proof (never repeated after a restart).</summary>
+		/// <summary>A fresh random token such as a sid (never repeated after a restart).</summary>
 		public string Token(string prefix)
 		{
 			return prefix + Guid.NewGuid().ToString("N").Substring(0, 16);

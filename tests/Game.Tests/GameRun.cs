@@ -14,11 +14,12 @@ namespace Game.Tests
 	public sealed class GameRun : IDisposable
 	{
 		public readonly ServerHost Servers;
-		public readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		public readonly string DataPath;
 
-		/// <summary>Starts the servers (changed by configure first) and, unless told not to, the game.</summary>
-		public GameRun(Action<Settings> configure = null, bool start = true, string deviceId = null)
+		/// <summary>Starts the servers (changed by configure first) and, unless told not to, the game (on a new data folder unless given one).</summary>
+		public GameRun(Action<Settings> configure = null, bool start = true, string deviceId = null, string dataPath = null)
 		{
+			DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 			Settings s = new Settings();
 			configure?.Invoke(s);
 			Servers = ServerHost.Start(s, TextWriter.Null);

@@ -13,10 +13,10 @@ namespace Game.Tests
 	{
 		StringWriter log;
 
-		/// <summary>The game on this device, with a proof and phone saved by an earlier run if given.</summary>
-		GameRun Start(string device, string proof = null, string phone = "")
+		/// <summary>The game on this device (or on an earlier run's data folder), with a proof and phone saved by an earlier run if given.</summary>
+		GameRun Start(string device, string proof = null, string phone = "", string data = null)
 		{
-			GameRun run = new GameRun(start: false, deviceId: device);
+			GameRun run = new GameRun(start: false, deviceId: device, dataPath: data);
 			run.Servers.Log = log = new StringWriter();
 			if (proof != null)
 			{
@@ -96,6 +96,27 @@ namespace Game.Tests
 				Assert.Equal(1, Sent("account/loginByDevId"));
 				Assert.Equal(1, Sent("account/loginByProof -> 0"));
 				Assert.NotEqual(proof, PlayerPrefs.GetString("last_login_proof"));
+			}
+		}
+
+		[Fact]
+		public void A_second_start_after_the_servers_restarted_logs_in_by_the_saved_proof()
+		{
+			string data;
+			using (GameRun run = Start("dev-new"))
+			{
+				OpenLoginWin(run);
+				run.Click("MMLoginTabItem(Clone)");
+				run.Type("m_input_phone", "13800000002");
+				run.Type("m_input_pwd", "222222");
+				run.Click("MMLoginPwdPop(Clone)/m_btn_login");
+				WaitLobby(run, "Maple");
+				data = run.DataPath;
+			}
+			using (GameRun run = Start(null, data: data))
+			{
+				WaitLobby(run, "Maple");
+				Assert.Equal(1, Sent("account/loginByProof -> 0"));
 			}
 		}
 
