@@ -12,7 +12,7 @@ namespace Servers
 		{
 			string path = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "settings.json");
 			ServerHost host = ServerHost.Start(Settings.Load(path));
-			host.Write("[servers] http " + host.Http.BaseUrl + " gs " + host.GamePort + " bs " + host.BattlePort + " udp " + host.UdpPort);
+			host.Write("[servers] http " + host.Http.BaseUrl + " gs " + host.GamePort + " bs " + host.BattlePort + " udp " + host.UdpPort + " cloud " + host.CloudPort);
 			string line;
 			while ((line = Console.ReadLine()) != null)
 			{

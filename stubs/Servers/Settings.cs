@@ -7,8 +7,9 @@ namespace Servers
 {
 	public class Settings
 	{
-		/// <summary>0 = pick a free port; the chosen one is on ServerHost afterwards.</summary>
-		public int httpPort, gamePort, battlePort, udpPort;
+		/// <summary>0 = pick a free port; the chosen one is on ServerHost afterwards. cloudPort is the
+		/// image cloud's, which the client's http_proxy names.</summary>
+		public int httpPort, gamePort, battlePort, udpPort, cloudPort;
 		public string version = "1.0.0";
 		public int resVersion = 1;
 		/// <summary>The version file's force_update (the client's Common.isShowUpdate).</summary>

@@ -1,6 +1,8 @@
 // Stand-in for Unity's small engine types: Screen, Debug, Gizmos, LayerMask, enums, the Android bridge, ParticleSystem, UnityAction.
 using System;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -37,8 +39,9 @@ namespace UnityEngine
 		public bool isPlaying => false;
 	}
 
-	// The Android bridge: each call is logged; the device has no downloaded update package, and an update
-	// download, once asked for, reports its start.
+	// The Android bridge: each call is logged; the device has no downloaded update package, an update
+	// download, once asked for, reports its start, and the photo picker uploads the picture PHOTO_FILE
+	// names (the blank placeholder by default).
 	public class AndroidJavaObject : IDisposable
 	{
 		readonly string className;
@@ -56,14 +59,35 @@ namespace UnityEngine
 					EngineLoop.SendMessage("MsgToUnity", "UploadApkProgress", "0");
 					break;
 				case "com.mm.kjsn.AndroidTools.openPhoto":
-					// (appId, bucket, sign, fileId, quality, width): no real file is picked; the device
-					// reports a finished upload under the file id asked for.
-					EngineLoop.SendMessage("MsgToUnity", "AndroidUploadPhotoResult", "{\"code\":0,\"message\":\"SUCCESS\",\"data\":{\"download_url\":\""
-						+ args[1] + "/" + args[3] + "\",\"fileid\":\"" + args[3] + "\"}}");
+					// (appId, bucket, sign, fileId, quality, width): the picture is posted to the image
+					// cloud under the file id asked for, and the cloud's answer is reported.
+					Task.Run(() => UploadPhoto("http://" + args[1] + "-" + args[0] + ".image.myqcloud.com/" + args[3], (string)args[2], (string)args[3]));
 					break;
 			}
 		}
 		public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default; }
+
+		static async Task UploadPhoto(string url, string sign, string fileId)
+		{
+			string result;
+			try
+			{
+				string file = Environment.GetEnvironmentVariable("PHOTO_FILE") ?? Path.Combine(EngineLoop.ResourcesPath, "Img", "none", "none.png");
+				var req = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, url) { Content = new System.Net.Http.ByteArrayContent(await File.ReadAllBytesAsync(file)) };
+				req.Headers.TryAddWithoutValidation("Authorization", sign);
+				using (var resp = await WWW.client.SendAsync(req))
+				{
+					result = await resp.Content.ReadAsStringAsync();
+					if (!resp.IsSuccessStatusCode) throw new Exception((int)resp.StatusCode + " " + resp.ReasonPhrase);
+				}
+			}
+			catch (Exception e)
+			{
+				result = "{\"code\":-1,\"message\":\"" + e.Message.Replace("\"", "'") + "\",\"data\":{\"download_url\":\"\",\"fileid\":\"" + fileId + "\"}}";
+			}
+			Console.WriteLine("[android] upload " + url + ": " + result);
+			EngineLoop.SendMessage("MsgToUnity", "AndroidUploadPhotoResult", result);
+		}
 		public void Dispose() { }
 	}
 }

@@ -1,7 +1,9 @@
-// Stand-in for Unity's WWW and WWWForm: real HTTP GET/POST and file:// reads, run in the background.
+// Stand-in for Unity's WWW and WWWForm: real HTTP GET/POST and file:// reads, run in the background,
+// through the proxy that the standard http_proxy and no_proxy variables name (read at each request).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -13,9 +15,20 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
 	}
 
+	// http_proxy (or HTTP_PROXY) for http:// URLs, except for the hosts no_proxy lists (a name, or a domain
+	// it ends in; "*" for all).
+	class EnvProxy : System.Net.IWebProxy
+	{
+		static string Var(string name) => Environment.GetEnvironmentVariable(name) ?? Environment.GetEnvironmentVariable(name.ToUpperInvariant()) ?? "";
+		public System.Net.ICredentials Credentials { get; set; }
+		public Uri GetProxy(Uri destination) => new Uri(Var("http_proxy"));
+		public bool IsBypassed(Uri host) => host.Scheme != "http" || Var("http_proxy") == ""
+			|| Var("no_proxy").Split(',').Select(n => n.Trim().TrimStart('.')).Any(n => n == "*" || n != "" && (host.Host == n || host.Host.EndsWith("." + n)));
+	}
+
 	public class WWW : CustomYieldInstruction
 	{
-		static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false });
+		internal static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false, Proxy = new EnvProxy() });
 
 		volatile bool done;
 		volatile float loaded;

@@ -1,4 +1,5 @@
-// Test helper: the server stand-ins in-process on free ports, and the game started through its own
+// Test helper: the server stand-ins in-process on free ports (the image cloud as the proxy that
+// http_proxy names), and the game started through its own
 // scene 0 (the Player's), on a fresh device, driven frame by frame.
 using System;
 using System.IO;
@@ -31,6 +32,8 @@ namespace Game.Tests
 			}
 			string settings = File.ReadAllText(Path.Combine(EngineLoop.ResourcesPath, "config", "settings.json"));
 			EngineLoop.ResourceOverrides["config/settings"] = settings.Replace("127.0.0.1:18080", "127.0.0.1:" + Servers.HttpPort);
+			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Servers.CloudPort);
+			Environment.SetEnvironmentVariable("no_proxy", "127.0.0.1,localhost");
 			if (start)
 			{
 				EngineLoop.Boot(Player.Program.Scene0);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Servers;
 using Xunit;
@@ -286,6 +287,25 @@ namespace Game.Tests
 				run.Click("Alert(Clone)/m_btn_ok");
 				run.Until(() => State(run, w => w.ByRoleId(200001).photos.Count) == 2, "the delete");
 				Assert.DoesNotContain(State(run, w => w.ByRoleId(200001).photos.ToList()), p => p.id == added.id);
+			}
+		}
+
+		[Fact]
+		public void An_added_photos_picture_is_downloaded_into_the_image_cache()
+		{
+			using (GameRun run = Lobby())
+			{
+				Profile(run);
+				Tab(run, "SocialTabItem", 6, "PhotoAlbumUIWin(Clone)");
+				run.Until(() => Find("PhotoItem(Clone)#3/m_btn_add") != null, "the add cell");
+				run.Click("PhotoItem(Clone)#3");
+				run.Until(() => Find("PhotoItem(Clone)#4/m_btn_add") != null, "the new photo");
+				string id = State(run, w => w.ByRoleId(200001).photos.Last().path);
+				// The cache folder is fixed at the first start in this process (a static of AsyncImageDownload).
+				string cache = (string)typeof(AsyncImageDownload).GetField("path", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+				string cached = cache + id.GetHashCode() + "_" + Common.photosmall + ".jpg";
+				byte[] picture = File.ReadAllBytes(Path.Combine(UnityEngine.EngineLoop.ResourcesPath, "Img", "none", "none.png"));
+				run.Until(() => File.Exists(cached) && File.ReadAllBytes(cached).SequenceEqual(picture), "the picture in the cache");
 			}
 		}
 
