@@ -306,6 +306,26 @@ public class RoleInfoHomePageWin : GWindow, INoticeResponder
 
 	void updateSeasonInfo ()
 	{
+		SeasonRankRecordVO vo = mvo.curSeasonRecordVO;
+		if(vo.rank == -1)
+		{
+			m_go_rank.SetActive(false);
+			m_go_no_rank.SetActive(true);
+			m_txt_rank.text = string.Empty;
+		}else
+		{
+			m_go_rank.SetActive(true);
+			m_go_no_rank.SetActive(false);
+			m_txt_rank.text = Lang.Get("m_txt_rank_tip",vo.rank);
+		}
+		MyTools.DestroyChildren(m_go_chenghao);
+		Common.res.GetSeasonId (vo.localvo.icon, delegate(UnityEngine.Object asset) {
+			Common.res.AddChildNotWindows(m_go_chenghao,asset as GameObject);
+		});
+		m_txt_jifen.text = vo.jifen.ToString();
+		m_txt_chenghao.text = vo.localvo.rank;
+		curjifen = vo.jifen;
+		curduanwei = vo.seasonId;
 	}
 	
 	#region  INoticeResponder implementation

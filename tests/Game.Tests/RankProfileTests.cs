@@ -145,6 +145,12 @@ namespace Game.Tests
 				Assert.Equal("Online", Text("m_txt_state"));
 				Assert.NotNull(run.Shown("m_btn_self_panel"));
 				Assert.NotNull(Find("SocialTabItem(Clone)#6"));
+				Assert.Equal(("950", "Gold", "Rank 2"), (Text("m_go_season/m_txt_jifen"), Text("m_go_season/m_txt_chenghao"), Text("m_go_rank/m_txt_rank")));
+				Assert.Null(Find("m_go_no_rank"));
+				run.Click("m_btn_zan");
+				See(run, "m_txt_msg", "You cannot like yourself");
+				run.Click("m_go_chenghao");
+				See(run, "SeasonInfoShowPop(Clone)/m_txt_jifen", "950/1500");
 				run.Click("SocialUIWin(Clone)/m_btn_close");
 				Profile(run, 200002);
 				See(run, "RoleInfoHomePageWin(Clone)/m_baseinfo_item/m_txt_nick", "Maple");
