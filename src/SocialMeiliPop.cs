@@ -73,7 +73,8 @@ public class SocialMeiliPop : GWindow,INoticeResponder
 		if (clickVo != null) {
 			Hashtable data=new Hashtable();
 			data["mmId"]=clickVo.mmId;
-			Common.ui.OpenPopUpWindow("UI/Social/SocialUIWin",data,true);
+			data["type"]=ESocialType.info;
+			Common.facade.SendNotification("vv_social_tab_change",data);
 		}
 	}
 

@@ -309,6 +309,8 @@ namespace Game.Tests
 				See(run, "SendFromItem(Clone)#1/m_base_info_item/m_txt_nick", "Maple");
 				Assert.Equal("x9", Text("SendFromItem(Clone)#1/m_txt_num"));
 				Assert.Equal("Quartz", Text("SendFromItem(Clone)#3/m_base_info_item/m_txt_nick"));
+				run.Click("SendFromItem(Clone)#1");
+				See(run, "RoleInfoHomePageWin(Clone)/m_baseinfo_item/m_txt_nick", "Maple");
 			}
 		}
 
