@@ -93,6 +93,7 @@ namespace Game.Tests
 			{
 				run.Click("m_btn_phb");
 				See(run, "rankitem_200003/m_txt_count", "Wins:3");
+				run.Until(() => Find("rankitem_200003").transform.localPosition.x == 0 && Find("rankitem_200002").transform.localPosition.x == 400, "the rows in rank order");
 				See(run, "rankitem_200002/m_baseinfo_item/m_txt_nick", "Maple");
 				Tab(run, "RankTabItem", 3, "m_rank_grid_lv/rankitem_200003");
 				See(run, "rankitem_200004/m_txt_rank", "4");

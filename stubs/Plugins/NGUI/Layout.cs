@@ -1,6 +1,5 @@
 // Stand-in for NGUI's panels and layout (UIPanel, UIRoot, UIGrid, UITable, UIScrollView, UIDragScrollView, SpringPanel).
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 public class UIPanel : UIRect
@@ -60,7 +59,7 @@ public class UIGrid : MonoBehaviour
 		}
 	}
 
-	// Lays the active children out in name order: rows of maxPerLine (columns when Vertical),
+	// Lays the active children out in hierarchy order: rows of maxPerLine (columns when Vertical),
 	// one cell apart; CellSnap only rounds each child to its nearest cell.
 	public void Reposition()
 	{
@@ -73,7 +72,6 @@ public class UIGrid : MonoBehaviour
 				list.Add(t);
 			}
 		}
-		list = list.OrderBy(t => t.name, System.StringComparer.Ordinal).ToList();
 		for (int i = 0; i < list.Count; i++)
 		{
 			Vector3 p = list[i].localPosition;
