@@ -1417,7 +1417,8 @@ public class ChatUIWinMediator : GWindow, INoticeResponder
 
 
     /// <summary>
-    /// Despite its name this comparer puts the newest message first (larger time sorts earlier).
+    /// Despite its name this comparer puts the newest message first (larger time sorts earlier, and
+    /// of equal times the larger chatId).
     /// Callers rely on that: they walk the sorted list from the last index down to 0, so labels are
     /// added oldest to newest.
     /// </summary>
@@ -1433,7 +1434,7 @@ public class ChatUIWinMediator : GWindow, INoticeResponder
         }
         else
         {
-            return 0;
+            return bb.chatId.CompareTo(aa.chatId);
         }
     }
 

@@ -97,6 +97,7 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>Each message right after the last, mostly in the same second: one is not drawn as a copy of the other.</summary>
 		[Fact]
 		public void A_world_message_and_an_emoji_go_to_everyone_and_others_come_back()
 		{
@@ -109,7 +110,6 @@ namespace Game.Tests
 				run.Until(() => Count(run, "ChatSelfItem(Clone)") == 1, "the own message back by 601");
 				Assert.Equal("Hello everyone", run.Label("ChatSelfItem(Clone)/m_txt_info"));
 				Assert.Equal("", Player.Commands.Find("m_input_msg_normal").GetComponent<UIInput>().value);
-				run.Frames(1.1f);
 				run.Click("m_btn_chatimg");
 				run.Click("m_grid_chatimg_normal/ChatImgItem(Clone)#3");
 				run.Until(() => Count(run, "ChatSelfItem(Clone)") == 2, "the emoji back");
@@ -117,7 +117,6 @@ namespace Game.Tests
 				Assert.Null(run.Shown("m_go_chatimg_normal"));
 				Assert.Equal(new[] { "Hello everyone", "//03" }, Locked(run, w => w.WorldChats.GetRange(2, 2).ConvertAll(m => m.content)));
 				maple.Until(m => m.MsgId == 601 && ((GS2CChatListBack)m.MsgData).chatList.Exists(c => c.sendMMId == 100001 && c.content == "//03"), "the emoji at the other player");
-				run.Frames(1.1f);
 				maple.Send(new C2GSChatAsk("Hi Falcon", 1));
 				run.Until(() => Count(run, "m_chat_grid/ChatItem(Clone)") == 3, "the other player's message");
 				Assert.Equal("Hi Falcon", run.Label("ChatItem(Clone)/m_txt_info#3"));
