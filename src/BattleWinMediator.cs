@@ -517,7 +517,10 @@ public class BattleWinMediator : GWindow, INoticeResponder {
             mBattleModel.DoUdpFireAsk(vo, f_to);
 
             m_self_playeritem.fire();
-            mCurReloadCount--;
+            if (m_curWeaponId != 1)
+            {
+                mCurReloadCount--;
+            }
             setAmmoText();
             checkNeedReload();
         }

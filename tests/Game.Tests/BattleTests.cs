@@ -354,6 +354,7 @@ namespace Game.Tests
 				Shoot(run, 0.6f);
 				run.Frames(0.5f);
 				Assert.Equal(100, bot.Hp);
+				Assert.Equal("0/0", run.Label("m_txt_ammo"));
 				bot = Bot(run, 1.2f, 0f);
 				run.Frames(1f);
 				Shoot(run, 0.1f);
