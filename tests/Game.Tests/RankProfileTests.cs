@@ -94,6 +94,7 @@ namespace Game.Tests
 			{
 				run.Click("m_btn_phb");
 				See(run, "rankitem_200003/m_txt_count", "Wins:3");
+				run.Until(() => Find("rankitem_200003").transform.localPosition.x == 0 && Find("rankitem_200002").transform.localPosition.x == 400, "the rows in rank order");
 				See(run, "rankitem_200002/m_baseinfo_item/m_txt_nick", "Maple");
 				Tab(run, "RankTabItem", 3, "m_rank_grid_lv/rankitem_200003");
 				See(run, "rankitem_200004/m_txt_rank", "4");
@@ -146,6 +147,12 @@ namespace Game.Tests
 				Assert.Equal("Online", Text("m_txt_state"));
 				Assert.NotNull(run.Shown("m_btn_self_panel"));
 				Assert.NotNull(Find("SocialTabItem(Clone)#6"));
+				Assert.Equal(("950", "Gold", "Rank 2"), (Text("m_go_season/m_txt_jifen"), Text("m_go_season/m_txt_chenghao"), Text("m_go_rank/m_txt_rank")));
+				Assert.Null(Find("m_go_no_rank"));
+				run.Click("m_btn_zan");
+				See(run, "m_txt_msg", "You cannot like yourself");
+				run.Click("m_go_chenghao");
+				See(run, "SeasonInfoShowPop(Clone)/m_txt_jifen", "950/1500");
 				run.Click("SocialUIWin(Clone)/m_btn_close");
 				Profile(run, 200002);
 				See(run, "RoleInfoHomePageWin(Clone)/m_baseinfo_item/m_txt_nick", "Maple");
@@ -324,6 +331,8 @@ namespace Game.Tests
 				See(run, "SendFromItem(Clone)#1/m_base_info_item/m_txt_nick", "Maple");
 				Assert.Equal("x9", Text("SendFromItem(Clone)#1/m_txt_num"));
 				Assert.Equal("Quartz", Text("SendFromItem(Clone)#3/m_base_info_item/m_txt_nick"));
+				run.Click("SendFromItem(Clone)#1");
+				See(run, "RoleInfoHomePageWin(Clone)/m_baseinfo_item/m_txt_nick", "Maple");
 			}
 		}
 
