@@ -275,7 +275,7 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>Adding goes through the device's picker (the AndroidJavaObject stand-in) and MsgToUnity.</summary>
+		/// <summary>Adding goes through the device's picker (the AndroidJavaObject stand-in), the image cloud and MsgToUnity.</summary>
 		[Fact]
 		public void Photos_are_added_set_as_avatar_and_deleted()
 		{
@@ -290,30 +290,17 @@ namespace Game.Tests
 				run.Until(() => Find("PhotoItem(Clone)#4/m_btn_add") != null, "the new photo");
 				Photo added = State(run, w => w.ByRoleId(200001).photos.Last());
 				Assert.Equal("photo_100001_" + added.id + ".jpg", added.path);
+				// The picture comes back from the image cloud into the cache, whose folder is fixed at the
+				// first start in this process (a static of AsyncImageDownload).
+				string cache = (string)typeof(AsyncImageDownload).GetField("path", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+				string cached = cache + added.path.GetHashCode() + "_" + Common.photosmall + ".jpg";
+				byte[] picture = File.ReadAllBytes(Path.Combine(UnityEngine.EngineLoop.ResourcesPath, "Img", "none", "none.png"));
+				run.Until(() => File.Exists(cached) && File.ReadAllBytes(cached).SequenceEqual(picture), "the picture in the cache");
 				run.Click("m_btn_del");
 				run.WaitFor("Alert");
 				run.Click("Alert(Clone)/m_btn_ok");
 				run.Until(() => State(run, w => w.ByRoleId(200001).photos.Count) == 2, "the delete");
 				Assert.DoesNotContain(State(run, w => w.ByRoleId(200001).photos.ToList()), p => p.id == added.id);
-			}
-		}
-
-		[Fact]
-		public void An_added_photos_picture_is_downloaded_into_the_image_cache()
-		{
-			using (GameRun run = Lobby())
-			{
-				Profile(run);
-				Tab(run, "SocialTabItem", 6, "PhotoAlbumUIWin(Clone)");
-				run.Until(() => Find("PhotoItem(Clone)#3/m_btn_add") != null, "the add cell");
-				run.Click("PhotoItem(Clone)#3");
-				run.Until(() => Find("PhotoItem(Clone)#4/m_btn_add") != null, "the new photo");
-				string id = State(run, w => w.ByRoleId(200001).photos.Last().path);
-				// The cache folder is fixed at the first start in this process (a static of AsyncImageDownload).
-				string cache = (string)typeof(AsyncImageDownload).GetField("path", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-				string cached = cache + id.GetHashCode() + "_" + Common.photosmall + ".jpg";
-				byte[] picture = File.ReadAllBytes(Path.Combine(UnityEngine.EngineLoop.ResourcesPath, "Img", "none", "none.png"));
-				run.Until(() => File.Exists(cached) && File.ReadAllBytes(cached).SequenceEqual(picture), "the picture in the cache");
 			}
 		}
 
