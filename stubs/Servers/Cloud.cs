@@ -2,7 +2,8 @@
 // AsyncImageDownload). The client reaches it as the HTTP proxy that http_proxy names (127.0.0.1:<cloudPort>),
 // so it reads proxy requests ("GET http://host/path HTTP/1.1"). A POST or PUT (the device's photo picker)
 // keeps the body under the host and file id; a GET of it (the imageView2 query asks for a size, which is
-// not applied) answers with it. Any other host: 502, nothing is forwarded.
+// not applied) answers with it. Every photo of the seeded world holds the blank placeholder (no art).
+// Any other host: 502, nothing is forwarded.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,10 +37,15 @@ namespace Servers
 			new Thread(AcceptLoop) { IsBackground = true, Name = "Cloud" }.Start();
 		}
 
-		[Seed]
+		/// <summary>After the photos are seeded: each one's picture under the host the version file names.</summary>
+		[Seed(20)]
 		static void SeedPictures(World w)
 		{
 			w.Pictures = new Dictionary<string, byte[]>();
+			byte[] blank = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "Img", "none", "none.png"));
+			foreach (Role r in w.Roles)
+				foreach (Photo p in r.photos)
+					w.Pictures[Files.AccessBucket + "-" + Files.AccessAppId + HostTail + "/" + p.path] = blank;
 		}
 
 		public void Stop()

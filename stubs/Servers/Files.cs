@@ -10,6 +10,10 @@ namespace Servers
 {
 	static class Files
 	{
+		/// <summary>The image cloud's bucket and app id (its host is &lt;bucket&gt;-&lt;appid&gt;.image.myqcloud.com).</summary>
+		public const string AccessBucket = "local";
+		public const int AccessAppId = 1;
+
 		/// <summary>Points the game server, the HTTP service and the resource host at this host.</summary>
 		[HttpGet("clientver_*.txt")]
 		static byte[] Version(HttpRequestCtx c)
@@ -32,8 +36,8 @@ namespace Servers
 			j["download_name"] = "game.apk";
 			j["download_size"] = "0";
 			j["downloadurl"] = self + "game.apk";
-			j["access_appid"] = 1;
-			j["access_bucket"] = "local";
+			j["access_appid"] = AccessAppId;
+			j["access_bucket"] = AccessBucket;
 			j["m_mm_http_url"] = self;
 			j["qq_qun"] = s.qqGroup;
 			j["main_show_tip"] = s.mainTip;
