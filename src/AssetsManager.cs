@@ -309,7 +309,7 @@ public class AssetsManager : MonoBehaviour, INoticeResponder
 			t.localScale = Vector3.one;
 			go.layer = parent.layer;
 		}
-		GWindow gwin = go.GetComponent<GWindow>();
+		GWindow gwin = go != null ? go.GetComponent<GWindow>() : null;
 		if (gwin != null)
 		{
 			//窗口本身的Panel信息
@@ -344,7 +344,7 @@ public class AssetsManager : MonoBehaviour, INoticeResponder
 			go.layer = parent.layer;
 		}
 		
-		if(go.GetComponent<GWindow>()!=null){
+		if(go == null || go.GetComponent<GWindow>()!=null){
 			return go;
 		}
 
