@@ -162,7 +162,7 @@ public class AsyncImageDownload : MonoBehaviour
 			{
 				Texture2D texture = www.texture;
 				
-				call (www.texture);
+				call (texture);
 
 				byte[] datatemp = www.bytes; 
 
