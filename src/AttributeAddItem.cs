@@ -11,6 +11,7 @@ public class AttributeAddItem : MonoBehaviour {
 	private void clearInfo(){
 
 		m_txt_desc.text = string.Empty;
+		m_string_attr = string.Empty;
 		set_tick = 0f;
 		need_update_tick = false;
 		is_tween_off = false;
