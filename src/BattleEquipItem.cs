@@ -15,6 +15,8 @@ public class BattleEquipItem : MonoBehaviour {
 
 	private BattleItemVO mvo;
 
+	private int mLoadId = 0;
+
 	private bool mIsShowInClinet = false;
 	private float r = 0f;
 	private bool isSet = false;
@@ -64,6 +66,7 @@ public class BattleEquipItem : MonoBehaviour {
 		get{ return mvo; }
 		set{
 			mvo = value;
+			mLoadId++;
 
 			if(mvo == null){
 				MyTools.DestroyChildren(m_item_layer);
@@ -78,8 +81,14 @@ public class BattleEquipItem : MonoBehaviour {
 			MyTools.DestroyChildren(m_item_layer);
 			
 			// The model loads through a callback; item_go stays the previous one until it returns.
+			BattleItemVO reqVo = mvo;
+			int reqId = mLoadId;
 			GetBattleItemTools.Instance().getBattleItemFromPool(mvo,(asset)=>{
 				if(asset != null){
+					if(reqId != mLoadId){
+						GetBattleItemTools.Instance().putBackBattleItemToPool(reqVo, asset as GameObject);
+						return;
+					}
 					item_go = asset as GameObject;
 					item_go.transform.parent = m_item_layer.transform;
 					item_go.transform.localPosition = Vector3.zero;
@@ -124,8 +133,10 @@ public class BattleEquipItem : MonoBehaviour {
 		if(item_go != null){
 
 			GetBattleItemTools.Instance().putBackBattleItemToPool(mvo, item_go);
+			item_go = null;
 		}
 
+		mLoadId++;
 		mvo = null;
 		r = 0f;
 
