@@ -374,6 +374,7 @@ public class BattleModel : Model,INoticeResponder
 		{
 			mUdpBack=true;
 			mSendUDPEnterRoom=-1f;
+			mIsInBattle=true;
 
 
 			mSelfRoleId=msg.roleId;
