@@ -116,9 +116,10 @@ public class BattleServer : Socket
             else if (errorcode == 2)
             {
                 // Status 2 is a server-side failure: a generic tip is shown and nothing is
-                // decoded, and the queue is not advanced from here.
+                // decoded, but the queue still moves on to the next request.
                 Common.ui.ShowTips("UI/Common/ShowInfoTip", StaticDataModel.getErrorCodeVO(1));
                 Common.facade.SendNotification( "battle_server_recive");
+                this.sendNext();
                 return;
             }
             // Everything after the status byte counts as the body, e.g. a 40-byte packet gives a
@@ -135,6 +136,7 @@ public class BattleServer : Socket
             {
                 Common.ui.ShowTips("UI/Common/ShowInfoTip", StaticDataModel.getErrorCodeVO(1));
                 Common.facade.SendNotification("battle_server_recive");
+                this.sendNext();
                 return;
             }
 
