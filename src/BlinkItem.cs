@@ -46,9 +46,9 @@ public class BlinkItem : MonoBehaviour {
 
     void Update() {
         if (mIsShow) {
-            // After two seconds the markers hide, but the item stays out of the pool.
+            // After two seconds the markers hide and the item goes back to the pool.
             if ((Time.realtimeSinceStartup - tick_show) > 2.0f) {
-                isShow = false;
+                disposeitem();
             }
         }
     }
