@@ -84,6 +84,9 @@ public class BulletItem : MonoBehaviour {
             dis = rch.distance;
         }
         to_pos = origin_3 + direction * dis;
+        if (transform.parent != null) {
+            to_pos = transform.parent.InverseTransformPoint(to_pos);
+        }
         // The trail length scales with how far the bullet flies; e.g. a hit at 5 of 20 range gives
         // 0.05 seconds.
         cur_trail_time = dis / distance * standard_time;
