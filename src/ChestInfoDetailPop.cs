@@ -45,9 +45,9 @@ public class ChestInfoDetailPop : GWindow, INoticeResponder {
 
 
     void onUnlockClick(GameObject go) {
-        // The paid unlock runs only after the player confirms. The alert shows chestvo.rmb, the
-        // current early-unlock price.
-        Alert.ShowAlert(callUnlock, Lang.Get("m_chest_cost_open_tip", chestvo.rmb), false, false, true);
+        // The paid unlock runs only after the player confirms. The alert shows the same price as
+        // the button: total_rmb for a state-1 chest, else the current early-unlock price rmb.
+        Alert.ShowAlert(callUnlock, Lang.Get("m_chest_cost_open_tip", chestvo.state == 1 ? chestvo.localvo.total_rmb : chestvo.rmb), false, false, true);
     }
 
     /// <summary>
