@@ -77,7 +77,7 @@ public class ChestInfoPop : GWindow, INoticeResponder {
     void onOtherOpen() {
         // chestvo is set only by the item buttons. If this notice arrives before any button click,
         // chestvo is still null here.
-        if (chestvo.isEmpty) {
+        if (chestvo == null || chestvo.isEmpty) {
             return;
         }
         Common.ui.OpenPopUpWindow("UI/Chest/ChestInfoDetailPop", chestvo, true);
