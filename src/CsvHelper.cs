@@ -64,22 +64,13 @@ public static class CsvHelper
                             if (property != null)
                             {
                                 string strData = property.GetValue(item, null) == null ? String.Empty : property.GetValue(item, null).ToString().Trim();
-                                //如果包括逗号，则使用双引号括起（含有双引号的，先把双引号变成两个双引号，然后用双引号括起）  
-                                if (strData.IndexOf(',') != -1)
-                                {
-                                    // A field containing a comma is quoted and its quotes are
-                                    // doubled, so a,"b" becomes "a,""b""". A field with quotes but
-                                    // no comma is left unquoted.
-                                    strData = "\"" + strData.Replace("\"", "\"\"") + "\"";
-                                }
                                 //格式化  
                                 if (!String.IsNullOrEmpty(strData))
                                 {
                                     Type dataType = property.PropertyType;
 
                                     // Numeric fields are parsed and printed again in the current
-                                    // culture; a quoted value that contains a comma will make
-                                    // Parse throw, and the whole save then returns false.
+                                    // culture; quoting is applied afterwards.
                                     if (dataType.Equals(typeof(Nullable<decimal>)))
                                     {
                                         strData = decimal.Parse(strData).ToString();
@@ -104,6 +95,14 @@ public static class CsvHelper
                                     {
                                         strData = float.Parse(strData).ToString();
                                     }
+                                }
+
+                                //如果包括逗号，则使用双引号括起（含有双引号的，先把双引号变成两个双引号，然后用双引号括起）  
+                                if (strData.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) != -1)
+                                {
+                                    // A field containing a comma, quote or line break is quoted and
+                                    // its quotes are doubled, so a,"b" becomes "a,""b""".
+                                    strData = "\"" + strData.Replace("\"", "\"\"") + "\"";
                                 }
 
                                 strCsvLineData += strData + ",";
