@@ -174,6 +174,7 @@ public class NavigationWin : GWindow, INoticeResponder
         // The title is cleared on every show so that an old one is not displayed before the next
         // "vv_uichange_succ".
         m_txt_title.text = string.Empty;
+        lasttitle = "none";
         if (mInfoModel.selfRoleVO.roleId > 0)
         {
             this.onRoleInfoSucc();

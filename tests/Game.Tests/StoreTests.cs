@@ -81,6 +81,9 @@ namespace Game.Tests
 				run.Click("m_btn_back");
 				run.WaitFor("MainUIWin");
 				run.WaitFor("10002(Clone)");
+				run.Click("m_btn_sc");
+				run.WaitFor("StoreUIWin");
+				Assert.Equal("[b]Skins[/b]", run.Label("m_title_layer/m_txt_title"));
 			}
 		}
 
