@@ -982,6 +982,7 @@ public class RemoteDecoders
 			mMessageDic[ 502] = new RDGetMailInfoBack();
 			mMessageDic[ 503] = new RDGetAttachmentBack();
 			mMessageDic[ 504] = new RDDeleteMailBack();
+			mMessageDic[ 505] = new RDAttachmentItemBack();
 			mMessageDic[ 600] = new RDChatBack();
 			mMessageDic[ 601] = new RDChatListBack();
 			mMessageDic[ 602] = new RDSendPrivateChatBack();
