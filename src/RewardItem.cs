@@ -172,14 +172,15 @@ public class RewardItem : MonoBehaviour
 
             string numStr;
             // A count of -1 shows the forever marker (only when counts are shown) and no number.
-            // Any other count shows as "x" plus the count, for example x3.
+            // Frame rewards show "+" plus the count and the day text; any other count shows as "x"
+            // plus the count, for example x3.
             if (mvo.num == -1)
             {
                 if (m_go_forever != null)
                     m_go_forever.SetActive(mIsShowNum);
                 numStr = string.Empty;
             }
-            else if (mvo.type == RewardDropVO.dorp_type_lba && mvo.type == RewardDropVO.dorp_type_kuang)
+            else if (mvo.type == RewardDropVO.dorp_type_kuang)
             {
                 numStr = "+" + mvo.num + Lang.Get("txt_day");
             }
