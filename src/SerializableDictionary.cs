@@ -69,7 +69,12 @@ public class SerializableDictionary<TKey, TValue> : Dictionary<TKey, TValue>, Sy
             try
             {
                 // Moves off the wrapper's start tag onto the first entry.
+                bool wasEmpty = reader.IsEmptyElement;
                 reader.Read();
+                if (wasEmpty)
+                {
+                    return;
+                }
 
                 XmlSerializer keySerializer = new XmlSerializer(typeof(TKey));
 
