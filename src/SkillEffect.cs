@@ -83,7 +83,7 @@ public class SkillEffect : MonoBehaviour
         // and then the object is destroyed.
         if (mEffect != null && !mEffect.isPlaying)
         {
-            if (!mHasTriggered && mTriggerCall != null && mTriggerCall.Target.ToString() != "null")
+            if (!mHasTriggered && mTriggerCall != null && (mTriggerCall.Target == null || mTriggerCall.Target.ToString() != "null"))
             {
                 mTriggerCall();
             }
