@@ -237,12 +237,15 @@ public class StaticDataModel: Model , INoticeResponder
 		string waitLoad = mWaitToLoadCSVs[mCSVLoadStep];
 		Common.res.GetCSV(waitLoad, delegate(UnityEngine.Object csvOb) 
 		                         	{
-		                         		// A null asset never reaches onOneCSVLoaded, so nothing
-		                         		// advances and nothing reports an error; loading simply
-		                         		// stops waiting on this file.
+		                         		// A null asset never reaches onOneCSVLoaded; it is reported
+		                         		// as a load error and nothing further advances.
 		                         		if (csvOb)
 		                         		{
 		                         			onOneCSVLoaded((object)csvOb);
+		                         		}
+		                         		else
+		                         		{
+		                         			Common.facade.SendNotification("GM_FILE_LOAD_ERR");
 		                         		}
 		                         	} );
 	}
