@@ -240,8 +240,8 @@ public class StoreRoleWinMediator : GWindow, INoticeResponder
                 m_s_icon.transform.localScale = new Vector3(0.6f, 0.6f, 1f);
             }
         }
-        // Use is enabled only for a skin that is owned and not already equipped.
-        m_btn_use.GetComponent<UIButton>().isEnabled = big.isGet && !big.isCurSelect;
+        // Use is enabled only for a skin that is owned (or the random choice) and not already equipped.
+        m_btn_use.GetComponent<UIButton>().isEnabled = (big.isGet || big.id == -1) && !big.isCurSelect;
         if (isBuy)
         {
             m_btn_use.transform.localPosition = right;
