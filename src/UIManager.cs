@@ -793,7 +793,8 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	private void clearMainUIInBattle()
 	{
-		while (m_WinNameQueue.Count > 0)
+		int remaining = m_WinNameQueue.Count;
+		while (remaining-- > 0)
 		{
 			string queuedWinName = m_WinNameQueue.Dequeue();
 			if (mHiddingWinDic.ContainsKey(queuedWinName))
