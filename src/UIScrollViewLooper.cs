@@ -276,8 +276,10 @@ public class UIScrollViewLooper : MonoBehaviour {
         object[] arr = new object[mAllVOList.Count];
         mAllVOList.CopyTo(arr);
 		// Clear empties mAllVOList and drops elementUpdateCall, so the copy must be taken first
-		// and a caller that needs the callback must set it again.
+		// and the callback is kept aside and set again afterwards.
+		ElementUpdateHandler updateCall = elementUpdateCall;
 		Clear ();
+		elementUpdateCall = updateCall;
         
         for (int i = 0; i < arr.Length; i++) {
 			AddElementVO(arr[i]);
@@ -299,8 +301,8 @@ public class UIScrollViewLooper : MonoBehaviour {
 	public void MoveToIdxNow(int index){
         if (m_element_grid.arrangement == UIGrid.Arrangement.Vertical) {
 			float a = index*m_element_grid.cellHeight;
-			m_scroll_panel.transform.localPosition = mAwakePos + new Vector3(0, -a, 0);
-			m_scroll_panel.clipOffset = mAwakeClipOffset + new Vector2(0, a);
+			m_scroll_panel.transform.localPosition = mAwakePos + new Vector3(0, a, 0);
+			m_scroll_panel.clipOffset = mAwakeClipOffset + new Vector2(0, -a);
 		}else{  //横向滚动的时候
 			float a= index*m_element_grid.cellWidth;
             m_scroll_panel.transform.localPosition = mAwakePos + new Vector3(-a, 0, 0);
