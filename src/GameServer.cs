@@ -127,6 +127,7 @@ public class GameServer : Socket
             {
                 Common.ui.ShowTips("UI/Common/ShowInfoTip", StaticDataModel.getErrorCodeVO(1));
                 Common.facade.SendNotification("game_server_recive");
+                this.sendNext();
                 return;
             }
             bodylen = msgPack.available;
@@ -140,6 +141,7 @@ public class GameServer : Socket
             {
                 Common.ui.ShowTips("UI/Common/ShowInfoTip", StaticDataModel.getErrorCodeVO(1));
                 Common.facade.SendNotification("game_server_recive");
+                this.sendNext();
                 return;
             }
 
