@@ -1,4 +1,4 @@
-// Stand-in servers: the battle's messages (J38–J40). Game server 6001 apply, then pushes 6004 and
+// Stand-in servers: the battle's messages. Game server 6001 apply, then pushes 6004 and
 // 6003 (and 6004 again as the room fills and starts); battle server 1001 enter, 5004 jump, 6002
 // quit; UDP 10001 enter, 10002 move, 10003 fire, 10005 pick up, 10006 open, 10007 heal, 10008
 // reload, 10009 blink; and what a room's tick tells each player: 5010 frames of what it sees,

@@ -1,4 +1,4 @@
-// Stand-in servers: the battle rooms (jobs J38–J40). A room holds the players who applied and a few
+// Stand-in servers: the battle rooms. A room holds the players who applied and a few
 // computer-moved fighters and runs in ticks: the wait for fighters and the countdown, the plane,
 // the jump, the ground (moves, shots and hits, pick-ups, chests, medkits, blinks), the safe area,
 // the airdrop, deaths and the result. BattleLink sends what a tick changed.

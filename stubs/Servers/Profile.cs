@@ -1,4 +1,4 @@
-// Stand-in servers: a player's profile (jobs J23–J28): game server 101/102 nickname price and
+// Stand-in servers: a player's profile: game server 101/102 nickname price and
 // change, 402 role data, 403 battle honours, 401 season history; HTTP account/getPlayerInfo,
 // account/getPlayerInfoWithSocial, headIcon/*, headRing/*, photoWall/*. The per-player state the
 // profile and the rank lists (Ranks.cs) read is kept here.

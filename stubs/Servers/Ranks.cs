@@ -1,4 +1,4 @@
-// Stand-in servers: the rank lists and flowers (jobs J22, J29, J30): game server 301 wins, 302
+// Stand-in servers: the rank lists and flowers: game server 301 wins, 302
 // season, 303 level, 304 kills, 103 send flowers; HTTP social/getCharmRank, getGiveFlowerRank,
 // getFansRank, giveFlowerList, getOfferCharmRank. Every list is computed from the players.
 using System;

@@ -1,6 +1,5 @@
-// The battle (issue 10): start a battle (J38), play it (J39), leave it or see the result on death
-// (J40), a room that has ended; and the rules they rest on: reading the move frames, the safe area,
-// and hits.
+// The battle: start a battle, play it, leave it or see the result on death, a room that has ended;
+// and the rules they rest on: reading the move frames, the safe area, and hits.
 using System;
 using System.IO;
 using GalleNo;

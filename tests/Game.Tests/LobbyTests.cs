@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The lobby, chat and settings jobs (issue 6), each from the start, and the rules under them.</summary>
+	/// <summary>The lobby, chat and settings jobs, each from the start, and the rules under them.</summary>
 	public class LobbyTests
 	{
 		static GameRun Lobby(string device)

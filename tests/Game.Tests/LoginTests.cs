@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Logging in and the account (issue 5): automatic login, guest role, phone logins,
+	/// <summary>Logging in and the account: automatic login, guest role, phone logins,
 	/// registering, the password, binding a phone and the account page.</summary>
 	public class LoginTests
 	{

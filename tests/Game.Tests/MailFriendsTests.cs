@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Mail and friends (issue 7): the mailbox, the friends lists, the search, follow, like and block.</summary>
+	/// <summary>Mail and friends: the mailbox, the friends lists, the search, follow, like and block.</summary>
 	public class MailFriendsTests
 	{
 		const long Falcon = 100001, Maple = 100002, Otter = 100003, Quartz = 100004;

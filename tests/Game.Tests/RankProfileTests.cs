@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Rank and profile jobs (issue 8): the rank lists, a profile and its tabs, nickname, avatar, frame, photos, charm and flowers.</summary>
+	/// <summary>Rank and profile jobs: the rank lists, a profile and its tabs, nickname, avatar, frame, photos, charm and flowers.</summary>
 	public class RankProfileTests
 	{
 		static GameRun Lobby(string device = "dev-falcon")

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The start (issue 4): version check, tables, login request; no network; updates.</summary>
+	/// <summary>The start: version check, tables, login request; no network; updates.</summary>
 	public class StartTests
 	{
 		static GameRun Run(StringWriter log, System.Action<Servers.Settings> configure = null)

@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The store, daily sign-in and chest jobs (issue 9): the store hub and its tabs, skins, items,
+	/// The store, daily sign-in and chest jobs: the store hub and its tabs, skins, items,
 	/// magic chests, free diamonds, shards, the sign-in and the home chests; then the rules under them.
 	/// </summary>
 	public class StoreTests
