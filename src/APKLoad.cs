@@ -23,11 +23,11 @@ using UnityEngine;
 
         public override void OnShow(object data)
         {
-            Hashtable data1 = data as Hashtable;
+            Hashtable table = data as Hashtable;
 
-            callBack = data1["callBack"] as ApkLoadHandler;
-            m_txt_name.text = data1["name"] as string;
-            m_txt_size.text = data1["size"] as string;
+            callBack = table["callBack"] as ApkLoadHandler;
+            m_txt_name.text = table["name"] as string;
+            m_txt_size.text = table["size"] as string;
         }
 
 		private void onCancelClick(GameObject go)

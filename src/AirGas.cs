@@ -8,7 +8,7 @@ public class AirGas : MonoBehaviour {
 	private float colora;
 	private Color from = Color.white;
 	private Vector3 show = new Vector3 (182f, 38f, 1f);
-	private float flag = 1f;
+	private float fadeDir = 1f;
 	private float speed = 0.01f;
 	/// <summary>
 	/// Showing or hiding resets the alpha to fully opaque. Hidden is done by scaling to zero, not
@@ -35,15 +35,15 @@ public class AirGas : MonoBehaviour {
 		if(mIsShow){
 			// Alpha moves by speed each frame between 0 and 1 and reverses at either end. At 0.01
 			// a full fade takes about 100 frames.
-			colora += flag * speed;
+			colora += fadeDir * speed;
 			
 			if(colora > 1f){
 				colora = 1f;
-				flag = -1f;
+				fadeDir = -1f;
 			}
 			if(colora < 0){
 				colora = 0f;
-				flag = 1f;
+				fadeDir = 1f;
 			}
 			
 			from.a = colora;
@@ -54,7 +54,7 @@ public class AirGas : MonoBehaviour {
 	public void disposeItem(){
 		isShow = false;
 		colora = 0f;
-		flag = 1f;
+		fadeDir = 1f;
 		speed = 0.1f;
 	}
 }

@@ -24,18 +24,18 @@ using UnityEngine;
 
         public override void OnShow(object data)
         {
-            Hashtable data1 = data as Hashtable;
+            Hashtable table = data as Hashtable;
 
-            callBack = data1["callBack"] as AlertHandler;
-            m_txt_content.text = data1["txt_content"] as string;
+            callBack = table["callBack"] as AlertHandler;
+            m_txt_content.text = table["txt_content"] as string;
             // Without button texts the prefab's own labels stay.
-            if (data1["txt_ok"] != null)
+            if (table["txt_ok"] != null)
             {
-                m_txt_ok.text = data1["txt_ok"] as string;
+                m_txt_ok.text = table["txt_ok"] as string;
             }
-            if (data1["txt_cancel"] != null)
+            if (table["txt_cancel"] != null)
             {
-                m_txt_cancel.text = data1["txt_cancel"] as string;
+                m_txt_cancel.text = table["txt_cancel"] as string;
             }
         }
 

@@ -146,97 +146,97 @@ public class BattleServer : Socket
 
         lastSenderCache = null;
         float t = UnityEngine.Time.realtimeSinceStartup;
-        RemoteMessageVO rmsgvo1 = BinaryProtocol.DecodeRemoteMessage(msgPack, bodylen, iscompress);
+        RemoteMessageVO remoteMsg = BinaryProtocol.DecodeRemoteMessage(msgPack, bodylen, iscompress);
         float t1 = (Time.realtimeSinceStartup - t) * 1000.0f;
 
         // A nonzero code is shown as a tip, but the message is still dispatched below with empty
         // data.
-        if (rmsgvo1.ErrorCode != 0)
+        if (remoteMsg.ErrorCode != 0)
         {
-            if (rmsgvo1.ErrorCode == 303)
+            if (remoteMsg.ErrorCode == 303)
             {
                 Common.facade.SendNotification("mv_battle_need_go_to_main_win_err");
             }
-            Common.ui.ShowTips("UI/Common/ShowInfoTip", StaticDataModel.getErrorCodeVO(rmsgvo1.ErrorCode));
+            Common.ui.ShowTips("UI/Common/ShowInfoTip", StaticDataModel.getErrorCodeVO(remoteMsg.ErrorCode));
             
         }
         else
         {
             // Message 5010 is not logged, and its data is never decoded into a struct.
-            if (rmsgvo1.MsgId != 5010)
+            if (remoteMsg.MsgId != 5010)
             {
-                string rmsgStr = JsonMapper.ToJson(JsonProtocol.EncodeRemoteStruct(rmsgvo1.MsgData));
-                NGUIDebug.Log("error:" + rmsgvo1.ErrorCode + "gs2c|msgid:" + rmsgvo1.MsgId + " :" + rmsgStr + ":");
+                string rmsgStr = JsonMapper.ToJson(JsonProtocol.EncodeRemoteStruct(remoteMsg.MsgData));
+                NGUIDebug.Log("error:" + remoteMsg.ErrorCode + "gs2c|msgid:" + remoteMsg.MsgId + " :" + rmsgStr + ":");
             }
         }
 
 		// The ids listed here do not raise the generic "received" notification; any other id does.
-		if (rmsgvo1.MsgId != 29
-            && rmsgvo1.MsgId != 25
-            && rmsgvo1.MsgId != 100
-            && rmsgvo1.MsgId != 206
-            && rmsgvo1.MsgId != 208
-            && rmsgvo1.MsgId != 209
-            && rmsgvo1.MsgId != 213
-            && rmsgvo1.MsgId != 1000
-            && rmsgvo1.MsgId != 1002
-            && rmsgvo1.MsgId != 102
-            && rmsgvo1.MsgId != 1201
-            && rmsgvo1.MsgId != 1003
-            && rmsgvo1.MsgId != 1004
-            && rmsgvo1.MsgId != 1005
-            && rmsgvo1.MsgId != 1007
-            && rmsgvo1.MsgId != 33
-            && rmsgvo1.MsgId != 1601
-            && rmsgvo1.MsgId != 1603
-            && rmsgvo1.MsgId != 1604
-            && rmsgvo1.MsgId != 221
-            && rmsgvo1.MsgId != 2403
-            && rmsgvo1.MsgId != 2404
-            && rmsgvo1.MsgId != 2405
-            && rmsgvo1.MsgId != 2406
-            && rmsgvo1.MsgId != 1807
+		if (remoteMsg.MsgId != 29
+            && remoteMsg.MsgId != 25
+            && remoteMsg.MsgId != 100
+            && remoteMsg.MsgId != 206
+            && remoteMsg.MsgId != 208
+            && remoteMsg.MsgId != 209
+            && remoteMsg.MsgId != 213
+            && remoteMsg.MsgId != 1000
+            && remoteMsg.MsgId != 1002
+            && remoteMsg.MsgId != 102
+            && remoteMsg.MsgId != 1201
+            && remoteMsg.MsgId != 1003
+            && remoteMsg.MsgId != 1004
+            && remoteMsg.MsgId != 1005
+            && remoteMsg.MsgId != 1007
+            && remoteMsg.MsgId != 33
+            && remoteMsg.MsgId != 1601
+            && remoteMsg.MsgId != 1603
+            && remoteMsg.MsgId != 1604
+            && remoteMsg.MsgId != 221
+            && remoteMsg.MsgId != 2403
+            && remoteMsg.MsgId != 2404
+            && remoteMsg.MsgId != 2405
+            && remoteMsg.MsgId != 2406
+            && remoteMsg.MsgId != 1807
             
-            && rmsgvo1.MsgId != 834
-            && rmsgvo1.MsgId != 836
-            && rmsgvo1.MsgId != 837
-            && rmsgvo1.MsgId != 839
-            && rmsgvo1.MsgId != 841
-            && rmsgvo1.MsgId != 844
-            && rmsgvo1.MsgId != 847
+            && remoteMsg.MsgId != 834
+            && remoteMsg.MsgId != 836
+            && remoteMsg.MsgId != 837
+            && remoteMsg.MsgId != 839
+            && remoteMsg.MsgId != 841
+            && remoteMsg.MsgId != 844
+            && remoteMsg.MsgId != 847
 
-            && rmsgvo1.MsgId != 851
+            && remoteMsg.MsgId != 851
 
-            && rmsgvo1.MsgId != 111
-            && rmsgvo1.MsgId != 853
-            && rmsgvo1.MsgId != 854
-            && rmsgvo1.MsgId != 855
-            && rmsgvo1.MsgId != 601
+            && remoteMsg.MsgId != 111
+            && remoteMsg.MsgId != 853
+            && remoteMsg.MsgId != 854
+            && remoteMsg.MsgId != 855
+            && remoteMsg.MsgId != 601
 
-            && rmsgvo1.MsgId != 0
-            && rmsgvo1.MsgId != 5001
-            && rmsgvo1.MsgId != 5002
-            && rmsgvo1.MsgId != 5005
-            && rmsgvo1.MsgId != 5006
-            && rmsgvo1.MsgId != 5007
-            && rmsgvo1.MsgId != 5008
-            && rmsgvo1.MsgId != 5009
+            && remoteMsg.MsgId != 0
+            && remoteMsg.MsgId != 5001
+            && remoteMsg.MsgId != 5002
+            && remoteMsg.MsgId != 5005
+            && remoteMsg.MsgId != 5006
+            && remoteMsg.MsgId != 5007
+            && remoteMsg.MsgId != 5008
+            && remoteMsg.MsgId != 5009
             
-            && rmsgvo1.MsgId != 5010
-            && rmsgvo1.MsgId != 5011
-            && rmsgvo1.MsgId != 5012
-            && rmsgvo1.MsgId != 5013
-            && rmsgvo1.MsgId != 5014
-            && rmsgvo1.MsgId != 5015
-            && rmsgvo1.MsgId != 5016
-            && rmsgvo1.MsgId != 5017
-            && rmsgvo1.MsgId != 5018
+            && remoteMsg.MsgId != 5010
+            && remoteMsg.MsgId != 5011
+            && remoteMsg.MsgId != 5012
+            && remoteMsg.MsgId != 5013
+            && remoteMsg.MsgId != 5014
+            && remoteMsg.MsgId != 5015
+            && remoteMsg.MsgId != 5016
+            && remoteMsg.MsgId != 5017
+            && remoteMsg.MsgId != 5018
             
-            && rmsgvo1.MsgId != 5019
-            && rmsgvo1.MsgId != 5020
+            && remoteMsg.MsgId != 5019
+            && remoteMsg.MsgId != 5020
 
-            && rmsgvo1.MsgId != 108
-            && rmsgvo1.MsgId != 109
+            && remoteMsg.MsgId != 108
+            && remoteMsg.MsgId != 109
             )
         {
             Common.facade.SendNotification("battle_server_recive");
@@ -245,9 +245,9 @@ public class BattleServer : Socket
 
         // Only ids registered in the decoder table are dispatched; unknown ids are dropped
         // quietly.
-        if (RemoteDecoders.messageDic.ContainsKey(rmsgvo1.MsgId))
+        if (RemoteDecoders.messageDic.ContainsKey(remoteMsg.MsgId))
         {
-            Common.facade.SendNotification(RemoteDecoders.messageDic[rmsgvo1.MsgId].NotificationType, rmsgvo1);
+            Common.facade.SendNotification(RemoteDecoders.messageDic[remoteMsg.MsgId].NotificationType, remoteMsg);
         }
         this.sendNext();
     }

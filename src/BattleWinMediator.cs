@@ -408,8 +408,8 @@ public class BattleWinMediator : GWindow, INoticeResponder {
             total_battle_equip_count += preCount;
             for (int i = 0; i < preCount; i++)
             {//producefighter
-                GameObject bFg = Common.res.AddChildLocalBattle(m_battle_controller.m_battle_item_layer, "UI/Battle/BattleEquipItem");
-                BattleEquipItem equipItem = bFg.GetComponent<BattleEquipItem>();
+                GameObject go = Common.res.AddChildLocalBattle(m_battle_controller.m_battle_item_layer, "UI/Battle/BattleEquipItem");
+                BattleEquipItem equipItem = go.GetComponent<BattleEquipItem>();
                 equipItem.transform.localScale = Vector3.one;
                 equipItem.transform.localRotation = Quaternion.identity;
                 equipItem.transform.localPosition = Vector3.zero;
@@ -1344,7 +1344,7 @@ public class BattleWinMediator : GWindow, INoticeResponder {
             // nearest-item check.
             float check_distance = check_wizi_range;
 
-            BattleEquipItem pickupWeapon = null;
+            BattleEquipItem pickupChest = null;
 
             for (int i = 0, max = battleEquipItemList.Count; i < max; i++)
             {
@@ -1385,18 +1385,18 @@ public class BattleWinMediator : GWindow, INoticeResponder {
                     //替换成最小的距离
                     if (_dist < check_distance)
                     {
-                        pickupWeapon = citem;
+                        pickupChest = citem;
                         check_distance = _dist;
                     }
                 }
             }
 
-            if (pickupWeapon != null)
+            if (pickupChest != null)
             {
 
                 // The open goes through the cooldown widget, which calls pickChestWhenCoolDown
                 // when it is done.
-                m_chest_open_cool.setCallBack(pickChestWhenCoolDown, pickupWeapon.vo, check_item_range, m_self_playeritem);
+                m_chest_open_cool.setCallBack(pickChestWhenCoolDown, pickupChest.vo, check_item_range, m_self_playeritem);
             }
 
         }
@@ -1607,10 +1607,10 @@ public class BattleWinMediator : GWindow, INoticeResponder {
 
             for (int j = 0, max = battleEquipItemList.Count; j < max; j++)
             {
-                BattleEquipItem fg = battleEquipItemList[j];
-                if (itemId == fg.vo.itemId)
+                BattleEquipItem equipItem = battleEquipItemList[j];
+                if (itemId == equipItem.vo.itemId)
                 {
-                    putBattleEquipItemBackPool(fg, itemId);
+                    putBattleEquipItemBackPool(equipItem, itemId);
 
                     battleEquipItemList.RemoveAt(j);
                     break;
@@ -1634,10 +1634,10 @@ public class BattleWinMediator : GWindow, INoticeResponder {
             BattleEquipItem item = null;
             for (int j = 0; j < battleEquipItemList.Count; j++)
             {
-                BattleEquipItem fg = battleEquipItemList[j];
-                if (vo.itemId == fg.vo.itemId)
+                BattleEquipItem equipItem = battleEquipItemList[j];
+                if (vo.itemId == equipItem.vo.itemId)
                 {
-                    item = fg;
+                    item = equipItem;
                     break;
                 }
 

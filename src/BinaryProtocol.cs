@@ -78,12 +78,12 @@ public class BinaryProtocol
                     else if (!(f is IRemoteStruct))
                     {
                         //做短类型兼容
-                        string s1 = f as string;
-                        string[] s1b = s1.Split('.');
-                        if (s1b.Length > 1)
+                        string valueString = f as string;
+                        string[] fieldValues = valueString.Split('.');
+                        if (fieldValues.Length > 1)
                         {
                             IList lst;
-                            switch (s1b[1])
+                            switch (fieldValues[1])
                             {
                                 case "int": lst = new List<int>();
                                     break;
@@ -95,21 +95,21 @@ public class BinaryProtocol
                                     break;
                             }
                             int listcount = reader.ReadShort();
-                            if (s1b[1] == "int")
+                            if (fieldValues[1] == "int")
                             {
                                 for (int n = 0; n < listcount; n++)
                                 {
                                     lst.Add(reader.ReadInt32());
                                 }
                             }
-                            else if (s1b[1] == "long")
+                            else if (fieldValues[1] == "long")
                             {
                                 for (int n = 0; n < listcount; n++)
                                 {
                                     lst.Add(reader.ReadLong());
                                 }
                             }
-                            else if (s1b[1] == "short")
+                            else if (fieldValues[1] == "short")
                             {
                                 for (int n = 0; n < listcount; n++)
                                 {

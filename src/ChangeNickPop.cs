@@ -62,8 +62,8 @@ public class ChangeNickPop : GWindow, INoticeResponder
         {
             // change_cost stays 0 until the price reply arrives, so an early click is treated as
             // free.
-            bool flag = change_cost == 0;
-            if (!flag)
+            bool isFree = change_cost == 0;
+            if (!isFree)
             {
                 if (mInfoModel.selfRoleVO.rmb < change_cost)
                 {
@@ -128,9 +128,9 @@ public class ChangeNickPop : GWindow, INoticeResponder
 
     private void setBtn(int cost)
     {
-        bool flag = cost == 0;
-        m_btn_free.SetActive(flag);
-        m_btn_ok.SetActive(!flag);
+        bool isFree = cost == 0;
+        m_btn_free.SetActive(isFree);
+        m_btn_ok.SetActive(!isFree);
     }
 
     private void onChangeNickSucc()

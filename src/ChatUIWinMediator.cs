@@ -733,13 +733,13 @@ public class ChatUIWinMediator : GWindow, INoticeResponder
         switch (mChatModel.selectTabDef)
         {
             case EChatTab.world:
-                List<ChatVO> _getwjist = new List<ChatVO>();
+                List<ChatVO> _getwjlist = new List<ChatVO>();
                 //世界界面初始化
 
                 if (mChatModel.worldNum > 0)
                 {
                     listchatworld = new List<ChatVO>(mChatModel.worldChatList.ToArray());
-                    listchatworld.Sort(sortTimeASC);
+                    listchatworld.Sort(sortTimeDESC);
 
 
                     // Only the newest worldNum messages are new; capping at magNumMax stops more
@@ -749,19 +749,19 @@ public class ChatUIWinMediator : GWindow, INoticeResponder
 
                     for (int i = worldnummax - 1; i >= 0; i--)
                     {
-                        _getwjist.Add(listchatworld[i]);
+                        _getwjlist.Add(listchatworld[i]);
                     }
                     mChatModel.worldNum = 0;
                 }
                 if (mChatModel.sysNum > 0)
                 {
                     listchatworld = new List<ChatVO>(mChatModel.sysChatList.ToArray());
-                    listchatworld.Sort(sortTimeASC);
+                    listchatworld.Sort(sortTimeDESC);
 
                     // System messages have no cap here, unlike world and broadcast messages.
                     for (int i = mChatModel.sysNum - 1; i >= 0; i--)
                     {
-                        _getwjist.Add(listchatworld[i]);
+                        _getwjlist.Add(listchatworld[i]);
                     }
                     mChatModel.sysNum = 0;
 
@@ -769,50 +769,50 @@ public class ChatUIWinMediator : GWindow, INoticeResponder
                 if (mChatModel.hornNum > 0)
                 {
                     listchatworld = new List<ChatVO>(mChatModel.hornChatList.ToArray());
-                    listchatworld.Sort(sortTimeASC);
+                    listchatworld.Sort(sortTimeDESC);
 
                     int worldhornnummax = mChatModel.hornNum > mChatModel.magHornNumMax ? mChatModel.magHornNumMax : mChatModel.hornNum;
 
                     for (int i = worldhornnummax - 1; i >= 0; i--)
                     {
-                        _getwjist.Add(listchatworld[i]);
+                        _getwjlist.Add(listchatworld[i]);
                     }
                     mChatModel.hornNum = 0;
 
                 }
 
                 //排序
-                _getwjist.Sort(sortTimeASC);
-                for (int i = _getwjist.Count - 1; i >= 0; i--)
+                _getwjlist.Sort(sortTimeDESC);
+                for (int i = _getwjlist.Count - 1; i >= 0; i--)
                 {
                     checkNeedRemoveItem();
 
-                    addLabel(_getwjist[i], checkbaseids);
+                    addLabel(_getwjlist[i], checkbaseids);
                 }
 
                 ScrollToEnd();
                 break;
             case EChatTab.sys:
-                List<ChatVO> _getsylist22 = new List<ChatVO>();
+                List<ChatVO> _getsylist = new List<ChatVO>();
                 if (mChatModel.sysNum > 0)
                 {
                     listchatsys = new List<ChatVO>(mChatModel.sysChatList.ToArray());
-                    listchatsys.Sort(sortTimeASC);
+                    listchatsys.Sort(sortTimeDESC);
 
                     for (int i = mChatModel.sysNum - 1; i >= 0; i--)
                     {
-                        _getsylist22.Add(listchatsys[i]);
+                        _getsylist.Add(listchatsys[i]);
                     }
 
                 }
                 mChatModel.sysNum = 0;
-                _getsylist22.Sort(sortTimeASC);
+                _getsylist.Sort(sortTimeDESC);
                 //沉底
-                for (int i = _getsylist22.Count - 1; i >= 0; i--)
+                for (int i = _getsylist.Count - 1; i >= 0; i--)
                 {
                     checkNeedRemoveItem();
 
-                    addLabel(_getsylist22[i], checkbaseids);
+                    addLabel(_getsylist[i], checkbaseids);
                 }
 
                 ScrollToEnd();
@@ -821,7 +821,7 @@ public class ChatUIWinMediator : GWindow, INoticeResponder
                 if (mChatModel.hornNum > 0)
                 {
                     listchathorn = new List<ChatVO>(mChatModel.hornChatList.ToArray());
-                    listchathorn.Sort(sortTimeASC);
+                    listchathorn.Sort(sortTimeDESC);
 
                     int worldhornnummax = mChatModel.hornNum > mChatModel.magHornNumMax ? mChatModel.magHornNumMax : mChatModel.hornNum;
 
@@ -1365,7 +1365,7 @@ public class ChatUIWinMediator : GWindow, INoticeResponder
             if (curTalkTOVO != null)
             {
                 listchatpm = new List<ChatVO>(curTalkTOVO.listChat.ToArray());
-                listchatpm.Sort(sortTimeASC);
+                listchatpm.Sort(sortTimeDESC);
                 initChatLabel(listchatpm, checkBaseIds);
             }
             //清除数据
@@ -1379,7 +1379,7 @@ public class ChatUIWinMediator : GWindow, INoticeResponder
             {
                 listchatpm.Add( mChatModel.needAddNewsQueue.Dequeue());
             }
-            listchatpm.Sort(sortTimeASC);
+            listchatpm.Sort(sortTimeDESC);
             for (int i = listchatpm.Count - 1; i >= 0; i--)
             {
                 checkNeedRemoveItem();
@@ -1398,7 +1398,7 @@ public class ChatUIWinMediator : GWindow, INoticeResponder
     }
     void initChatLabel(List<ChatVO> listchat, List<long> checkIds)
     {
-        listchat.Sort(sortTimeASC);
+        listchat.Sort(sortTimeDESC);
         //初始化高度
         mTotalHeight = 0;
         for (int i = listchat.Count - 1; i >= 0; i--)
@@ -1417,12 +1417,12 @@ public class ChatUIWinMediator : GWindow, INoticeResponder
 
 
     /// <summary>
-    /// Despite its name this comparer puts the newest message first (larger time sorts earlier, and
-    /// of equal times the larger chatId).
+    /// Puts the newest message first (larger time sorts earlier, and of equal times the larger
+    /// chatId).
     /// Callers rely on that: they walk the sorted list from the last index down to 0, so labels are
     /// added oldest to newest.
     /// </summary>
-    int sortTimeASC(ChatVO aa, ChatVO bb)
+    int sortTimeDESC(ChatVO aa, ChatVO bb)
     {
         if (aa.time > bb.time)
         {

@@ -20,14 +20,14 @@ using UnityEngine;
 
         public override void OnShow(object data)
         {
-            Hashtable data1 = data as Hashtable;
+            Hashtable table = data as Hashtable;
 
-            callBack = data1["callBack"] as MyTools.CallBack;
-            m_txt_content.text = data1["txt_content"] as string;
+            callBack = table["callBack"] as MyTools.CallBack;
+            m_txt_content.text = table["txt_content"] as string;
             // Without a button text the prefab's own label stays.
-            if (data1["txt_btn"] != null)
+            if (table["txt_btn"] != null)
             {
-                m_txt_btn.text = data1["txt_btn"] as string;
+                m_txt_btn.text = table["txt_btn"] as string;
             }
         }
 

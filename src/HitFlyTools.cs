@@ -11,7 +11,7 @@ public class HitFlyTools
     private static HitFlyTools _instance = null;
     private int total_hit_fly_count = 0;
 
-    Queue<HitFlyItem> hitFlyQueueDic = new Queue<HitFlyItem>();
+    Queue<HitFlyItem> hitFlyQueue = new Queue<HitFlyItem>();
 
     public HitFlyTools()
     {
@@ -31,7 +31,7 @@ public class HitFlyTools
     {
 
         // An empty queue grows the pool: ten items on the very first fill, then one at a time.
-        int remaincount = hitFlyQueueDic.Count;
+        int remaincount = hitFlyQueue.Count;
 
         if (remaincount == 0)
         {
@@ -43,8 +43,8 @@ public class HitFlyTools
             total_hit_fly_count += num;
             for (int n = 0; n < num; n++)
             {
-                GameObject tempObj1 = Common.res.AddChildLocalBattle(Common.ui.m_battle_bullet_layer, "UI/Battle/HitFlyItem");
-                HitFlyItem flyItem = tempObj1.GetComponent<HitFlyItem>();
+                GameObject go = Common.res.AddChildLocalBattle(Common.ui.m_battle_bullet_layer, "UI/Battle/HitFlyItem");
+                HitFlyItem flyItem = go.GetComponent<HitFlyItem>();
                 flyItem.transform.localScale = Vector3.one;
                 flyItem.transform.localRotation = Quaternion.identity;
                 flyItem.lastPos = Vector3.zero;
@@ -58,7 +58,7 @@ public class HitFlyTools
                 else
                 {
                     flyItem.isTrueInView = false;
-                    hitFlyQueueDic.Enqueue(flyItem);
+                    hitFlyQueue.Enqueue(flyItem);
                 }
             }
         }
@@ -71,7 +71,7 @@ public class HitFlyTools
 
         // After a fill the queue holds at least one item, so Dequeue cannot throw on an empty
         // queue.
-        HitFlyItem vec = hitFlyQueueDic.Dequeue();
+        HitFlyItem vec = hitFlyQueue.Dequeue();
         return vec;
     }
 
@@ -84,7 +84,7 @@ public class HitFlyTools
         flyItem.isTrueInView = false;
         flyItem.lastPos = Vector3.zero;
         flyItem.transform.parent = Common.ui.m_battle_bullet_layer.transform;
-        hitFlyQueueDic.Enqueue(flyItem);
+        hitFlyQueue.Enqueue(flyItem);
     }
 
     /// <summary>
@@ -93,7 +93,7 @@ public class HitFlyTools
     /// </summary>
     public void clearFlyTools()
     {
-        hitFlyQueueDic.Clear();
+        hitFlyQueue.Clear();
         MyTools.DestroyChildren(Common.ui.m_battle_bullet_layer.gameObject);
     }
 

@@ -25,7 +25,7 @@ public class JsonProtocol
 
         rstruct.InitializeStruct();
         object value;
-        IRemoteStruct value2;
+        IRemoteStruct structValue;
         for (int propIdx = 0; propIdx < rstruct.getFieldList.Length; propIdx++)
         {
             value = rstruct.getFieldList[propIdx];
@@ -44,9 +44,9 @@ public class JsonProtocol
                 {
                     // Returning null means the list holds plain strings or ints. Only those two
                     // JSON kinds are kept; anything else is dropped.
-                    value2 = rstruct.CreateListValueST(i);
+                    structValue = rstruct.CreateListValueST(i);
 
-                    if (null == value2)
+                    if (null == structValue)
                     {
                         Debug.LogWarning("这里消息解析器需要修改，常量数组解析有错");
 
@@ -59,8 +59,8 @@ public class JsonProtocol
                     }
 
 
-                    DecodeRemoteStruct(data[i][j], value2);
-                    list.Add(value2);
+                    DecodeRemoteStruct(data[i][j], structValue);
+                    list.Add(structValue);
                 }
 
                 rstruct.getFieldList[propIdx] = value;
@@ -120,13 +120,13 @@ public class JsonProtocol
             else
             {
                 //处理容器结构
-                value2 = (IRemoteStruct)rstruct.getFieldList[propIdx];
+                structValue = (IRemoteStruct)rstruct.getFieldList[propIdx];
 
                 //处理值为null的容器结构
                 if (data[i].Count == 0)
                     rstruct.getFieldList[propIdx] = null;
                 else
-                    DecodeRemoteStruct(data[i], value2);
+                    DecodeRemoteStruct(data[i], structValue);
             }
 
 

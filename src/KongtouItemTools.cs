@@ -42,13 +42,13 @@ public class KongtouItemTools
             {
                 // New markers are created under the parent passed in, so the first caller decides
                 // where pooled markers live.
-                GameObject tempObj1 = Common.res.AddChildLocalBattle(parent, "UI/Battle/KoutouItem");
-                KoutouItem flyItem = tempObj1.GetComponent<KoutouItem>();
-                flyItem.transform.localScale = Vector3.one;
-                flyItem.transform.localRotation = Quaternion.Euler(new Vector3(0f,0f,-45f));
-                flyItem.transform.localPosition = Vector3.zero;
-                flyItem.gameObject.SetActive(false);
-                koutouQueue.Enqueue(flyItem);
+                GameObject go = Common.res.AddChildLocalBattle(parent, "UI/Battle/KoutouItem");
+                KoutouItem koutouItem = go.GetComponent<KoutouItem>();
+                koutouItem.transform.localScale = Vector3.one;
+                koutouItem.transform.localRotation = Quaternion.Euler(new Vector3(0f,0f,-45f));
+                koutouItem.transform.localPosition = Vector3.zero;
+                koutouItem.gameObject.SetActive(false);
+                koutouQueue.Enqueue(koutouItem);
             }
         }
         // Preload only fills the pool.

@@ -24,7 +24,7 @@ public class KoutouItem : MonoBehaviour
     }
     
     bool mIsNew = false;
-    float flag = 1f;
+    float fadeDir = 1f;
     float speed = 0.1f;
     float colora = 0f;
     /// <summary>
@@ -45,16 +45,16 @@ public class KoutouItem : MonoBehaviour
         {
             // At 0.1 per frame a full fade out and back in takes about 20 frames, so the speed
             // depends on frame rate.
-            colora += flag * speed;
+            colora += fadeDir * speed;
             if (colora > 1f)
             {
                 colora = 1f;
-                flag = -1f;
+                fadeDir = -1f;
             }
             if(colora < 0f)
             {
                 colora = 0f;
-                flag = 1f;
+                fadeDir = 1f;
             }
             from.a = colora;
             m_s_icon.color = from;
@@ -68,7 +68,7 @@ public class KoutouItem : MonoBehaviour
     {
         isNew = false;
         colora  = 0f;
-        flag = 1f;
+        fadeDir = 1f;
         pos = Vector3.zero;
     }
 }

@@ -172,9 +172,9 @@ public class RoleInfoHomePageWin : GWindow, INoticeResponder
 
 	void setSex ( )
 	{
-		bool isShow = mInfoModel.selfRoleVO.mm_info.mm_sex==0 ? true : false;
-		m_s_man.SetActive(isShow);
-		m_s_woman.SetActive(!isShow);
+		bool isMan = mInfoModel.selfRoleVO.mm_info.mm_sex==0 ? true : false;
+		m_s_man.SetActive(isMan);
+		m_s_woman.SetActive(!isMan);
 		
 	}
 

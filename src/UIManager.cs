@@ -538,20 +538,20 @@ public class UIManager : MonoBehaviour
 		{
 			mNetModal = Common.res.AddChildLocal(uiLayer, "UI/Common/NetModal");
 		}
-		UIPanel component = mNetModal.GetComponent<UIPanel>();
-		GWindow component2 = mNetModal.GetComponent<GWindow>();
-		if (component2.isHidden)
+		UIPanel panel = mNetModal.GetComponent<UIPanel>();
+		GWindow gWindow = mNetModal.GetComponent<GWindow>();
+		if (gWindow.isHidden)
 		{
-			if (component2 is Game.FrameWork.Interfaces.INoticeResponder)
+			if (gWindow is Game.FrameWork.Interfaces.INoticeResponder)
 			{
-				Common.facade.RegisterResponder(component2 as Game.FrameWork.Interfaces.INoticeResponder);
+				Common.facade.RegisterResponder(gWindow as Game.FrameWork.Interfaces.INoticeResponder);
 			}
 			mNetModal.SetActive(true);
-			component2.OnShow(type);
-			component2.isHidden = false;
+			gWindow.OnShow(type);
+			gWindow.isHidden = false;
 		}
-		component.depth = 200;
-		component.sortingOrder = 200;
+		panel.depth = 200;
+		panel.sortingOrder = 200;
 	}
 
 	/// <summary>
@@ -576,20 +576,20 @@ public class UIManager : MonoBehaviour
 		{
 			mHttpNetModal = Common.res.AddChildLocal(uiLayer, "UI/Common/HttpNetModal");
 		}
-		UIPanel component = mHttpNetModal.GetComponent<UIPanel>();
-		GWindow component2 = mHttpNetModal.GetComponent<GWindow>();
-		if (component2.isHidden)
+		UIPanel panel = mHttpNetModal.GetComponent<UIPanel>();
+		GWindow gWindow = mHttpNetModal.GetComponent<GWindow>();
+		if (gWindow.isHidden)
 		{
-			if (component2 is Game.FrameWork.Interfaces.INoticeResponder)
+			if (gWindow is Game.FrameWork.Interfaces.INoticeResponder)
 			{
-				Common.facade.RegisterResponder(component2 as Game.FrameWork.Interfaces.INoticeResponder);
+				Common.facade.RegisterResponder(gWindow as Game.FrameWork.Interfaces.INoticeResponder);
 			}
 			mHttpNetModal.SetActive(true);
-			component2.OnShow(NetModalWin.net_type_mm);
-			component2.isHidden = false;
+			gWindow.OnShow(NetModalWin.net_type_mm);
+			gWindow.isHidden = false;
 		}
-		component.depth = 200;
-		component.sortingOrder = 200;
+		panel.depth = 200;
+		panel.sortingOrder = 200;
 	}
 
 	public void HideHttpNetWorkModal()

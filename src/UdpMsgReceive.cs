@@ -33,9 +33,9 @@ public class UdpMsgReceive : MonoBehaviour
             // positioned just after the id.
             udpTempReader.ResetBuf(data);
 
-            int heightid = udpTempReader.ReadShort();
+            int opcode = udpTempReader.ReadShort();
 
-            switch(heightid)
+            switch(opcode)
             {
                 case 10001:
                     updReceiveEnterRoom(udpTempReader);

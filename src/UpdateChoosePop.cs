@@ -32,10 +32,10 @@ using UnityEngine;
         {
             // data must be a Hashtable with "callBack" and "txt_content". UploadChooseAlert builds
             // exactly these keys, and null data throws.
-            Hashtable data1 = data as Hashtable;
+            Hashtable table = data as Hashtable;
 
-            callBack = data1["callBack"] as UpdateChooseHandler;
-            txt_content = data1["txt_content"] as string;
+            callBack = table["callBack"] as UpdateChooseHandler;
+            txt_content = table["txt_content"] as string;
 
             m_txt_content.text = txt_content;
         }

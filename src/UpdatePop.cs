@@ -74,19 +74,19 @@ using UnityEngine;
 
         public override void OnShow(object data)
 	    {
-	        Hashtable data1 = data as Hashtable;
+	        Hashtable table = data as Hashtable;
 
-	        callBack = data1["callBack"] as UpdateResultHandler;
+	        callBack = table["callBack"] as UpdateResultHandler;
 
 	        // Unlike the as-cast above, ToString throws if "txt_content" is missing or null.
-	        txt_content = data1["txt_content"].ToString();
+	        txt_content = table["txt_content"].ToString();
             
             m_txt_content.text = txt_content;
             
 
 
 		// Compared as text, so the int 1 stored by ShowUpdatePop matches "1".
-		string sIsShowUpdate = data1["isShowUpdate"].ToString();
+		string sIsShowUpdate = table["isShowUpdate"].ToString();
 		if(sIsShowUpdate == "1")
 		{
 			m_btn_cancel.SetActive(false);
