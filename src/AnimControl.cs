@@ -340,8 +340,6 @@ public class AnimControl : MonoBehaviour {
 
 		bool fire = checkIsFire ();
 
-		bool reload = checkIsReload ();
-
 		int legState = 0;
 
 		if (isJump) {

@@ -70,9 +70,7 @@ public class AssetsManager : MonoBehaviour, INoticeResponder
 		#else
 		va += "_iphone";
 		#endif
-		var vv = va + "_" + verint + "_" + resver;
-		
-		return vv + ".pkg";
+		return va + "_" + verint + "_" + resver + ".pkg";
 	}
 
 	public static string VerCheckName
@@ -660,11 +658,11 @@ public class AssetsManager : MonoBehaviour, INoticeResponder
         
 		if (mBattleAudioDic.ContainsKey(id))
 		{
-			return (AudioClip)mBattleAudioDic[id];
+			return mBattleAudioDic[id];
 		}
 		var _AudioClip = GetEffectSound(id);
 		mBattleAudioDic[id] = _AudioClip;
-		return (AudioClip)mBattleAudioDic[id];
+		return mBattleAudioDic[id];
 	}
 
 	public void preLoadAudio()

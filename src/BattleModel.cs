@@ -742,7 +742,7 @@ public class FastMoveDecoder
 				
 				reader.ReadByte();
 			}
-			int gd=reader.ReadByte();
+			reader.ReadByte();
 		}
 		else
 		{

@@ -145,9 +145,7 @@ public class BattleServer : Socket
         }
 
         lastSenderCache = null;
-        float t = UnityEngine.Time.realtimeSinceStartup;
         RemoteMessageVO remoteMsg = BinaryProtocol.DecodeRemoteMessage(msgPack, bodylen, iscompress);
-        float t1 = (Time.realtimeSinceStartup - t) * 1000.0f;
 
         // A nonzero code is shown as a tip, but the message is still dispatched below with empty
         // data.
@@ -309,7 +307,6 @@ public class BattleServer : Socket
                 isSending = true;
                 Common.facade.SendNotification( "battle_server_send");
                 byte[] sendbuf = BinaryProtocol.EncodeRemoteMessage(sender);
-                string BinaryEncodeRemoteMessagesendbuf = LitJson.JsonMapper.ToJson(JsonProtocol.EncodeRemoteStruct(sender));
                 mWattingSenderList.RemoveAt(0);
                 lastSenderCache = sender;
                 Send(sendbuf);

@@ -2608,7 +2608,6 @@ public class BattleWinMediator : GWindow, INoticeResponder {
         {
             return;
         }
-        FighterVO svo = m_self_playeritem.vo;
         // A radius of -1 means no safe area is known yet, so the player is treated as outside the
         // gas.
         if (m_cur_safearea_r == -1f)
@@ -2848,9 +2847,7 @@ public class BattleWinMediator : GWindow, INoticeResponder {
         m_self_playeritem.isJoystickMove = true;
         last_chest_pick_up_tick = 0f;
         lastCenterTouchPos = touchPos;
-        Vector3 toPos1 = Common.ui.mCamera.ScreenToWorldPoint(touchPos);
-        Vector3 toPos = toPos1;
-        toPos = m_touch_layer.transform.InverseTransformPoint(toPos1);
+        Vector3 toPos = m_touch_layer.transform.InverseTransformPoint(Common.ui.mCamera.ScreenToWorldPoint(touchPos));
         m_move_controller.transform.localPosition = toPos;
         isShowItem = true;
         m_move_controller.m_s_touch.transform.localPosition = Vector3.zero;

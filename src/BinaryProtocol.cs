@@ -251,7 +251,7 @@ public class BinaryProtocol
 		}
 
 		if (RemoteDecoders.messageDic.ContainsKey (msgid)) {
-			IRemoteMessage msgRebyte = (IRemoteMessage)RemoteDecoders.messageDic [msgid];
+			IRemoteMessage msgRebyte = RemoteDecoders.messageDic [msgid];
 			// Error replies carry no struct, so MsgData stays null.
 			if (errorCode == 0) {
 				msgStruct = BinaryProtocol.DecodeRemoteStruct (msgPack, msgRebyte.CreatMsgStruct());

@@ -37,7 +37,6 @@ public class CSVReader
         fieldList = reader.ReadCSV();
         while (fieldList != null)
         {
-            string tmpID = fieldList[0];
             int i = 0;
             // Cells are matched to columns by position, relying on the dictionary listing keys in
             // the order they were added. Short rows are padded with empty strings and extra cells
@@ -74,7 +73,6 @@ public class CSVReader
         fieldList = reader.ReadCSV();
         while (fieldList != null)
         {
-            string tmpID = fieldList[0];
             int i = 0;
             foreach (var item in m_dictTable)
             {

@@ -182,7 +182,7 @@ public class DailySginWinMediator : GWindow, INoticeResponder {
 		// Scrolls so the row holding curScrollDay is in view. For example, day 17 with 7 per line
 		// gives ceil(17/7) = 3 rows; with 100 px cells that is 300 px, which scrolls only if it is
 		// taller than the clip height.
-		int hang = (int)Mathf.CeilToInt (mActivityModel.curScrollDay * 1f / m_list_grid.maxPerLine);
+		int hang = Mathf.CeilToInt (mActivityModel.curScrollDay * 1f / m_list_grid.maxPerLine);
 		float offset_h = m_list_grid.cellHeight*hang;
 		if(offset_h > m_scroll_view.GetComponent<UIPanel>().finalClipRegion.w){
 			

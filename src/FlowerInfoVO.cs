@@ -25,11 +25,11 @@ public class FlowerInfoVO
 		FlowerInfoVO vo = new FlowerInfoVO ();
 		// If json has no "base" this is null and the next line but one throws.
 		vo.mm_info = MMInfoVO.Parse (json_back);
-		vo.count = (int)(Int32.Parse(json_back["giveCount"].ToString()));
+		vo.count = Int32.Parse(json_back["giveCount"].ToString());
 		vo.mmId = vo.mm_info.mm_role_Id;
 		if (json_back.Contains("time"))
 		{
-			vo.time = (int)(Int32.Parse(json_back["time"].ToString()));
+			vo.time = Int32.Parse(json_back["time"].ToString());
 		}
 		return vo;
 	}
@@ -41,11 +41,11 @@ public class FlowerInfoVO
 	{
 		FlowerInfoVO vo = new FlowerInfoVO ();
 		vo.mm_info = MMInfoVO.Parse (json_back);
-		vo.count = (int)(Int32.Parse(json_back["count"].ToString()));
+		vo.count = Int32.Parse(json_back["count"].ToString());
 		vo.mmId = vo.mm_info.mm_role_Id;
 		if (json_back.Contains("time"))
 		{
-			vo.time = (int)(Int32.Parse(json_back["time"].ToString()));
+			vo.time = Int32.Parse(json_back["time"].ToString());
 		}
 		return vo;
 	}

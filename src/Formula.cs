@@ -27,8 +27,7 @@ public class Formula
     public static float GetAngleToVector(Vector2 vec)
     {
         // The constant converts radians to degrees, so the result is in (-180, 180].
-        float num = Mathf.Atan2(vec.y, vec.x) * 57.29578f;
-        return num;
+        return Mathf.Atan2(vec.y, vec.x) * 57.29578f;
     }
 
     /// <summary>

@@ -151,9 +151,7 @@ public class GameServer : Socket
 
 
 
-        float t = UnityEngine.Time.realtimeSinceStartup;
         RemoteMessageVO remoteMsg = BinaryProtocol.DecodeRemoteMessage(msgPack, bodylen, iscompress);
-        float t1 = (Time.realtimeSinceStartup - t) * 1000.0f;
 
         if (remoteMsg.ErrorCode != 0)
         {

@@ -71,8 +71,7 @@ public class HitFlyTools
 
         // After a fill the queue holds at least one item, so Dequeue cannot throw on an empty
         // queue.
-        HitFlyItem vec = hitFlyQueue.Dequeue();
-        return vec;
+        return hitFlyQueue.Dequeue();
     }
 
     /// <summary>

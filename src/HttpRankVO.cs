@@ -24,7 +24,7 @@ public class HttpRankVO
 	{
 		HttpRankVO vo = new HttpRankVO ();
 		vo.m_base_info = MMInfoVO.Parse (json_back);
-		vo.count = (int)Int32.Parse (json_back["count"].ToString());
+		vo.count = Int32.Parse (json_back["count"].ToString());
 		return vo;
 	}
 }

@@ -53,8 +53,7 @@ public class KongtouItemTools
         }
         // Preload only fills the pool.
         if (ispre) return null;
-        KoutouItem vec = koutouQueue.Dequeue();
-        return vec;
+        return koutouQueue.Dequeue();
     }
 
     /// <summary>

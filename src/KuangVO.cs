@@ -25,7 +25,7 @@ public class KuangVO
 	{
 		KuangVO vo = new KuangVO ();
 		vo.picId = jdata ["headRingId"].ToString();
-		vo.last_time = (int)Int32.Parse (jdata ["leftTime"].ToString()); 
+		vo.last_time = Int32.Parse (jdata ["leftTime"].ToString()); 
 		return vo;
 	}
 }

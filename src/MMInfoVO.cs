@@ -61,11 +61,11 @@ public class MMInfoVO
 			}
 			if (base_info_json.Contains ("showSex"))
 			{
-				mm_info_vo.mm_sex = (int)Int32.Parse (base_info_json ["showSex"].ToString());
+				mm_info_vo.mm_sex = Int32.Parse (base_info_json ["showSex"].ToString());
 			}
 			if (base_info_json.Contains ("showArea"))
 			{
-				mm_info_vo.mm_show_area = (int)Int32.Parse (base_info_json ["showArea"].ToString());
+				mm_info_vo.mm_show_area = Int32.Parse (base_info_json ["showArea"].ToString());
 			}
 			if (base_info_json.Contains ("headIconId"))
 			{
@@ -81,11 +81,11 @@ public class MMInfoVO
 			}
 			if (base_info_json.Contains ("followEachOther"))
 			{
-				mm_info_vo.is_hf = (int)Int32.Parse (base_info_json ["followEachOther"].ToString ());
+				mm_info_vo.is_hf = Int32.Parse (base_info_json ["followEachOther"].ToString ());
 			}
 			if (base_info_json.Contains ("hasFollow"))
 			{
-				mm_info_vo.is_follow = (int)Int32.Parse (base_info_json ["hasFollow"].ToString ());
+				mm_info_vo.is_follow = Int32.Parse (base_info_json ["hasFollow"].ToString ());
 			}
 			return mm_info_vo;
 		}

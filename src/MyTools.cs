@@ -248,7 +248,7 @@ public class MyTools
 				// each child and the next one moves to index 0.
 				int childCount = GridObj.transform.childCount;
 				for (int i=0; i<childCount; i++) {
-						Transform tran = (Transform)GridObj.transform.GetChild (0);
+						Transform tran = GridObj.transform.GetChild (0);
 						if (tran) {
 								Destroy (tran.gameObject);
 						}
@@ -261,7 +261,7 @@ public class MyTools
 		{
 				int childCount = TableObj.transform.childCount;
 				for (int i=0; i<childCount; i++) {
-						Transform tran = (Transform)TableObj.transform.GetChild (0);
+						Transform tran = TableObj.transform.GetChild (0);
 						if (tran) {
 								Destroy (tran.gameObject);
 						}
@@ -364,7 +364,6 @@ public class MyTools
 		//transform the time format like : 1day,20hours,10minnutes
 		public static string DayFormat (int time)
 		{
-				string strformat = string.Empty;
 				// This rounds rather than truncates, so 20 hours (0.83 days) shows as 1 day.
 				int day = Mathf.RoundToInt (time * 1f / (24 * 60 * 60));
 				if (day > 0) {

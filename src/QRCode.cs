@@ -27,7 +27,6 @@ public class QRCode : MonoBehaviour
         ZXing.Common.BitMatrix bm = write.encode(url, BarcodeFormat.QR_CODE, 256, 256, hints);
         BarcodeWriter barwr = new BarcodeWriter();
         Color32[] colors = barwr.Write(bm);
-        int[] ints = bm.getEnclosingRectangle();
         Texture2D QRImage = new Texture2D(256, 256);
         QRImage.SetPixels32(colors);
         QRImage.Apply();  //每次修改像素或压缩图片后执行Apply

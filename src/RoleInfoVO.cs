@@ -40,10 +40,10 @@ public class RoleInfoVO
 		vo.roleId = st.roleId;
 		vo.mmId = st.mmId;
 		vo.mminfo = BaseCache.Instance().getMMPlayerInfoFromDicByMMId(vo.mmId);
-		vo.lv = (int)st.level;
+		vo.lv = st.level;
 		vo.curSeasonRecordVO =	 SeasonRankRecordVO.Parse (st.duanWeiHistorie);
-		vo.isPingbi = (int)st.inBlackList;
-		vo.on_line_state = (int)st.isOnline;
+		vo.isPingbi = st.inBlackList;
+		vo.on_line_state = st.isOnline;
 		return vo;
 	}
 

@@ -48,7 +48,7 @@ public class RotationTo : MonoBehaviour
 
             if (last_offset_x != dealta.x)
             {
-                last_offset_x = (float)dealta.x;
+                last_offset_x = dealta.x;
                 // Example: dragging right by 10 pixels at speed 0.8 turns the object -8 degrees
                 // about world Y.
                 this.transform.Rotate(Vector3.down * last_offset_x * rotation_speed, Space.World);
@@ -111,7 +111,7 @@ public class RotationTo : MonoBehaviour
                 // by the movement since the previous one.
                 if(last_offset_x != dealta.x)
                 {
-                    last_offset_x = (float)dealta.x;
+                    last_offset_x = dealta.x;
 
                     this.transform.Rotate(Vector3.down * last_offset_x * rotation_speed, Space.World);
 

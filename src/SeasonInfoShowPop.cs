@@ -105,8 +105,7 @@ public class SeasonInfoShowPop : GWindow
 				// The player's own score is always shown against the viewed rank's goal, e.g.
 				// 450/600 fills 0.75.
 				m_txt_jifen.text=initShowJifen+"/"+maxscore;
-				float temper=(initShowJifen*1.0f)/maxscore;
-				m_slider_jifen.value=temper;
+				m_slider_jifen.value=(initShowJifen*1.0f)/maxscore;
 			}else{
 				m_txt_jifen.text=initShowJifen.ToString();
 				// At the top rank the bar is shown full with the score alone.
@@ -115,8 +114,7 @@ public class SeasonInfoShowPop : GWindow
 			m_txt_duanwei.text=temp.rank;
 		}
 		// The "current" marker shows only on the player's own rank.
-		bool temp1 = (curShowduanwei == initShowDuanwei) ? true : false;
-		m_go_cur.SetActive (temp1);
+		m_go_cur.SetActive (curShowduanwei == initShowDuanwei);
 	}
 
 	public override void OnHide ()

@@ -41,7 +41,7 @@ public class SmallMapNeedOffset : MonoBehaviour
     //小地图红点
     public void updateKouTouPre()
     {
-        KoutouItem flyItem = KongtouItemTools.Instance().getKongtouItemFromPoolById(m_go_koutou_pos_layer,true);
+        KongtouItemTools.Instance().getKongtouItemFromPoolById(m_go_koutou_pos_layer,true);
     }
 
     //玩家指示角度

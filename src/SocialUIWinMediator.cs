@@ -79,8 +79,7 @@ public class SocialUIWinMediator : GWindow,INoticeResponder
 	private void onInfoUpdate(){
 		// The update marker shows only on the player's own profile, driven by the update flag.
 		if (mInfoModel.roleInfoVOSelect.roleId == mInfoModel.selfRoleVO.roleId) {
-			bool istrue= ClientSocketState.gm_player_kuang_update==0?false:true;
-			m_s_info_tip.SetActive(istrue);
+			m_s_info_tip.SetActive(ClientSocketState.gm_player_kuang_update != 0);
 		} else {//如果不是自己
 			m_s_info_tip.SetActive(false);
 		}

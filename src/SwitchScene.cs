@@ -138,8 +138,7 @@ public class SwitchScene : GWindow, INoticeResponder
         if (data != null)
         {
             // If data is given it must be a bool. True calls onNoConention first.
-            bool bol = (bool)data;
-            if (bol)
+            if ((bool)data)
             {
                 Common.gServer.onNoConention();
             }

@@ -525,7 +525,7 @@ public class UIManager : MonoBehaviour
 
 	private void AddModal(GameObject parent, float colliderDepth)
 	{
-		GameObject modal = Common.res.AddChildLocal(parent, "UI/Common/Modal");
+		Common.res.AddChildLocal(parent, "UI/Common/Modal");
 	}
 
 	/// <summary>
@@ -723,10 +723,8 @@ public class UIManager : MonoBehaviour
 			Common.facade.RegisterResponder(gWindow as Game.FrameWork.Interfaces.INoticeResponder);
 		}
 		mCSysAlertDepth--;
-		float alertDepth = mCSysAlertDepth;
 		mCSysAlertDepth--;
-		float colliderDepth = 0f;
-		colliderDepth = mCSysAlertDepth;
+		float colliderDepth = mCSysAlertDepth;
 		// The counter continues from wherever the collider adjustment ended, so nested colliders
 		// are not reused by the next popup.
 		mCSysAlertDepth = MyTools.AdjustColliderDepth(gWindow.gameObject, colliderDepth);

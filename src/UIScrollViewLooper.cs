@@ -133,7 +133,6 @@ public class UIScrollViewLooper : MonoBehaviour {
 	 * 向右循环滚动，最左边的那条元素移动到最后边，vo是当前数据列表的最后面一个
 	 */
 	private void leftLoop(int nextId){
-		int lastp = loopElementNum-1;
 		List<GameObject> temlist = new List<GameObject>();
 
         int num = m_element_grid.maxPerLine;
@@ -197,7 +196,6 @@ public class UIScrollViewLooper : MonoBehaviour {
 	}
 
 	private void rightLoop(int nextId){
-		int lastp = loopElementNum-1;
 		List<GameObject> temlist = new List<GameObject>();
 
         int num = m_element_grid.maxPerLine;
@@ -252,7 +250,6 @@ public class UIScrollViewLooper : MonoBehaviour {
 		for (int i = 0; i < temlist.Count; i++) {
             int x = mlist.Count - num + i;
 			mlist.RemoveAt(x);
-            int n = m_element_grid.maxPerLine - num;
             mlist.Insert(i, temlist[i]);
 		}
 		
