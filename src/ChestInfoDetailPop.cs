@@ -47,7 +47,7 @@ public class ChestInfoDetailPop : GWindow, INoticeResponder {
     void onUnlockClick(GameObject go) {
         // The paid unlock runs only after the player confirms. The alert shows the same price as
         // the button: total_rmb for a state-1 chest, else the current early-unlock price rmb.
-        Alert.ShowAlert(callUnlock, Lang.Get("m_chest_cost_open_tip", chestvo.state == 1 ? chestvo.localvo.total_rmb : chestvo.rmb), false, false, true);
+        Alert.ShowAlert(callUnlock, Lang.Get("m_chest_cost_open_tip", chestvo.state == ChestVO.state_locked ? chestvo.localvo.total_rmb : chestvo.rmb), false, false, true);
     }
 
     /// <summary>
@@ -105,7 +105,7 @@ public class ChestInfoDetailPop : GWindow, INoticeResponder {
         m_btn_unlock.SetActive(false);
         m_btn_open.SetActive(false);
 
-        if (chestvo.state == 1) {	//已经解锁的宝箱
+        if (chestvo.state == ChestVO.state_locked) {	//已经解锁的宝箱
             // While another chest is counting down, this chest can only be paid open, priced at
             // the full total_rmb instead of the time-based rmb.
             if (mChestModel.is_has_other_unlock) {
@@ -118,12 +118,12 @@ public class ChestInfoDetailPop : GWindow, INoticeResponder {
                 m_txt_tip.text = Lang.Get("m_chest_lock_tip");
             }
         }
-        else if (chestvo.state == 4) { //倒计时还未完毕的宝箱
+        else if (chestvo.state == ChestVO.state_unlock) { //倒计时还未完毕的宝箱
             m_btn_unlock.SetActive(true);
             m_txt_tip.text = Lang.Get("m_chest_self_unlock_tip", MyTools.HourFormat(chestvo.leftTime));
             m_txt_cost.text = chestvo.rmb.ToString();
         }
-        else if (chestvo.state == 2) {		//已经能打开的宝箱
+        else if (chestvo.state == ChestVO.state_open) {		//已经能打开的宝箱
             m_btn_open.SetActive(true);
             m_txt_tip.text = Lang.Get("m_chest_open_tip");
         }

@@ -46,13 +46,13 @@ public class ChestItem : MonoBehaviour {
                 m_btn_open.SetActive(false);
                 m_txt_time.text = string.Empty;
 
-                if (mvo.state == 1) { //已经解锁的宝箱
+                if (mvo.state == ChestVO.state_locked) { //已经解锁的宝箱
                     // In state 1 the full unlock duration from the chest config is shown, not a
                     // remaining time.
                     m_txt_time.text = MyTools.HourFormat(mvo.localvo.time);
                     m_btn_locked.SetActive(true);
                 }
-                else if (mvo.state == 4) {//倒计时还未完毕的宝箱
+                else if (mvo.state == ChestVO.state_unlock) {//倒计时还未完毕的宝箱
                     m_btn_unlock.SetActive(true);
                     m_txt_cost.text = mvo.rmb.ToString();
 
@@ -65,7 +65,7 @@ public class ChestItem : MonoBehaviour {
                         m_txt_time.text = MyTools.HourFormat(mvo.leftTime);
                     }
                 }
-                else if (mvo.state == 2) {		//已经能打开的宝箱
+                else if (mvo.state == ChestVO.state_open) {		//已经能打开的宝箱
                     m_btn_open.SetActive(true);
                 }
             }

@@ -587,12 +587,12 @@ public class FighterItem : MonoBehaviour
             moveperformed = distance > 0.1f;
         }
 
-        bool bjls = mvo.playerState == 1;
+        bool bjls = mvo.playerState == FighterVO.e_player_state_jumping;
         anim_control.frameUpdate(moveperformed, mvo.move_To, bjls);
         int legState = anim_control.legState;
         if (mvo.isSelf)
         {
-            if (legState == 2 || legState == 1 || legState == 4)
+            if (legState == leg_state_walk || legState == leg_state_run || legState == leg_state_squat_run)
             {
                 playEffect(AudioManager.audio_effect_step, false);
             }
@@ -609,7 +609,7 @@ public class FighterItem : MonoBehaviour
             {
 
                 // Off the jump, the own fighter is held on the ground at y = 0.
-                if (mvo.playerState == 0 && mvo.role_pos_3d.y != nextPos.y)
+                if (mvo.playerState == FighterVO.e_player_state_plane && mvo.role_pos_3d.y != nextPos.y)
                 {
                     nextPos.y = 0;
                 }
@@ -620,7 +620,7 @@ public class FighterItem : MonoBehaviour
 
                 // Walking speed is 3 and any other leg state uses 5.5. Example: at 60fps, a run
                 // covers about 0.092 units per frame.
-                if (legState == 2)
+                if (legState == leg_state_walk)
                 {
                     nextPos += mvo.m_client_speeddir * Time.deltaTime*3;
                 }
@@ -648,7 +648,7 @@ public class FighterItem : MonoBehaviour
             else
             {
 
-                if (mvo.playerState != 0)
+                if (mvo.playerState != FighterVO.e_player_state_plane)
                 {
                     m_client_calc_pos.y = 0;
                 }
@@ -672,7 +672,7 @@ public class FighterItem : MonoBehaviour
     /// </summary>
     void checkOutSide()
     {
-        if (mvo.isSelf && mvo.playerState == 2 && m_battle_win_control != null)
+        if (mvo.isSelf && mvo.playerState == FighterVO.e_player_state_ground && m_battle_win_control != null)
         {
             Vector3 curpos = m_client_calc_pos;
             bool needsync = false;

@@ -26,8 +26,8 @@ public class Formula
 
     public static float GetAngleToVector(Vector2 vec)
     {
-        // The constant converts radians to degrees, so the result is in (-180, 180].
-        return Mathf.Atan2(vec.y, vec.x) * 57.29578f;
+        // The result is in degrees, in (-180, 180].
+        return Mathf.Atan2(vec.y, vec.x) * Mathf.Rad2Deg;
     }
 
     /// <summary>
