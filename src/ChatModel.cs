@@ -414,6 +414,8 @@ using UnityEngine;
             {
                 checkNeedDelPmRole();
                 pvo = ChatPmRoleVO.Parse(chatVO);
+                pvo.mmId = key;
+                pvo.mm_info = BaseCache.Instance().getMMPlayerInfoFromDicByMMId(key);
             }
 
             // The unread badge counts every arrival, including duplicates that checkHasChatById

@@ -201,6 +201,18 @@ namespace Game.Tests
 				Assert.Equal(0, Count(run, "ChatPmRoleItem(Clone)"));
 				Assert.NotNull(run.Shown("m_go_pm_norole"));
 				Assert.False(File.Exists(xml));
+
+				// The own message comes back after a tab change has dropped the empty conversation.
+				run.Click("m_btn_speak_pm");
+				run.Until(() => Count(run, "FriendItem(Clone)") == 1, "Maple, the mutual friend left");
+				run.Click("FriendItem(Clone)/m_baseinfo_item");
+				Send(run, "Still on?", "m_input_msg_pm");
+				run.Click("ChatTabItem(Clone)#1");
+				ChatModel chat = Common.facade.RetrieveModel(ChatModel.NAME) as ChatModel;
+				long maple = Who(run, "Maple").mmId;
+				run.Until(() => chat.pmRoleChatDic.ContainsKey(maple), "the own message kept");
+				Assert.Equal(maple, chat.pmRoleChatDic[maple].mmId);
+				Assert.Equal("Maple", chat.pmRoleChatDic[maple].mm_info.mm_nick);
 			}
 		}
 
