@@ -195,7 +195,7 @@ public class MyTools
 						z = v3.z + adjustment;
 			
 						colliders [n].center = new Vector3 (v3.x, v3.y, z);
-						if (minColliderDepth >= v3.z) {
+						if (minColliderDepth >= z) {
 								minColliderDepth = z;
 						}
 				}

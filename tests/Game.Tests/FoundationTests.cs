@@ -111,6 +111,18 @@ namespace Game.Tests
 			Assert.Same(m, Common.facade.RetrieveModel(MailModel.NAME));
 		}
 
+		[Fact]
+		public void Collider_depths_move_by_the_adjustment_and_the_least_is_returned()
+		{
+			GameObject win = new GameObject("Win");
+			win.AddComponent<BoxCollider>().center = new Vector3(0, 0, 0);
+			GameObject child = new GameObject("Child");
+			child.transform.parent = win.transform;
+			child.AddComponent<BoxCollider>().center = new Vector3(0, 0, 5);
+			Assert.Equal(100f, MyTools.AdjustColliderDepth(win, 100f));
+			Assert.Equal(105f, child.GetComponent<BoxCollider>().center.z);
+		}
+
 		sealed class Silent : INoticeResponder
 		{
 			public IList<string> NotificationList() { return new[] { "x" }; }
