@@ -130,23 +130,22 @@ public class PhotoAlbumUIWinMediator : GWindow, INoticeResponder
 			Common.ui.ShowTips("UI/Common/ShowInfoTip", Lang.Get("m_upload_img_fail"));
 			return ;
 		}
-		// Malformed JSON or a missing key throws here, before the failure tip further down can be
-		// shown.
+		// Malformed JSON, or a missing code or message, throws here, before the failure tip can be
+		// shown. An error reply carries no data object, so data is read only after the code check.
 		JsonData data = JsonMapper.ToObject(new JsonReader(uploadcode));
 		int code = int.Parse(data["code"].ToString());
-		string info = data["data"].ToJson();
 		string messageinfo = data["message"].ToString();
-		JsonData Idata = JsonMapper.ToObject(new JsonReader(info));
-		string url = Idata["download_url"].ToString();
-		string fileId = Idata["fileid"].ToString();
-		// Stored even when code is non-zero; initPhoteGrid takes this id as the next selection and
-		// then clears it.
-		mInfoModel.uploadFileId = fileId;
 		if(code!=0)
 		{
 			Common.ui.ShowTips("UI/Common/ShowInfoTip", Lang.Get("m_upload_img_fail")+":"+messageinfo);
 			return;
 		}
+		string info = data["data"].ToJson();
+		JsonData Idata = JsonMapper.ToObject(new JsonReader(info));
+		string url = Idata["download_url"].ToString();
+		string fileId = Idata["fileid"].ToString();
+		// initPhoteGrid takes this id as the next selection and then clears it.
+		mInfoModel.uploadFileId = fileId;
 		mInfoModel.DoUploadInfoSuccAsk(fileId);
 		// Cleared only on success, so after a failed reply the old payload stays here until a new
 		// one replaces it.
@@ -344,9 +343,9 @@ public class PhotoAlbumUIWinMediator : GWindow, INoticeResponder
 			PhotoVO vo = getPhoto(mCurPhotoFileId);
 			if(vo!=null)
 			{
-				// State 1 is the only state that offers "set as avatar"; any other state shows its
-				// state badge and hides that button.
-				if(vo.state==1)
+				// State 2 (approved) is the only state that offers "set as avatar"; any other state
+				// (1 under review, 3 rejected) shows its state badge and hides that button.
+				if(vo.state==2)
 				{
 					m_s_state.gameObject.SetActive(false);
 					m_btn_set.SetActive(isSelf);

@@ -29,7 +29,7 @@ public class PhotoItem : MonoBehaviour
 			}else
 			{
 				Common.imgDownload.SetAsyncImage(mvo.diyPhotoId, m_t_avatar, 0, null, false, string.Empty);
-				if(mvo.state==1)
+				if(mvo.state==2)
 				{
 					m_s_state.gameObject.SetActive(false);
 				}else

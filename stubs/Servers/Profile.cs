@@ -19,7 +19,7 @@ namespace Servers
 	{
 		public long id;
 		public string path;
-		/// <summary>The client offers "set as avatar" for state 1 only and shows the badge photo_state_n otherwise.</summary>
+		/// <summary>1 under review, 2 approved, 3 rejected; the client offers "set as avatar" for an approved photo only and shows the badge photo_state_n otherwise.</summary>
 		public int state;
 	}
 
@@ -105,9 +105,9 @@ namespace Servers
 			Set(quartz, 0, new[] { "10001" }, new[] { "1" });
 			falcon.headRings["3"] = now + 3 * Day;
 			maple.headRings["2"] = now - Day;
-			AddPhoto(w, falcon, 1);
+			AddPhoto(w, falcon, 2);
 			AddPhoto(w, falcon, 3);
-			AddPhoto(w, maple, 1);
+			AddPhoto(w, maple, 2);
 			Battles(falcon, now, (3, 1, 6), (1, 12, 1), (48, 3, 5), (240, 1, 8));
 			Battles(maple, now, (1, 1, 3), (2, 1, 2), (144, 7, 0));
 			Battles(otter, now, (4, 2, 9), (30, 1, 4), (72, 1, 12), (480, 1, 10));
@@ -252,7 +252,7 @@ namespace Servers
 				return err;
 			JsonData data = c.World.MMFor(c.Player, r), photos = HttpRequestCtx.Arr(), social = new JsonData();
 			foreach (Photo p in r.photos)
-				if (r == c.Player || p.state == 1)
+				if (r == c.Player || p.state == 2)
 				{
 					JsonData j = new JsonData();
 					j["imagePath"] = p.path;
@@ -294,7 +294,7 @@ namespace Servers
 			string id = c.Str("headIconId");
 			if (c.Int("isCustom") == 1)
 			{
-				if (!me.photos.Exists(p => p.path == id && p.state == 1))
+				if (!me.photos.Exists(p => p.path == id && p.state == 2))
 					return c.Err(153);
 				me.customHeadImage = id;
 			}
@@ -349,7 +349,7 @@ namespace Servers
 				return err;
 			JsonData list = HttpRequestCtx.Arr();
 			foreach (Photo p in r.photos)
-				if (p.state == 1)
+				if (p.state == 2)
 					list.Add(p.path);
 			return c.Ok(list);
 		}
@@ -370,7 +370,7 @@ namespace Servers
 			return c.Ok(data);
 		}
 
-		/// <summary>Puts an uploaded photo on the wall: 2 unless photoId and imagePath are a pair getRandPhotoName gave out.</summary>
+		/// <summary>Puts an uploaded photo on the wall, under review: 2 unless photoId and imagePath are a pair getRandPhotoName gave out.</summary>
 		[Http("photoWall/uploadPhotoWall")]
 		static HttpReply UploadPhoto(HttpRequestCtx c)
 		{

@@ -61,13 +61,13 @@ namespace UnityEngine
 				case "com.mm.kjsn.AndroidTools.openPhoto":
 					// (appId, bucket, sign, fileId, quality, width): the picture is posted to the image
 					// cloud under the file id asked for, and the cloud's answer is reported.
-					Task.Run(() => UploadPhoto("http://" + args[1] + "-" + args[0] + ".image.myqcloud.com/" + args[3], (string)args[2], (string)args[3]));
+					Task.Run(() => UploadPhoto("http://" + args[1] + "-" + args[0] + ".image.myqcloud.com/" + args[3], (string)args[2]));
 					break;
 			}
 		}
 		public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default; }
 
-		static async Task UploadPhoto(string url, string sign, string fileId)
+		static async Task UploadPhoto(string url, string sign)
 		{
 			string result;
 			try
@@ -83,7 +83,7 @@ namespace UnityEngine
 			}
 			catch (Exception e)
 			{
-				result = "{\"code\":-1,\"message\":\"" + e.Message.Replace("\"", "'") + "\",\"data\":{\"download_url\":\"\",\"fileid\":\"" + fileId + "\"}}";
+				result = "{\"code\":-1,\"message\":\"" + e.Message.Replace("\"", "'") + "\"}";
 			}
 			Console.WriteLine("[android] upload " + url + ": " + result);
 			EngineLoop.SendMessage("MsgToUnity", "AndroidUploadPhotoResult", result);

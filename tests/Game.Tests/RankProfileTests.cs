@@ -288,6 +288,10 @@ namespace Game.Tests
 				run.Until(() => State(run, w => w.ByRoleId(200001).customHeadImage) == "photo_100001_1.jpg", "the photo avatar");
 				run.Click("PhotoItem(Clone)#3");
 				run.Until(() => Find("PhotoItem(Clone)#4/m_btn_add") != null, "the new photo");
+				// A new photo is under review (state 1): its badge, and no "set as avatar".
+				Assert.Null(Find("PhotoAlbumUIWin(Clone)/m_btn_set"));
+				Assert.Equal("photo_state_1", Find("PhotoAlbumUIWin(Clone)/m_s_state").GetComponent<UISprite>().spriteName);
+				Assert.NotNull(Find("PhotoItem(Clone)#3/m_s_state"));
 				Photo added = State(run, w => w.ByRoleId(200001).photos.Last());
 				Assert.Equal("photo_100001_" + added.id + ".jpg", added.path);
 				// The picture comes back from the image cloud into the cache, whose folder is fixed at the
@@ -301,6 +305,19 @@ namespace Game.Tests
 				run.Click("Alert(Clone)/m_btn_ok");
 				run.Until(() => State(run, w => w.ByRoleId(200001).photos.Count) == 2, "the delete");
 				Assert.DoesNotContain(State(run, w => w.ByRoleId(200001).photos.ToList()), p => p.id == added.id);
+				// A failed upload: the device reports an error reply, which carries no data.
+				Environment.SetEnvironmentVariable("PHOTO_FILE", Path.Combine(run.DataPath, "missing.png"));
+				try
+				{
+					run.Until(() => Find("PhotoItem(Clone)#3/m_btn_add") != null, "the add cell back");
+					run.Click("PhotoItem(Clone)#3");
+					run.Until(() => Text("m_txt_msg") != null && Text("m_txt_msg").StartsWith("Upload failed:"), "the failure tip");
+				}
+				finally
+				{
+					Environment.SetEnvironmentVariable("PHOTO_FILE", null);
+				}
+				Assert.Equal(2, State(run, w => w.ByRoleId(200001).photos.Count));
 			}
 		}
 
